@@ -1,0 +1,16 @@
+using Assets.Cyborg_Assets.Camera_Get_Pivots.Examples;
+using UnityEngine;
+
+namespace Assets.Cyborg_Assets.Camera_Get_Pivots.Examples
+{
+    public class StayAtBottomLeft : MonoBehaviour
+    {
+        private void Update()
+        {
+            //Just put this object at the bottom left of the screen
+            var dist = Distance.instance.distance;
+            // The distance is read each frame, so editing it moves the object at once.
+            transform.position = Camera.main.GetBottomLeft(dist);
+        }
+    }
+}

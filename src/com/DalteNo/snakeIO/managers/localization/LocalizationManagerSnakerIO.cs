@@ -1,0 +1,13 @@
+using Assets.com.cyborgAssets.codes;
+using UnityEngine;
+
+namespace Assets.com.DalteNo.snakeIO.managers.localization
+{
+    /// <summary>
+    /// Manages localizaiton for snake.io
+    /// </summary>
+    public class LocalizationManagerSnakerIO : MonoBehaviour
+    {
+
+    }
+}

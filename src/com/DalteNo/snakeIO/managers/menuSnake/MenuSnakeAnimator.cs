@@ -1,0 +1,98 @@
+using Assets.com.cyborgAssets.codes;
+using Assets.com.DalteNo.snakeIO.managers;
+using Assets.com.DalteNo.snakeIO.snake;
+using DG.Tweening;
+using System.Collections.Generic;
+using Unity.Linq;
+using UnityEngine;
+
+namespace Assets.com.DalteNo.snakeIO.managers.menuSnake
+{
+    /// <summary>
+    /// Animates menu snake
+    /// </summary>
+    public class MenuSnakeAnimator : MonoBehaviour
+    {
+        public MenuSnakeManager menuSnakeManager;
+
+        public bool zeroX;
+        public bool zeroZ;
+
+        public Transform headRightPoint;
+
+        public Ease ease;
+        public List<Transform> bodyPartsParents;
+
+        public float duration = 0.25f;
+
+        public void DisableHeadMovement()
+        {
+            var bodyParts = menuSnakeManager.snakeRefsCore.snakeModule.bodyParts;
+
+            var headParent = bodyParts[0];
+
+            // Rewinds the snake module's first body part, while StartHeadMovement tweens
+            // bodyPartsParents[0]; the two may be different objects.
+            headParent.DORewind(true);
+
+
+        }
+        bool headMovementStarted = false;
+        [EditorButton]
+        public void StartHeadMovement()
+        {
+            // Guarded so repeated calls do not stack endless yoyo tweens.
+            if (headMovementStarted)
+                return;
+            headMovementStarted = true;
+
+            var headParent = bodyPartsParents[0];
+
+            headParent.DORewind(true);
+            // Loops forever between the current spot and headRightPoint.
+            headParent.DOMove(headRightPoint.position,duration).SetLoops(-1, LoopType.Yoyo).SetEase(ease);
+        }
+
+        public void Update()
+        {
+            menuSnakeManager.snakeRefsCore.snakeModule.GraduallyLookAtPointToLookAtRotation();
+            int n = bodyPartsParents.Count;
+
+            Transform part, partParent;
+            float speed = menuSnakeManager.snakeRefsCore.snakeModule.Speed;
+            // Share of the gap closed this frame. Example: speed 5, minDistanceToHead 1, a 0.016 s
+            // frame gives 0.08.
+            float t = Time.smoothDeltaTime  / menuSnakeManager.snakeRefsCore.snakeModule.minDistanceToHead*speed;
+
+            // Capped at half the gap so a long frame or a high speed does not snap parts together.
+            if (t > 0.5f)
+            {
+                t = 0.5f;
+            }
+
+            Vector3 tempPos;
+            // Starts at 1 since part 0 is the head moved by the tween; each part follows the one
+            // before it.
+            for (int i = 1; i < n; i++)
+            {
+                part = bodyPartsParents[i];
+                partParent = bodyPartsParents[i - 1];
+                tempPos = partParent.position;
+                tempPos.y = 0;
+                // The flags keep the part's own x or z, so followers move only along the other
+                // axis.
+                if (zeroX)
+                {
+                    tempPos.x = part.position.x;
+                }
+                if(zeroZ)
+                {
+                    tempPos.z = part.position.z;
+                }
+
+                part.position = Vector3.Slerp(part.position, tempPos, t);
+                part.rotation = Quaternion.Slerp(part.rotation, partParent.rotation, t);
+            }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+namespace Assets.com.cyborgAssets.shop
+{
+    public class ShopItemsLocalization
+    {
+        public const string SHOP_GUI_SELECTED = "Shop/Gui/selected";
+        public const string SHOP_GUI_UNLCOKED = "Shop/Gui/Unlocked";
+
+        public static string GetShopGUIUnlockedLocalized()
+        {
+            string localizedString = "Unlocked " ;
+            return localizedString;
+        }
+
+        /// <summary>
+        /// Throws if the item's achievement ID is unknown, since GetAchievementTypeByID returns
+        /// null. The trailing points line is added only for summation types.
+        /// </summary>
+        public static string GetAchievementDescription(ShopItems _shopItems, ShopSingleItem _shopSingleItem)
+        {
+            AchievementType achievementType = _shopItems.GetAchievementTypeByID( _shopSingleItem.achievemntTypeUniqueSaveID );
+            string pointsString = string.Empty;
+            if (achievementType.showSumOfTotalText)
+            {
+                pointsString = "\n " + achievementType.savedData.collectedPoints.ToString() + " / " + _shopSingleItem.achievementPointsToUnlock.ToString();
+            }
+            
+            string localizedString = achievementType.descriptionBeforeValue + " " + _shopSingleItem.achievementPointsToUnlock.ToString() + " " + achievementType.descriptionAfterValue + " " + pointsString;
+
+            return localizedString;
+        }
+
+        /// <summary>
+        /// E.g. an item named "Red" gives "Unlocked Red!".
+        /// </summary>
+        public static string GetUnlockedItemTopNotification(ShopSingleItem _shopSingleItem)
+        {
+            string localizedStringFinal = "Unlocked " + _shopSingleItem.displayName + "!";
+            return localizedStringFinal;
+        }
+    }
+
+}
