@@ -1,0 +1,17 @@
+using UnityStandIn;
+
+namespace Player.Scenes
+{
+    /// <summary>The build list: what Unity's Build Settings hold, in order. Index 0 is the start scene.</summary>
+    public static class BuildList
+    {
+        public static void Register()
+        {
+            BuildSettings.Clear();
+            BuildSettings.Add("CameraPivots", () => CameraPivotsScene.Build(false));
+            BuildSettings.Add("CameraPivots2D", () => CameraPivotsScene.Build(true));
+            BuildSettings.Add("CameraZoom", CameraZoomScene.Build);
+            BuildSettings.Add("MoveByPivots", MoveByPivotsScene.Build);
+        }
+    }
+}

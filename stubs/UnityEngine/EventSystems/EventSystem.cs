@@ -1,0 +1,108 @@
+// Stand-in for UnityEngine.EventSystems (Unity engine): the current EventSystem and whether the pointer is over a UI graphic.
+using System.Linq;
+using UnityEngine.UI;
+using UnityStandIn;
+
+namespace UnityEngine.EventSystems
+{
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        protected virtual void Awake() { }
+        protected virtual void OnEnable() { }
+        protected virtual void Start() { }
+        protected virtual void OnDisable() { }
+        protected virtual void OnDestroy() { }
+        protected virtual void OnValidate() { }
+
+        public virtual bool IsActive()
+        {
+            return isActiveAndEnabled;
+        }
+    }
+
+    public class EventSystem : UIBehaviour
+    {
+        public static EventSystem current { get; set; }
+        public bool sendNavigationEvents = true;
+        public int pixelDragThreshold = 10;
+        public GameObject firstSelectedGameObject;
+        public GameObject currentSelectedGameObject { get; private set; }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            if (current == null) current = this;
+        }
+
+        protected override void OnDisable()
+        {
+            if (current == this) current = FindObjectsOfType<EventSystem>().FirstOrDefault(e => e != this && e.isActiveAndEnabled);
+            base.OnDisable();
+        }
+
+        public void SetSelectedGameObject(GameObject selected)
+        {
+            currentSelectedGameObject = selected;
+        }
+
+        public bool IsPointerOverGameObject()
+        {
+            return IsPointerOverGameObject(-1);
+        }
+
+        /// <summary>True when the mouse, or the finger with this id, is on an active graphic that takes raycasts.</summary>
+        public bool IsPointerOverGameObject(int pointerId)
+        {
+            Vector2 point = Input.mousePosition;
+            if (pointerId >= 0)
+            {
+                Touch[] touches = Input.touches;
+                if (!touches.Any(t => t.fingerId == pointerId)) return false;
+                point = touches.First(t => t.fingerId == pointerId).position;
+            }
+            return FindObjectsOfType<Graphic>().Any(g => g.IsRaycastHit(point));
+        }
+    }
+
+    public class BaseEventData
+    {
+        public BaseEventData(EventSystem eventSystem)
+        {
+        }
+
+        public GameObject selectedObject { get; set; }
+    }
+
+    public class PointerEventData : BaseEventData
+    {
+        public PointerEventData(EventSystem eventSystem) : base(eventSystem)
+        {
+        }
+
+        public Vector2 position { get; set; }
+        public Vector2 delta { get; set; }
+        public Vector2 pressPosition { get; set; }
+        public int pointerId { get; set; }
+        public GameObject pointerPress { get; set; }
+        public GameObject pointerEnter { get; set; }
+        public int clickCount { get; set; }
+        public InputButton button { get; set; }
+
+        public enum InputButton
+        {
+            Left,
+            Right,
+            Middle
+        }
+    }
+
+    public interface IEventSystemHandler { }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
+    public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+}
