@@ -32,6 +32,15 @@ namespace UnityStandIn
         /// <summary>Called at the start of each frame, before Start and Update.</summary>
         public static event Action FrameStarted;
 
+        /// <summary>
+        /// Called each frame right after the scripts' Update: where outside libraries that run from
+        /// their own hidden updater (tweens, timers) step. Kept across <see cref="Reset"/>.
+        /// </summary>
+        public static event Action Updated;
+
+        /// <summary>Called by <see cref="Reset"/>: outside libraries drop what they hold for the old engine.</summary>
+        public static event Action Resetting;
+
         internal static bool CreatingAssets { get; private set; }
 
         internal static int CreationSceneHandle
@@ -284,11 +293,13 @@ namespace UnityStandIn
             {
                 Time.BeginFixedStep();
                 CallAll("FixedUpdate");
+                Physics2DWorld.Step(Time.fixedDeltaTime);
                 FixedStep?.Invoke();
                 Coroutines.Resume(Coroutines.Phase.FixedUpdate);
                 Time.EndFixedStep();
             }
             CallAll("Update");
+            Updated?.Invoke();
             Invokes.Run();
             Coroutines.Resume(Coroutines.Phase.Update);
             CallAll("LateUpdate");
@@ -330,6 +341,7 @@ namespace UnityStandIn
         /// <summary>Forgets every object, scene and setting: a fresh engine, as at the start of the player.</summary>
         public static void Reset()
         {
+            Resetting?.Invoke();
             foreach (GameObject go in gameObjects.ToArray())
             {
                 go.destroyed = true;
@@ -347,6 +359,7 @@ namespace UnityStandIn
             Coroutines.Clear();
             Invokes.Clear();
             Time.Reset();
+            Physics2DWorld.Reset();
             InputState.Reset();
             Screen.Reset();
             SceneManager.Reset();

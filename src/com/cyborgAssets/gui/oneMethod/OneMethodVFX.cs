@@ -3,7 +3,6 @@ using DG.Tweening;
 using DG.Tweening.Plugins.Core.PathCore;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 
 namespace Assets.com.cyborgAssets.gui.oneMethod {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 
 namespace Assets.com.cyborgAssets.gui.oneMethod.snakeIO {
     /// <summary>

@@ -24,17 +24,15 @@ namespace Assets.com.cyborgAssets.score.olScore.coins
 
 		bool isCollected;
 
-		void OnEnable()
+		void Awake()
 		{
-			// Subscribed in OnEnable, so a coin that was disabled while collected still hears the
-			// reset.
+			// Subscribed for the coin's whole life, so a coin that was disabled while collected still
+			// hears the reset.
 			GameEventsCyborg .ResetLevelState += OnResetLevelState;
 		}
 
-		void OnDisable()
+		void OnDestroy()
 		{
-			// This also runs when the coin hides itself on pickup, so it no longer hears
-			// ResetLevelState after collection.
 			GameEventsCyborg .ResetLevelState -= OnResetLevelState;
 		}
 

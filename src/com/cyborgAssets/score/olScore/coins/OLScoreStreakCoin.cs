@@ -25,12 +25,12 @@ namespace Assets.com.cyborgAssets.score.olScore.coins
 
 		bool isCollected;
 
-		void OnEnable()
+		void Awake()
 		{
 			GameEventsCyborg .ResetLevelState += OnResetLevelState;
 		}
 
-		void OnDisable()
+		void OnDestroy()
 		{
 			GameEventsCyborg .ResetLevelState -= OnResetLevelState;
 		}

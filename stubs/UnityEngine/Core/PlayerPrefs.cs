@@ -1,0 +1,89 @@
+// Stand-in for UnityEngine.PlayerPrefs (Unity engine): keys kept in a JSON file in the persistent data path, written on each change.
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, JsonElement> values;
+        static string loadedFrom;
+
+        static string FilePath
+        {
+            get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); }
+        }
+
+        static Dictionary<string, JsonElement> Values
+        {
+            get
+            {
+                string path = FilePath;
+                if (values == null || loadedFrom != path)
+                {
+                    loadedFrom = path;
+                    values = File.Exists(path)
+                        ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(path))
+                        : new Dictionary<string, JsonElement>();
+                }
+                return values;
+            }
+        }
+
+        static void Set(string key, object value)
+        {
+            Values[key] = JsonSerializer.SerializeToElement(value);
+            Save();
+        }
+
+        public static void SetInt(string key, int value) { Set(key, value); }
+        public static void SetFloat(string key, float value) { Set(key, value); }
+        public static void SetString(string key, string value) { Set(key, value); }
+
+        public static int GetInt(string key, int defaultValue = 0)
+        {
+            return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : defaultValue;
+        }
+
+        public static float GetFloat(string key, float defaultValue = 0f)
+        {
+            return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number ? e.GetSingle() : defaultValue;
+        }
+
+        public static string GetString(string key, string defaultValue = "")
+        {
+            return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.String ? e.GetString() : defaultValue;
+        }
+
+        public static bool HasKey(string key)
+        {
+            return Values.ContainsKey(key);
+        }
+
+        public static void DeleteKey(string key)
+        {
+            if (Values.Remove(key)) Save();
+        }
+
+        public static void DeleteAll()
+        {
+            Values.Clear();
+            Save();
+        }
+
+        public static void Save()
+        {
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
+        }
+    }
+
+    /// <summary>The device: vibration is logged.</summary>
+    public static class Handheld
+    {
+        public static void Vibrate()
+        {
+            Debug.Log("Handheld.Vibrate");
+        }
+    }
+}
