@@ -12,6 +12,7 @@ namespace Player.Scenes
             BuildSettings.Add("CameraPivots2D", () => CameraPivotsScene.Build(true));
             BuildSettings.Add("CameraZoom", CameraZoomScene.Build);
             BuildSettings.Add("MoveByPivots", MoveByPivotsScene.Build);
+            BuildSettings.Add("Framework", FrameworkScene.Build);
         }
     }
 }

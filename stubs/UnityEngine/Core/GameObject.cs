@@ -98,6 +98,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
+            ThrowIfDestroyed();
             if (activeSelfValue == value) return;
             activeSelfValue = value;
             EngineLoop.RefreshHierarchy(this);
@@ -115,8 +116,15 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
+        /// <summary>Unity's MissingReferenceException for a destroyed object that is still used.</summary>
+        void ThrowIfDestroyed()
+        {
+            if (destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
+        }
+
         public Component AddComponent(Type componentType)
         {
+            ThrowIfDestroyed();
             if (componentType == typeof(Transform) || componentType == typeof(RectTransform))
             {
                 if (componentType == typeof(RectTransform) && !(transformValue is RectTransform)) return ReplaceWithRectTransform();
@@ -356,6 +364,13 @@ namespace UnityEngine
             go.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = type.ToString(), bounds = new Bounds(Vector3.zero, Vector3.one) };
             go.AddComponent<MeshRenderer>();
             return go;
+        }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
         }
     }
 

@@ -40,6 +40,69 @@ namespace UnityEngine.EventSystems
             base.OnDisable();
         }
 
+        GameObject pressed;
+
+        /// <summary>
+        /// The input module's part: a press (left button or a finger going down) goes to the
+        /// topmost graphic under the pointer as PointerDown; the release sends PointerUp, and
+        /// PointerClick when it ends on the object that was pressed.
+        /// </summary>
+        protected virtual void Update()
+        {
+            if (current != this) return;
+            Touch[] touches = Input.touches;
+            bool down = Input.GetMouseButtonDown(0) || touches.Any(t => t.phase == TouchPhase.Began);
+            bool up = Input.GetMouseButtonUp(0) || touches.Any(t => t.phase == TouchPhase.Ended);
+            Vector2 point = touches.Length > 0 ? touches[0].position : (Vector2)Input.mousePosition;
+            if (down)
+            {
+                GameObject hit = RaycastTop(point);
+                PointerEventData data = new PointerEventData(this) { position = point, pressPosition = point, pointerPress = hit };
+                pressed = Handler<IPointerDownHandler>(hit, h => h.OnPointerDown(data)) ?? Handler<IPointerClickHandler>(hit, null);
+            }
+            if (up && pressed != null)
+            {
+                GameObject target = pressed;
+                pressed = null;
+                PointerEventData data = new PointerEventData(this) { position = point, pointerPress = target, clickCount = 1 };
+                Handler<IPointerUpHandler>(target, h => h.OnPointerUp(data));
+                GameObject releasedOn = RaycastTop(point);
+                if (releasedOn != null && releasedOn.transform.IsChildOf(target.transform)) Handler<IPointerClickHandler>(target, h => h.OnPointerClick(data));
+            }
+        }
+
+        /// <summary>The graphic drawn last under the point: highest canvas order, then latest in the hierarchy.</summary>
+        static GameObject RaycastTop(Vector2 point)
+        {
+            Graphic top = FindObjectsOfType<Graphic>()
+                .Where(g => g.IsRaycastHit(point))
+                .OrderBy(g => g.canvas.rootCanvas.sortingOrder)
+                .ThenBy(g => g.canvas.sortingOrder)
+                .ThenBy(g => HierarchyOrder(g.transform))
+                .LastOrDefault();
+            return top == null ? null : top.gameObject;
+        }
+
+        static string HierarchyOrder(Transform t)
+        {
+            string path = "";
+            for (; t != null; t = t.parent) path = t.GetSiblingIndex().ToString("D4") + "/" + path;
+            return path;
+        }
+
+        /// <summary>Calls the first handler of that kind from the object up its parents; returns the object that took it.</summary>
+        static GameObject Handler<T>(GameObject from, System.Action<T> call) where T : class, IEventSystemHandler
+        {
+            for (Transform t = from == null ? null : from.transform; t != null; t = t.parent)
+            {
+                T handler = t.GetComponents<MonoBehaviour>().OfType<T>().FirstOrDefault(h => ((MonoBehaviour)(object)h).isActiveAndEnabled);
+                if (handler == null) continue;
+                call?.Invoke(handler);
+                return t.gameObject;
+            }
+            return null;
+        }
+
         public void SetSelectedGameObject(GameObject selected)
         {
             currentSelectedGameObject = selected;

@@ -84,8 +84,8 @@ namespace Assets.com.cyborgAssets.score.olScore.gui
 
 		void OnResetLevelState ()
 		{
-			// The tween's current value is left as it is, so while tweening Update may overwrite
-			// this "0".
+			// The tween is set to 0 too, so Update does not write the old score back.
+			if (tweenScore) tweenFloatCyborg.TweenFloat(0, 0);
 			valueLabel .text = "0";
 		}
 	}
