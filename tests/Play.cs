@@ -32,6 +32,34 @@ namespace Tests
             return Output.ToString().Substring(before).Trim();
         }
 
+        /// <summary>A new run of the player, as its own process, on the same save folder; returns what it printed.</summary>
+        public static string NewRun(string scene, string saveFolder, params string[] lines)
+        {
+            var start = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "player.dll") + "\" " + scene)
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                UseShellExecute = false,
+            };
+            start.Environment["UNITY_PERSISTENT_DATA_PATH"] = saveFolder;
+            using var process = System.Diagnostics.Process.Start(start);
+            process.StandardInput.Write(string.Join("\n", lines) + "\nquit\n");
+            process.StandardInput.Close();
+            string output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output;
+        }
+
+        public static bool Active(string name)
+        {
+            return UnityStandIn.EngineLoop.FindAny(name).activeInHierarchy;
+        }
+
+        public static string Text(string name)
+        {
+            return Get<UnityEngine.UI.Text>(name).text;
+        }
+
         public static Vector3 Position(string name)
         {
             return UnityStandIn.EngineLoop.FindAny(name).transform.position;

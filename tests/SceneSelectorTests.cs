@@ -15,7 +15,7 @@ namespace Tests
             Play play = new Play("CameraPivots");
             play.Do("frames 1");
             Dropdown dropDown = Get<Dropdown>("SceneDropdown");
-            Assert.Equal(new[] { "0", "1", "2", "3" }, dropDown.options.Select(o => o.text));
+            Assert.Equal(Enumerable.Range(0, SceneManager.sceneCountInBuildSettings).Select(i => i.ToString()), dropDown.options.Select(o => o.text));
 
             // It starts hidden in the editor; Space alone does nothing, Q held with Space shows it.
             Assert.False(dropDown.GetComponent<Image>().enabled);
@@ -27,7 +27,7 @@ namespace Tests
             Assert.True(dropDown.GetComponent<Image>().enabled);
             Assert.Contains("active=True", play.Do("print Arrow"));
 
-            play.Do("send SceneDropdown set_value 3", "send SceneSelector LoadScene", "frames 1");
+            play.Do("send SceneDropdown set_value " + UnityStandIn.BuildSettings.IndexOf("MoveByPivots"), "send SceneSelector LoadScene", "frames 1");
             Assert.Equal("MoveByPivots", SceneManager.GetActiveScene().name);
             Assert.NotNull(GameObject.Find("LadderDemo"));
             Assert.Null(GameObject.Find("CameraMoveTest"));

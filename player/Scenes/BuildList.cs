@@ -11,8 +11,8 @@ namespace Player.Scenes
             BuildSettings.Add("CameraPivots", () => CameraPivotsScene.Build(false));
             BuildSettings.Add("CameraPivots2D", () => CameraPivotsScene.Build(true));
             BuildSettings.Add("CameraZoom", CameraZoomScene.Build);
-            BuildSettings.Add("MoveByPivots", MoveByPivotsScene.Build);
             BuildSettings.Add("Framework", FrameworkScene.Build);
+            BuildSettings.Add("MoveByPivots", MoveByPivotsScene.Build);
         }
     }
 }

@@ -338,10 +338,18 @@ namespace UnityStandIn
 
         #endregion
 
-        /// <summary>Forgets every object, scene and setting: a fresh engine, as at the start of the player.</summary>
+        /// <summary>
+        /// Ends the run as quitting does (every object gets OnDisable and OnDestroy), then forgets
+        /// every object, scene and setting: a fresh engine, as at the start of the player.
+        /// </summary>
         public static void Reset()
         {
             Resetting?.Invoke();
+            foreach (GameObject go in gameObjects.ToArray())
+            {
+                if (!go.destroyed && go.transform.parent == null && !go.isPrefabAsset) DestroyNow(go);
+            }
+            foreach (ScriptableObject so in scriptableObjects.ToArray()) DestroyNow(so);
             foreach (GameObject go in gameObjects.ToArray())
             {
                 go.destroyed = true;
