@@ -31,6 +31,7 @@ namespace Player
         public void Start(string scene)
         {
             EngineLoop.Reset();
+            SceneAssets.Clear();
             BuildList.Register();
             int index = scene == null ? 0 : SceneIndex(scene);
             if (index < 0)
@@ -145,6 +146,11 @@ namespace Player
         /// <summary>What an inspector button or a UnityEvent does: SendMessage, with the argument read as the method's parameter type.</summary>
         void Send(string name, string method, string argument)
         {
+            if (GameObject.Find(name) == null && Object.FindObjectsOfType<ScriptableObject>().FirstOrDefault(a => a.name == name) is ScriptableObject asset)
+            {
+                SendToAsset(asset, method, argument);
+                return;
+            }
             GameObject go = Find(name);
             object value = null;
             if (argument != null)
@@ -157,6 +163,22 @@ namespace Player
                 value = Convert(argument, parameterType);
             }
             go.SendMessage(method, value);
+        }
+
+        /// <summary>An asset's inspector button: the method of that name on the loaded asset.</summary>
+        static void SendToAsset(ScriptableObject asset, string method, string argument)
+        {
+            MethodInfo m = asset.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (argument == null ? 0 : 1));
+            if (m == null) throw new ArgumentException(asset.name + " has no " + method);
+            try
+            {
+                m.Invoke(asset, argument == null ? null : new[] { Convert(argument, m.GetParameters()[0].ParameterType) });
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+            }
         }
 
         /// <summary>The debug panel: calls the SROptions.Current method, or sets its property.</summary>
@@ -185,6 +207,10 @@ namespace Player
         public static string Print(string name, params string[] members)
         {
             GameObject go = EngineLoop.FindAny(name);
+            if (go == null && Object.FindObjectsOfType<ScriptableObject>().FirstOrDefault(a => a.name == name) is ScriptableObject asset)
+            {
+                return name + ":" + string.Concat(members.Select(m => " " + m + "=" + (TryRead(asset, m, out object v) ? Format(v) : "?")));
+            }
             if (go == null) return name + ": not found";
             StringBuilder sb = new StringBuilder();
             sb.Append(name).Append(": active=").Append(go.activeInHierarchy).Append(" position=").Append(Format(go.transform.position));

@@ -93,7 +93,7 @@ namespace Tests
                 "send ThreeWindowsCanvas ShowSecondChanceOrLossScreen", "click WatchAdButton", "seconds 1.3",
                 "print HighscoreSound isPlaying", "print TopNotificationLabel m_Text", "print TopNotificationCanvas");
             string[] lines = output.Split('\n');
-            Assert.Contains("HighScoreLabel: active=True position=(0, 0, 0) m_Text=\"20\"", lines[1]);
+            Assert.Contains("HighScoreLabel: active=True position=(0, 0, 0) m_Text=\"20\"", lines.Where(l => l.StartsWith("HighScoreLabel")).ElementAt(1));
             Assert.Contains("Handheld.Vibrate", output);
             Assert.Contains("isPlaying=True", output);
             Assert.Contains("m_Text=\"New Highscore !\"", output);

@@ -13,6 +13,7 @@ namespace Player.Scenes
             BuildSettings.Add("CameraZoom", CameraZoomScene.Build);
             BuildSettings.Add("Framework", FrameworkScene.Build);
             BuildSettings.Add("MoveByPivots", MoveByPivotsScene.Build);
+            BuildSettings.Add(ShopScene.Name, ShopScene.Build);
         }
     }
 }

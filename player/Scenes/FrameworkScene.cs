@@ -49,10 +49,14 @@ namespace Player.Scenes
             names.name = "AINames";
             Art.Set(names, "list", new System.Collections.Generic.List<string> { "Ana", "Bo", "Cy" });
             names.temporaryList = new System.Collections.Generic.List<string>();
+
+            ShowGUIFor loadingFor = ShowFor("LoadingCanvas", out _);
+            loadingFor.gameObject.AddComponent<OneMethodGUILoadingCanvas>().showGUIFor = loadingFor;
+            Art.UiButton("ShopButton", Art.UiCanvas("ShopButtonCanvas", 2).transform, SceneAssets.ShopItems().ShowShopScene, -400f, 850f);
         }
 
         /// <summary>A root canvas holding a ShowGUIFor whose panel starts hidden.</summary>
-        static ShowGUIFor ShowFor(string name, out GameObject panel, bool countDown = false)
+        internal static ShowGUIFor ShowFor(string name, out GameObject panel, bool countDown = false)
         {
             GameObject canvas = Art.UiCanvas(name);
             panel = Art.Ui(name.Replace("Canvas", "Panel"), canvas.transform, 0f, 0f, 800f, 600f, false);
@@ -62,7 +66,8 @@ namespace Player.Scenes
             return showFor;
         }
 
-        static void BuildScreens()
+        /// <summary>The modal OK dialog and the top notification, each a root object holding its hidden canvas.</summary>
+        internal static void BuildModalAndNotification()
         {
             OneMethodGUIModalOK modal = new GameObject("ModalOK").AddComponent<OneMethodGUIModalOK>();
             modal.autoDisableGameObject = false;
@@ -91,6 +96,11 @@ namespace Player.Scenes
             toast.emptySprite = Art.Sprite("empty", 1, 1);
             toast.label = Art.UiText("TopNotificationLabel", toast.panel);
             toast.scaleUpDown = toast.panel.gameObject.AddComponent<ScaleUpDown>();
+        }
+
+        static void BuildScreens()
+        {
+            BuildModalAndNotification();
 
             GameObject scoreUpCanvas = Art.UiCanvas("ScoreUpCanvas", 5);
             scoreUpCanvas.tag = "KillScoreUPGUI";

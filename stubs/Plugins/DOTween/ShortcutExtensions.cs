@@ -1,4 +1,4 @@
-// Stand-in for DOTween (Demigiant): the Transform/Component shortcuts (DOMove, DOScale, DORotate, DOPunchScale, DORewind, DOComplete).
+// Stand-in for DOTween (Demigiant): the Transform/Component shortcuts (DOMove, DOScale, DORotate, DOLocalRotate, DOPunchScale, DORewind, DOComplete).
 using UnityEngine;
 
 namespace DG.Tweening
@@ -28,6 +28,12 @@ namespace DG.Tweening
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
             return Start(new RotationTweener(() => target.rotation, q => target.rotation = q, endValue, mode), target, duration);
+        }
+
+        /// <summary>Rotates the local rotation to the Euler angles <paramref name="endValue"/>.</summary>
+        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        {
+            return Start(new RotationTweener(() => target.localRotation, q => target.localRotation = q, endValue, mode), target, duration);
         }
 
         /// <summary>

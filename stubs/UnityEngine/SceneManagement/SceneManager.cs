@@ -72,7 +72,7 @@ namespace UnityEngine.SceneManagement
     {
         internal const int dontDestroyOnLoadHandle = -1;
         static readonly Dictionary<int, int> loaded = new Dictionary<int, int>();
-        static readonly List<(int buildIndex, LoadSceneMode mode, AsyncOperation op)> pending = new List<(int, LoadSceneMode, AsyncOperation)>();
+        static readonly List<(int buildIndex, LoadSceneMode mode, AsyncOperation op, int readyFrame)> pending = new List<(int, LoadSceneMode, AsyncOperation, int)>();
         static readonly List<(int handle, AsyncOperation op)> pendingUnloads = new List<(int, AsyncOperation)>();
         static int nextHandle = 1;
         static int activeHandle;
@@ -169,27 +169,27 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
         {
-            Queue(sceneBuildIndex, mode);
+            Queue(sceneBuildIndex, mode, false);
         }
 
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
         {
-            return Queue(sceneBuildIndex, LoadSceneMode.Single);
+            return Queue(sceneBuildIndex, LoadSceneMode.Single, true);
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
-            return Queue(IndexOrError(sceneName), LoadSceneMode.Single);
+            return Queue(IndexOrError(sceneName), LoadSceneMode.Single, true);
         }
 
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode)
         {
-            return Queue(sceneBuildIndex, mode);
+            return Queue(sceneBuildIndex, mode, true);
         }
 
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
-            return Queue(IndexOrError(sceneName), mode);
+            return Queue(IndexOrError(sceneName), mode, true);
         }
 
         static int IndexOrError(string sceneName)
@@ -199,7 +199,8 @@ namespace UnityEngine.SceneManagement
             return index;
         }
 
-        static AsyncOperation Queue(int buildIndex, LoadSceneMode mode)
+        /// <summary>A load happens at the end of this frame; an asynchronous one at the end of the next.</summary>
+        static AsyncOperation Queue(int buildIndex, LoadSceneMode mode, bool async)
         {
             if (buildIndex < 0 || buildIndex >= BuildSettings.Count)
             {
@@ -207,7 +208,7 @@ namespace UnityEngine.SceneManagement
                 return null;
             }
             AsyncOperation op = new AsyncOperation();
-            pending.Add((buildIndex, mode, op));
+            pending.Add((buildIndex, mode, op, Time.frameCount + (async ? 1 : 0)));
             return op;
         }
 
@@ -240,8 +241,9 @@ namespace UnityEngine.SceneManagement
                 Unload(u.handle);
                 u.op.Complete();
             }
-            var loads = pending.ToArray();
-            pending.Clear();
+            var loads = pending.Where(l => l.readyFrame <= Time.frameCount).ToArray();
+            foreach (var l in loads) pending.Remove(l);
+            if (unloads.Length == 0 && loads.Length == 0) return false;
             foreach (var l in loads)
             {
                 Load(l.buildIndex, l.mode);

@@ -4,8 +4,8 @@ using UnityEngine.EventSystems;
 namespace Assets.com.cyborgAssets.shop.utils
 {
     /// <summary>
-    /// Meant to remove a second EventSystem when the shop scene loads additively; the lookup's
-    /// result is currently not used.
+    /// When the shop scene is loaded on top of a scene that already has an EventSystem, disables
+    /// the shop scene's own one (eventSystemToDisable), so only one EventSystem runs.
     /// </summary>
     public class DisableEventSystemIfOneExists : MonoBehaviour
     {
@@ -14,6 +14,10 @@ namespace Assets.com.cyborgAssets.shop.utils
         private void OnEnable()
         {
             var allEventSystems = GameObject.FindObjectsOfType(typeof(EventSystem));
+            if (System.Array.Exists(allEventSystems, eventSystem => eventSystem != eventSystemToDisable))
+            {
+                eventSystemToDisable.enabled = false;
+            }
         }
     }
 }

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using Assets.com.cyborgAssets.shop;
+using UnityEngine;
+
+namespace Player.Scenes
+{
+    /// <summary>
+    /// The project's assets: each is made once a run and shared by every scene that uses it, as
+    /// Unity loads one copy of an asset however many scenes refer to it.
+    /// </summary>
+    public static class SceneAssets
+    {
+        static readonly Dictionary<string, UnityEngine.Object> loaded = new Dictionary<string, UnityEngine.Object>();
+
+        public static void Clear()
+        {
+            loaded.Clear();
+        }
+
+        static T Get<T>(string name, Func<T> create) where T : UnityEngine.Object
+        {
+            if (!loaded.TryGetValue(name, out UnityEngine.Object asset) || asset == null)
+            {
+                asset = create();
+                asset.name = name;
+                loaded[name] = asset;
+            }
+            return (T)asset;
+        }
+
+        /// <summary>
+        /// The shop catalogue: a free starting item, two coin items (one dearer than the starting
+        /// 120 coins), and two items unlocked by the points achievement at 50 and 100 points.
+        /// </summary>
+        public static ShopItems ShopItems()
+        {
+            return Get("ShopItems", () =>
+            {
+                ShopItems shop = ScriptableObject.CreateInstance<ShopItems>();
+                Art.Set(shop, "_coins", 120);
+                shop.shopItemsList = new List<ShopSingleItem>
+                {
+                    Item("Classic", 0, null, 0, startSelected: true),
+                    Item("Blue", 50, null, 0),
+                    Item("Red", 500, null, 0),
+                    Item("Gold", 0, "Points_Achievement", 100),
+                    Item("Silver", 0, "Points_Achievement", 50),
+                };
+                shop.achievementTypesList = new List<AchievementType>
+                {
+                    new AchievementType
+                    {
+                        uniqueSaveID = "Points_Achievement",
+                        descriptionBeforeValue = "Score",
+                        descriptionAfterValue = "points",
+                        showSumOfTotalText = true,
+                        savedData = new AchievementTypeSavedData(),
+                    },
+                };
+                return shop;
+            });
+        }
+
+        public static ShopItemsContainer ShopItemsContainer()
+        {
+            return Get("ShopItemsContainer", () =>
+            {
+                ShopItemsContainer container = ScriptableObject.CreateInstance<ShopItemsContainer>();
+                container.shopItems = ShopItems();
+                return container;
+            });
+        }
+
+        static ShopSingleItem Item(string name, int price, string achievement, int points, bool startSelected = false)
+        {
+            GameObject art = UnityStandIn.EngineLoop.NewPrefab(name + "Art");
+            return new ShopSingleItem
+            {
+                displayName = name,
+                uniqueSaveID = name,
+                price = price,
+                isAchievementType = achievement != null,
+                achievemntTypeUniqueSaveID = achievement,
+                achievementPointsToUnlock = points,
+                startUnlocked = startSelected,
+                startSelected = startSelected,
+                shopIcon = Art.Sprite(name + "Icon", 64, 64),
+                artPrefab = art,
+                savedData = new ShopSingleItemSavedData(),
+            };
+        }
+    }
+}
