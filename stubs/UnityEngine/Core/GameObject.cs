@@ -138,6 +138,7 @@ namespace UnityEngine
         internal Component AddComponentInternal(Type componentType, bool addRequired = true)
         {
             Component c = (Component)Activator.CreateInstance(componentType, true);
+            Cloner.InitializeSerializedFields(c);
             c.gameObjectValue = this;
             components.Add(c);
             EngineLoop.RegisterComponent(c);

@@ -93,6 +93,7 @@ namespace UnityEngine
         public static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+            Cloner.InitializeSerializedFields(so);
             so.name = "";
             EngineLoop.ScriptableObjectCreated(so);
             return so;

@@ -10,6 +10,7 @@ namespace UnityEngine
         Dictionary<string, float> floats = new Dictionary<string, float>();
         Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+        Dictionary<string, Vector2> scales = new Dictionary<string, Vector2>();
         public Shader shader;
         public int renderQueue = 2000;
 
@@ -28,6 +29,7 @@ namespace UnityEngine
             floats = new Dictionary<string, float>(source.floats);
             textures = new Dictionary<string, Texture>(source.textures);
             offsets = new Dictionary<string, Vector2>(source.offsets);
+            scales = new Dictionary<string, Vector2>(source.scales);
         }
 
         public Color color
@@ -46,6 +48,12 @@ namespace UnityEngine
         {
             get { return GetTextureOffset("_MainTex"); }
             set { SetTextureOffset("_MainTex", value); }
+        }
+
+        public Vector2 mainTextureScale
+        {
+            get { return scales.TryGetValue("_MainTex", out Vector2 v) ? v : Vector2.one; }
+            set { scales["_MainTex"] = value; }
         }
 
         public bool HasProperty(string name)

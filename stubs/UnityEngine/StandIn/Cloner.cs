@@ -105,6 +105,34 @@ namespace UnityStandIn
             }
         }
 
+        /// <summary>
+        /// What Unity's serializer gives a new script or asset: serialized fields left null become
+        /// an empty string, an empty list or array, or a new instance of their serializable class.
+        /// </summary>
+        internal static void InitializeSerializedFields(object obj, int depth = 0)
+        {
+            if (depth > 7) return;
+            for (Type t = obj.GetType(); t != null && t != typeof(object) && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+            {
+                foreach (FieldInfo f in t.GetFields(Flags))
+                {
+                    if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute)) || !IsSerialized(f)) continue;
+                    if (f.GetValue(obj) != null) continue;
+                    Type ft = f.FieldType;
+                    object value = null;
+                    if (ft == typeof(string)) value = "";
+                    else if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(ft);
+                    else if (ft.IsClass && !typeof(Object).IsAssignableFrom(ft) && !ft.IsAbstract && ft.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        value = Activator.CreateInstance(ft);
+                        InitializeSerializedFields(value, depth + 1);
+                    }
+                    if (value != null) f.SetValue(obj, value);
+                }
+            }
+        }
+
         static bool IsSerialized(FieldInfo f)
         {
             if (!f.IsPublic && !f.IsDefined(typeof(SerializeField)) && !f.IsDefined(typeof(SerializeReference))) return false;

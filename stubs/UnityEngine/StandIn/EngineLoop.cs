@@ -294,6 +294,7 @@ namespace UnityStandIn
                 Time.BeginFixedStep();
                 CallAll("FixedUpdate");
                 Physics2DWorld.Step(Time.fixedDeltaTime);
+                Physics3DWorld.Step(Time.fixedDeltaTime);
                 FixedStep?.Invoke();
                 Coroutines.Resume(Coroutines.Phase.FixedUpdate);
                 Time.EndFixedStep();
@@ -367,7 +368,9 @@ namespace UnityStandIn
             Coroutines.Clear();
             Invokes.Clear();
             Time.Reset();
+            lock (Debug.History) Debug.History.Clear();
             Physics2DWorld.Reset();
+            Physics3DWorld.Reset();
             InputState.Reset();
             Screen.Reset();
             SceneManager.Reset();

@@ -1,8 +1,6 @@
-using com.ixlelix.brokenGlass;
 using UnityEngine;
 using System;
 using Assets.com.DalteNo.snakeIO.energy;
-using TMPro;
 
 namespace Assets.com.DalteNo.snakeIO.groundSkins
 {

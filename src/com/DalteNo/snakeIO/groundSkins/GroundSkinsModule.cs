@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Assets.com.cyborgAssets.rng.managers;
-using Assets.com.cyborgAssets.snakeIO.managers;
 using Assets.com.DalteNo.snakeIO.managers;
 
 namespace Assets.com.DalteNo.snakeIO.groundSkins

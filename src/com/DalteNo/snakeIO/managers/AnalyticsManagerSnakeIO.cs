@@ -1,10 +1,5 @@
 using Assets.com.cyborg3dParty.gameAnalytics;
-using Assets.com.cyborg3dParty.ironSource;
-using Assets.com.cyborgAssets.codes;
 using Assets.com.cyborgAssets.events;
-using Assets.com.DalteNo.snakeIO.managers.userEventLogs;
-using Assets.com.DalteNo.snakeIO.managers.userTypes;
-using FluffyUnderware.Curvy;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers

@@ -1,5 +1,3 @@
-using Assets.com.cyborg3dParty.ironSource;
-using Assets.com.cyborgAssets.codes;
 using Assets.com.cyborgAssets.events;
 using Assets.com.DalteNo.snakeIO.energy;
 using Assets.com.DalteNo.snakeIO.snake;

@@ -1,8 +1,6 @@
-using Assets.com.cyborgAssets.codes;
 using Assets.com.cyborgAssets.events;
 using Assets.com.cyborgAssets.sceneManagement;
 using DG.Tweening;
-using TMPro;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers

@@ -1,10 +1,6 @@
-using Assets.com.cyborg3dParty.ironSource;
-using Assets.com.cyborg3dParty.voodoo;
-using Assets.com.cyborgAssets.codes;
 using Assets.com.cyborgAssets.events;
 using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
 using Assets.com.cyborgAssets.packs.ioPack.eat;
-using Assets.com.cyborgAssets.util;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers

@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.codes;
 using Assets.com.cyborgAssets.events;
 using Assets.com.cyborgAssets.sceneManagement;
 using DG.Tweening;

@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.codes;
 using Assets.com.cyborgAssets.packs.ioPack.eat;
 using UnityEngine;
 using UnityEngine.Serialization;

@@ -1,7 +1,5 @@
-using Assets.com.cyborgAssets.codes;
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.DalteNo.snakeIO.snake;
-using Unity.Linq;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers

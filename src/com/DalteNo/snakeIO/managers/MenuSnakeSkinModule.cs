@@ -3,7 +3,6 @@ using UnityEngine;
 using Assets.com.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
 using Assets.com.cyborgAssets.shop;
-using Assets.com.cyborgAssets.dataTypes.stuff;
 
 namespace Assets.com.DalteNo.snakeIO.managers
 {

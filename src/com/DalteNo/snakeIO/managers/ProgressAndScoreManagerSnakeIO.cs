@@ -1,12 +1,6 @@
-using System.Security.Cryptography;
-using Assets.com.cyborgAssets.gui.epicAlert;
-using Assets.com.cyborgAssets.gui.logic.oneMethod;
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.score.olScore;
-using Assets.com.DalteNo.snakeIO.gui.score_up;
-using Assets.com.DalteNo.snakeIO.managers.progressAndScoreManagerSnakeIO;
 using Assets.com.DalteNo.snakeIO.snake;
-using Assets.GarreZo.Scripts.Common.File3_SecurityRelated;
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.Serialization;

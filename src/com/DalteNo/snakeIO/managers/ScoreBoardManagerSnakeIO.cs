@@ -4,12 +4,9 @@ using System.Text;
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
 using Assets.com.cyborg3dParty.offscreenIndicator;
-using Assets.com.cyborgAssets.helper.sorts;
 using Assets.com.cyborgAssets.ioGames.crown;
 using Assets.com.cyborgAssets.score.olScore;
 using Assets.com.cyborgAssets.utils.strings;
-using Assets.com.DalteNo.snakeIO.gui.score_up;
-using Assets.com.DalteNo.snakeIO.managers.scoreBoardManagerSnakeIO;
 using Assets.com.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
 using I2.Loc;
@@ -140,7 +137,7 @@ namespace Assets.com.DalteNo.snakeIO.managers
                 }
                 // Scanned over every snake, not just shown rows, so a player ranked below the
                 // visible rows is still found.
-                if (allPlayers[i].playerType == PlayerType.player)
+                if (allPlayers[i].playerType == PlayerType.LocalPlayer)
                 {
                     playerIndex = i;
                 }

@@ -1,4 +1,3 @@
-using Assets.com.DalteNo.snakeIO.gui.score_up;
 using Assets.com.DalteNo.snakeIO.snake;
 using UnityEngine;
 

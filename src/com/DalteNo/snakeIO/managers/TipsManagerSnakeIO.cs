@@ -1,12 +1,7 @@
 using Assets.com.cyborgAssets.dataTypes.arrays;
-using Assets.com.cyborgAssets.gui.epicAlert;
-using Assets.com.cyborgAssets.gui.logic.oneMethod;
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
 using Assets.com.cyborgAssets.score.olScore;
-using Assets.com.DalteNo.snakeIO.managers.tipsManagerSnakeIO;
-using Assets.com.DalteNo.snakeIO.snakeSkins.skinPacks;
-using Assets.com.cyborgAssets.helper;
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;

@@ -20,7 +20,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
 
 			// Only the local player shows the arrow; others hide it and skip caching the start
 			// position.
-			if(snakeRefsCore.playerType != SnakeRefsCore.PlayerType.player)
+			if(snakeRefsCore.playerType != PlayerType.LocalPlayer)
 			{
 				arrowParent.gameObject.SetActive(false);
 				return;

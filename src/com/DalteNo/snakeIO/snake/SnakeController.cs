@@ -259,7 +259,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
 
 
 			if (
-				snakeRefsCore.playerType == SnakeRefsCore.PlayerType.player
+				snakeRefsCore.playerType == PlayerType.LocalPlayer
 				&&
 				doubleSpeedActive
 			)

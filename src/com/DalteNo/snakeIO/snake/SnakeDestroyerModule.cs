@@ -8,7 +8,6 @@ using I2.Loc;
 using System;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.PlayerLoop;
 
 namespace Assets.com.DalteNo.snakeIO.snake
 {
@@ -115,7 +114,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
 
                         // Timeline-driven snakes are parked far away and stay paused instead of
                         // being respawned into play.
-                        if (snakeRefsCore.snakeController.movementType != global::SnakeController.MovementTypeEnum.Timeline)
+                        if (snakeRefsCore.snakeController.movementType != SnakeController.MovementTypeEnum.Timeline)
                         {
                             MoveSnakeToNewPosition();
                             snakeRefsCore.snakeController.UnPauseSnake();
@@ -258,7 +257,11 @@ namespace Assets.com.DalteNo.snakeIO.snake
                     {
                         OneMethodGUILevelProgressBar.instance.HideGUI();
                         OMGUI_SnakeIO_InGameScoreBoard.instance.HideGUI();
-                        OMGuiSnakeIOMainMenu.instance.ShowGUI(bestProgressString, playerName, bestProgressRatio);
+                        // The parameterless ShowGUI keeps the play button's listener; the labels are set here.
+                        OMGuiSnakeIOMainMenu.instance.ShowGUI();
+                        OMGuiSnakeIOMainMenu.instance.bestProgressValueLabel.text = bestProgressString;
+                        OMGuiSnakeIOMainMenu.instance.playerNameInputField.text = playerName;
+                        OMGuiSnakeIOMainMenu.instance.progressSlider.value = bestProgressRatio;
                         ManagersRefs.instance.tipsManagerSnakeIO.ShowNextLabel();
                         ManagersRefs.instance.menuSnakeManager.ShowMenuSnakeActions();
                     });

@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.math;
 using Assets.com.DalteNo.snakeIO.managers;
 using System;
 using UnityEngine;

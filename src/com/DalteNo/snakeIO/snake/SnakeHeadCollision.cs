@@ -1,11 +1,7 @@
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.ioGames.crown;
-using Assets.com.cyborgAssets.math.geometry2d;
-using Assets.com.cyborgAssets.math.geometry2d.circle;
 using Assets.com.cyborgAssets.packs.ioPack.eat;
 using Assets.com.DalteNo.snakeIO.managers;
-using Assets.com.DalteNo.snakeIO.managers.camera;
-using Assets.com.DalteNo.snakeIO.managers.vfx;
 using DG.Tweening;
 using UnityEngine;
 

@@ -1,10 +1,6 @@
 using Assets.com.cyborgAssets.callbacks.physics;
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.ioGames.crown;
-using Assets.com.cyborgAssets.math.geometry2d;
-using Assets.com.cyborgAssets.math.geometry2d.circle;
-using Assets.com.cyborgAssets.motion.moveTemplates;
-using Assets.com.DalteNo.snakeIO.energy.config;
 using DG.Tweening;
 using UnityEngine;
 

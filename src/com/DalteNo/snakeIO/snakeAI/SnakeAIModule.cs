@@ -3,7 +3,6 @@ using Assets.com.DalteNo.snakeIO.managers;
 using Assets.com.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
 using System;
-using Unity.Collections;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.snakeAI

@@ -201,7 +201,7 @@ namespace Assets.com.DalteNo.snakeIO.snakeSkins
 
             #region update counter
 
-            if (snakeRefsCore.playerType == PlayerType.Human)
+            if (snakeRefsCore.playerType == PlayerType.LocalPlayer)
             {
                 Color localPlayerColor = skin.color;
 

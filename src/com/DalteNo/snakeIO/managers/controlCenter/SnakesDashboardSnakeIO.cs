@@ -1,5 +1,3 @@
-using Assets.com.cyborgAssets.codes;
-using Assets.com.cyborgAssets.UICode;
 using Assets.com.DalteNo.snakeIO.snake;
 using System.Collections.Generic;
 using UnityEngine;

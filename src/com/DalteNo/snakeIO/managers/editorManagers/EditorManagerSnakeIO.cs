@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.codes;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers.editorManagers

@@ -1,9 +1,7 @@
-using Assets.com.cyborgAssets.codes;
 using Assets.com.DalteNo.snakeIO.managers;
 using Assets.com.DalteNo.snakeIO.snake;
 using DG.Tweening;
 using System.Collections.Generic;
-using Unity.Linq;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.managers.menuSnake

@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.codes;
 using Assets.com.DalteNo.snakeIO.managers;
 using UnityEngine;
 
