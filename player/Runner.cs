@@ -32,6 +32,7 @@ namespace Player
         {
             EngineLoop.Reset();
             SceneAssets.Clear();
+            SnakeParts.Clear();
             BuildList.Register();
             int index = scene == null ? 0 : SceneIndex(scene);
             if (index < 0)

@@ -89,11 +89,11 @@ namespace Tests
                 play.Do("frames 1");
                 Assert.Equal(3, willLoad);
 
-                SceneManagerCyborg.LoadScene(0, 1f);
+                SceneManagerCyborg.LoadScene(UnityStandIn.BuildSettings.IndexOf("CameraPivots"), 1f);
                 play.Do("seconds 0.9");
                 Assert.Equal("Framework", SceneManager.GetActiveScene().name);
                 play.Do("seconds 0.2");
-                Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+                Assert.Equal("CameraPivots", SceneManager.GetActiveScene().name);
                 Assert.Equal(3, willLoad);
             }
             finally

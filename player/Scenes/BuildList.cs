@@ -8,6 +8,8 @@ namespace Player.Scenes
         public static void Register()
         {
             BuildSettings.Clear();
+            BuildSettings.Add(GameScene.StartName, GameScene.BuildStart);
+            BuildSettings.Add(GameScene.Name, GameScene.Build);
             BuildSettings.Add("CameraPivots", () => CameraPivotsScene.Build(false));
             BuildSettings.Add("CameraPivots2D", () => CameraPivotsScene.Build(true));
             BuildSettings.Add("CameraZoom", CameraZoomScene.Build);

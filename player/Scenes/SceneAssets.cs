@@ -62,6 +62,30 @@ namespace Player.Scenes
             });
         }
 
+        /// <summary>The AI names list.</summary>
+        public static Assets.com.cyborgAssets.ioGames.nameGenerators.nameFromList.NameFromListGeneratorCyborg AINames()
+        {
+            return Get("AINames", () =>
+            {
+                var names = ScriptableObject.CreateInstance<Assets.com.cyborgAssets.ioGames.nameGenerators.nameFromList.NameFromListGeneratorCyborg>();
+                Art.Set(names, "list", new List<string> { "Ana", "Bo", "Cy", "Dee", "Eli", "Fox", "Gus" });
+                return names;
+            });
+        }
+
+        /// <summary>The energy looks, one a ground: black ground (yellow energy), green ground (pink), white ground (blue).</summary>
+        public static Assets.com.DalteNo.snakeIO.energy.EnergySkinGroupsList EnergySkinGroups()
+        {
+            return Get("EnergySkinGroups", () =>
+            {
+                var groups = ScriptableObject.CreateInstance<Assets.com.DalteNo.snakeIO.energy.EnergySkinGroupsList>();
+                groups.list.Add(SnakeParts.EnergySkins("YellowEnergy", Color.yellow));
+                groups.list.Add(SnakeParts.EnergySkins("PinkEnergy", new Color(1f, 0.4f, 0.7f)));
+                groups.list.Add(SnakeParts.EnergySkins("BlueEnergy", Color.blue));
+                return groups;
+            });
+        }
+
         public static ShopItemsContainer ShopItemsContainer()
         {
             return Get("ShopItemsContainer", () =>

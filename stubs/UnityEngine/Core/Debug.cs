@@ -39,7 +39,9 @@ namespace UnityEngine
 
         public static void LogException(Exception exception)
         {
-            string where = exception.StackTrace == null ? "" : " " + exception.StackTrace.Split('\n')[0].Trim();
+            string[] frames = exception.StackTrace == null ? new string[0] : exception.StackTrace.Split('\n');
+            string frame = System.Array.Find(frames, f => !f.Trim().StartsWith("at System.")) ?? (frames.Length > 0 ? frames[0] : "");
+            string where = frame.Length == 0 ? "" : " " + frame.Trim();
             Write("Exception: ", exception.GetType().Name + ": " + exception.Message + where);
         }
 
