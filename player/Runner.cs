@@ -31,6 +31,7 @@ namespace Player
         public void Start(string scene)
         {
             EngineLoop.Reset();
+            ResetScriptStatics();
             SceneAssets.Clear();
             SnakeParts.Clear();
             BuildList.Register();
@@ -41,6 +42,35 @@ namespace Player
                 index = 0;
             }
             SceneManager.LoadNow(index, LoadSceneMode.Single);
+        }
+
+        static Dictionary<FieldInfo, object> staticsAtFirstRun;
+
+        /// <summary>
+        /// A new run starts with the scripts' static fields as a new process has them: the values
+        /// they had before the first run of this process (an empty collection is made anew).
+        /// </summary>
+        static void ResetScriptStatics()
+        {
+            const BindingFlags flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            if (staticsAtFirstRun == null)
+            {
+                staticsAtFirstRun = new Dictionary<FieldInfo, object>();
+                foreach (Type type in typeof(Assets.com.cyborgAssets.events.GameEventsCyborg).Assembly.GetTypes())
+                {
+                    if (type.ContainsGenericParameters) continue;
+                    foreach (FieldInfo f in type.GetFields(flags))
+                    {
+                        if (!f.IsLiteral && !f.IsInitOnly) staticsAtFirstRun[f] = f.GetValue(null);
+                    }
+                }
+                return;
+            }
+            foreach (var pair in staticsAtFirstRun)
+            {
+                object value = pair.Value is System.Collections.ICollection c && c.Count == 0 ? Activator.CreateInstance(pair.Value.GetType()) : pair.Value;
+                pair.Key.SetValue(null, value);
+            }
         }
 
         static int SceneIndex(string scene)

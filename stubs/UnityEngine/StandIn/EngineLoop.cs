@@ -152,10 +152,18 @@ namespace UnityStandIn
                     }
                 }
             }
-            foreach (GameObject go in created)
+            // The engine's own components (cameras, colliders, renderers) are set up as the scene
+            // loads, before any script's Awake; then the scripts wake in order.
+            foreach (bool scripts in new[] { false, true })
             {
-                if (go.destroyed || go.IsAsset) continue;
-                foreach (Component c in go.components.ToArray()) Refresh(c);
+                foreach (GameObject go in created)
+                {
+                    if (go.destroyed || go.IsAsset) continue;
+                    foreach (Component c in go.components.ToArray())
+                    {
+                        if (c is MonoBehaviour == scripts) Refresh(c);
+                    }
+                }
             }
         }
 
