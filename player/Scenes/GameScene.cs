@@ -78,17 +78,18 @@ namespace Player.Scenes
             BuildMenuSnake(refs);
         }
 
-        /// <summary>The arena's four walls, on the wall layer the AI's wall rays look for.</summary>
+        /// <summary>The arena's round wall, 24 pieces on the wall layer the AI's wall rays look for.</summary>
         static void BuildWalls()
         {
-            int wallLayer = 10;
-            Vector3[] centres = { new Vector3(0f, 0f, 31f), new Vector3(0f, 0f, -31f), new Vector3(31f, 0f, 0f), new Vector3(-31f, 0f, 0f) };
-            Vector3[] sizes = { new Vector3(64f, 4f, 2f), new Vector3(64f, 4f, 2f), new Vector3(2f, 4f, 64f), new Vector3(2f, 4f, 64f) };
-            for (int i = 0; i < 4; i++)
+            const int pieces = 24;
+            const float radius = 31f;
+            for (int i = 0; i < pieces; i++)
             {
-                GameObject wall = Art.Object("Wall" + i, centres[i]);
-                wall.layer = wallLayer;
-                wall.AddComponent<BoxCollider>().size = sizes[i];
+                float angle = i * 360f / pieces;
+                GameObject wall = Art.Object("Wall" + i, Quaternion.Euler(0f, angle, 0f) * new Vector3(0f, 0f, radius));
+                wall.transform.rotation = Quaternion.Euler(0f, angle, 0f);
+                wall.layer = SnakeParts.WallLayer;
+                wall.AddComponent<BoxCollider>().size = new Vector3(2f * radius * Mathf.Tan(Mathf.PI / pieces) + 0.5f, 4f, 2f);
             }
         }
 

@@ -137,6 +137,7 @@ namespace Player.Scenes
             screen.tipsLabel = Art.UiText(name + "Tips", p, "", 0f, 300f);
             screen.aiLabel = Art.UiText(name + "AILabel", p, "", 0f, 250f);
             screen.playButton = Art.UiButton(name + "PlayButton", p, menu.StartButtonActions, 0f, -200f, 600f, 200f);
+            screen.playButton.onClick.AddListener(screen.HideGUI);
             Art.UiButton(name + "ShopButton", p, menu.ShowShopButtonActions, -350f, -700f);
             Art.UiButton(name + "CreditsButton", p, menu.ShowCredits, 0f, -700f);
             Art.UiButton(name + "SettingsButton", p, menu.ShowVoodooSettingsPanel, 350f, -700f);
@@ -197,6 +198,14 @@ namespace Player.Scenes
             menu.menuObject = Art.Object("MenuObject", new Vector3(0f, 0f, 200f), stage.transform);
 
             snake.tag = "Untagged";
+            snake.snakeSkinModule.localPlayerUniqueSkinEnabled = false;
+            // The menu snake is only dressed and posed: its controller sits on an inactive child,
+            // so it never hears the start of play.
+            Object.DestroyImmediate(snake.snakeController);
+            GameObject controller = Art.Object("MenuSnakeController", snake.transform.position, snake.transform);
+            controller.SetActive(false);
+            snake.snakeController = controller.AddComponent<SnakeController>();
+            snake.snakeController.snakeRefsCore = snake;
             snake.snakeController.movementType = SnakeController.MovementTypeEnum.none;
             menu.menuSnake = snake.gameObject;
             menu.snakeRefsCore = snake;
