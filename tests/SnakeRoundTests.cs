@@ -76,12 +76,12 @@ namespace Tests
             Assert.True(Active("ScoreBoardPanel"));
             Assert.False(Active("NewMenuPanel"));
             Assert.False(Active("MenuSnake"));
-            play.Do("seconds 3.1");
-            Assert.False(Active("CountdownPanel"));
             Assert.All(Refs.snakesList, s => Assert.True(s.snakeController.enabled));
             Vector3 headBefore = Head(Local).position;
             play.Do("seconds 0.5");
             Assert.True(Vector3.Distance(headBefore, Head(Local).position) > 2f);
+            play.Do("seconds 2.6");
+            Assert.False(Active("CountdownPanel"));
 
             MainMenuGUISnakeIO.instance.StartButtonActions();
             play.Do("frames 1");
