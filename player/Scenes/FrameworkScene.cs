@@ -160,16 +160,16 @@ namespace Player.Scenes
             ThreeWindowsPlayButton playButton = play.gameObject.AddComponent<ThreeWindowsPlayButton>();
             playButton.autoPlayNextIndex = false;
             playButton.autoPlayResetartScene = true;
-            play.onClick.AddListener(playButton.LoadTargetScene);
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(play.onClick, playButton.LoadTargetScene);
             Art.UiButton("RetryButton", manager.lossScreen.transform, playButton.LoadTargetScene, 0f, -300f);
 
             ThreeWindowsSecondChance secondChance = manager.secondChanceScreen.AddComponent<ThreeWindowsSecondChance>();
             secondChance.timerImage = Art.UiImage("SecondChanceTimer", manager.secondChanceScreen.transform, 0f, 300f);
             secondChance.rewardedAdFinishedUnityEvent = new RewardedAdFinishedEvent();
-            secondChance.rewardedAdFinishedUnityEvent.AddListener(reward => manager.DisableActiveWindow());
-            secondChance.rewardedAdFinishedUnityEvent.AddListener(reward => OLScoreManager.instance.AddPoints((long)(reward * 10)));
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(secondChance.rewardedAdFinishedUnityEvent, reward => manager.DisableActiveWindow());
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(secondChance.rewardedAdFinishedUnityEvent, reward => OLScoreManager.instance.AddPoints((long)(reward * 10)));
             secondChance.secondChanceTimerFinishedEvent = new UnityEngine.Events.UnityEvent();
-            secondChance.secondChanceTimerFinishedEvent.AddListener(manager.ShowLossScreen);
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(secondChance.secondChanceTimerFinishedEvent, manager.ShowLossScreen);
             Art.UiButton("WatchAdButton", manager.secondChanceScreen.transform, manager.ShowLoadPanelAndRewardedAd, 0f, 0f);
             Art.UiButton("SkipButton", manager.secondChanceScreen.transform, manager.ShowLossScreen, 0f, -200f);
         }

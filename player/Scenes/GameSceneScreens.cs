@@ -56,7 +56,7 @@ namespace Player.Scenes
             refs.tutorialCanvas = tutorial;
             DoSomethingAtTapX tapX = tutorial.AddComponent<DoSomethingAtTapX>();
             tapX.targetTap = 3;
-            tapX.onTargetReached.AddListener(() => tutorial.SetActive(false));
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(tapX.onTargetReached, () => tutorial.SetActive(false));
             refs.disableTutorialAtTapX = tapX;
 
             ShowGUIFor countdownFor = FrameworkScene.ShowFor("CountdownCanvas", out GameObject countdownPanel, true);
@@ -93,6 +93,7 @@ namespace Player.Scenes
             loss.progressSlider = Art.Ui("LossSlider", lossPanel.transform, 0f, 100f, 600f, 40f).AddComponent<Slider>();
             loss.tapToRestartLabel = Art.UiText("LossTapLabel", lossPanel.transform, "", 0f, -300f);
             loss.tapToRestartButton = Art.UiButton("TapToRestartButton", lossPanel.transform, null, 0f, 0f, 1080f, 1200f);
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(loss.tapToRestartButton.onClick, loss.HideGUI);
             loss.killCountParent = Art.Ui("LossKillCount", lossPanel.transform, 0f, 0f);
             loss.killCountLabel = Art.UiText("LossKillCountLabel", loss.killCountParent.transform);
 
@@ -133,11 +134,11 @@ namespace Player.Scenes
             screen.bestProgressValueLabel = Art.UiText(name + "BestProgress", p, "", 0f, 550f);
             screen.progressSlider = Art.Ui(name + "ProgressSlider", p, 0f, 500f, 600f, 40f).AddComponent<Slider>();
             screen.playerNameInputField = Art.Ui(name + "NameInput", p, 0f, 400f, 500f, 80f).AddComponent<InputField>();
-            screen.playerNameInputField.onEndEdit.AddListener(menu.SetPlayerName);
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(screen.playerNameInputField.onEndEdit, menu.SetPlayerName);
             screen.tipsLabel = Art.UiText(name + "Tips", p, "", 0f, 300f);
             screen.aiLabel = Art.UiText(name + "AILabel", p, "", 0f, 250f);
             screen.playButton = Art.UiButton(name + "PlayButton", p, menu.StartButtonActions, 0f, -200f, 600f, 200f);
-            screen.playButton.onClick.AddListener(screen.HideGUI);
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(screen.playButton.onClick, screen.HideGUI);
             Art.UiButton(name + "ShopButton", p, menu.ShowShopButtonActions, -350f, -700f);
             Art.UiButton(name + "CreditsButton", p, menu.ShowCredits, 0f, -700f);
             Art.UiButton(name + "SettingsButton", p, menu.ShowVoodooSettingsPanel, 350f, -700f);

@@ -289,9 +289,9 @@ namespace Player.Scenes
                 vfx.snakeHeadRotationParent = jaw.transform;
 
                 module.onTriggerEnterCallbackCyborg = head.AddComponent<OnTriggerEnterCallbackCyborg>();
-                module.onTriggerEnterCallbackCyborg.onTriggerEnter.AddListener(new UnityAction<Collider>(vfx.CloseSnakeHead));
+                UnityEditor.Events.UnityEventTools.AddPersistentListener(module.onTriggerEnterCallbackCyborg.onTriggerEnter, new UnityAction<Collider>(vfx.CloseSnakeHead));
                 module.onCollisionCallback = head.AddComponent<OnCollisionEnterCallbackCyborg>();
-                module.onCollisionCallback.onCollisionEnter.AddListener(new UnityAction<Collision>(vfx.CloseSnakeHead));
+                UnityEditor.Events.UnityEventTools.AddPersistentListener(module.onCollisionCallback.onCollisionEnter, new UnityAction<Collision>(vfx.CloseSnakeHead));
                 return head;
             });
         }
