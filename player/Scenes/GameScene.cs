@@ -168,7 +168,7 @@ namespace Player.Scenes
             refs.abTest_OnlyHeadMoves.managersRefs = refs;
             refs.abTest_RemoveNewAISkins = Manager<ABTest_RemoveNewAISkins>(root);
             refs.abTest_RemoveNewAISkins.managersRefs = refs;
-            refs.abTest_RemoveNewAISkins.oldSkinsList = SnakeParts.Skins();
+            refs.abTest_RemoveNewAISkins.oldSkinsList = SceneAssets.OldSkins();
             refs.abTest_FastTurn = Manager<ABTest_FastTurn>(root);
             refs.abTest_FastTurn.managersRefs = refs;
             refs.usedToManager_PlayerTurn = Manager<UsedToManager_PlayerTurnSpeed>(root);

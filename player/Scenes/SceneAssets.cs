@@ -86,6 +86,18 @@ namespace Player.Scenes
             });
         }
 
+        /// <summary>The skins the game had before the newer ones: what the RemoveNewAISkins cohort gives the AI.</summary>
+        public static Assets.com.DalteNo.snakeIO.snakeSkins.SnakeSkinsListSO OldSkins()
+        {
+            return Get("OldSnakeSkinsList", () =>
+            {
+                var skins = ScriptableObject.CreateInstance<Assets.com.DalteNo.snakeIO.snakeSkins.SnakeSkinsListSO>();
+                skins.list = new List<Assets.com.DalteNo.snakeIO.snakeSkins.SnakeSkinSO> { SnakeParts.Skin("Green"), SnakeParts.Skin("Blue"), SnakeParts.Skin("Red") };
+                skins.temporaryList = new List<Assets.com.DalteNo.snakeIO.snakeSkins.SnakeSkinSO>(skins.list);
+                return skins;
+            });
+        }
+
         public static ShopItemsContainer ShopItemsContainer()
         {
             return Get("ShopItemsContainer", () =>

@@ -1,0 +1,107 @@
+using System.Linq;
+using Assets.com.DalteNo.snakeIO.energy;
+using Assets.com.DalteNo.snakeIO.groundSkins;
+using Assets.com.DalteNo.snakeIO.managers;
+using Assets.com.DalteNo.snakeIO.snake;
+using UnityEngine;
+using Xunit;
+using static Tests.Play;
+
+namespace Tests
+{
+    /// <summary>Grounds, A/B cohorts and skins of the snake game.</summary>
+    public class SnakeSettingsTests
+    {
+        static ManagersRefs Refs
+        {
+            get { return ManagersRefs.instance; }
+        }
+
+        static GroundSkin[] ActiveGrounds()
+        {
+            return Refs.groundSkinsModule.list.Where(g => g.gameObject.activeSelf).ToArray();
+        }
+
+        [Fact]
+        public void OneGroundLookShowsWithItsWaterColourAndEnergyAndItChangesOnPlayPressesByItsRule()
+        {
+            Play play = new Play("Start");
+            play.Do("frames 3");
+            GroundSkinsModule grounds = Refs.groundSkinsModule;
+            Assert.Equal(new[] { grounds.oldBlack }, ActiveGrounds());
+            Assert.True(Active("Water"));
+            Assert.Contains(new[] { Get<Camera>("Main Camera"), Get<Camera>("MenuCamera") }, c => c.backgroundColor == grounds.oldBlack.cameraColor3);
+            EnergySkinGroupSO yellow = grounds.oldBlack.energySkinGroupSO;
+            play.Do("frames 2");
+            Assert.All(Object.FindObjectsOfType<EnergyModule>(), e => Assert.Contains(e.energySkinModule.selectedSkin, new[] { yellow.smallEnergy, yellow.mediumEnergy, yellow.largeEnergy }));
+
+            // A new player: the first press keeps the ground; it changes once the presses pass changeSkinEveryLosses.
+            for (int i = 0; i < Refs.groundSkinsManager.changeSkinEveryLosses; i++) Refs.groundSkinsManager.LocalPlayerPlayButtonActions();
+            Assert.Same(grounds.oldBlack, grounds.lastSelectedSkin);
+            Refs.groundSkinsManager.LocalPlayerPlayButtonActions();
+            GroundSkin changed = grounds.lastSelectedSkin;
+            Assert.NotSame(grounds.oldBlack, changed);
+            Assert.Equal(new[] { changed }, ActiveGrounds());
+            Assert.Equal(changed.waterEnabled, Active("Water"));
+            EnergySkinGroupSO now = changed.energySkinGroupSO;
+            Assert.All(Object.FindObjectsOfType<EnergyModule>(), e => Assert.Contains(e.energySkinModule.selectedSkin, new[] { now.smallEnergy, now.mediumEnergy, now.largeEnergy }));
+
+            // A returning player: the first press of a session changes the ground.
+            Play again = new Play("Start", play.SaveFolder);
+            again.Do("frames 3");
+            GroundSkin first = Refs.groundSkinsModule.lastSelectedSkin;
+            Refs.groundSkinsManager.LocalPlayerPlayButtonActions();
+            Assert.NotSame(first, Refs.groundSkinsModule.lastSelectedSkin);
+        }
+
+        [Theory]
+        [InlineData("EasierV1")]
+        [InlineData("FastTurn")]
+        [InlineData("OldGUI")]
+        [InlineData("V3ArrowsGUI")]
+        [InlineData("OnlyHeadMoves")]
+        [InlineData("RemoveNewAISkins")]
+        [InlineData("RemoveNewEnergy")]
+        [InlineData("RemoveNewGrounds")]
+        public void EachCohortAppliesItsSettings(string cohort)
+        {
+            Play play = new Play("Start");
+            play.Do("frames 1");
+            VoodooSauce.SetPlayerCohort(cohort);
+            play.Do("frames 2");
+            SnakeRefsCore local = Refs.localPlayer;
+            switch (cohort)
+            {
+                case "EasierV1":
+                    Assert.All(Refs.snakesList, s => Assert.Equal(17f, s.snakeModule.maximumSpeed));
+                    Assert.All(Refs.snakesList, s => Assert.Equal(15.5f, s.snakeModule.AIMaximumSpeed));
+                    Assert.Equal(500f, local.snakeModule.GetTouchRotationSpeed());
+                    break;
+                case "FastTurn":
+                    Assert.Equal(500f, local.snakeModule.GetTouchRotationSpeed());
+                    break;
+                case "OldGUI":
+                    Assert.True(Active("OldMenuPanel"));
+                    Assert.False(Active("NewMenuPanel"));
+                    break;
+                case "V3ArrowsGUI":
+                    Assert.True(Active("ArrowsMenuPanel"));
+                    Assert.True(Active("ArrowsMenuNoAdsButton"));
+                    Assert.True(Refs.menuSnakeManager.menuSnakeBlackBodyModule.blackSystemEnabled);
+                    break;
+                case "OnlyHeadMoves":
+                    Assert.All(Refs.snakesList, s => Assert.Equal(SnakeMovementEnum.onlyHeadMoves, s.snakeModule.snakeMovementType));
+                    break;
+                case "RemoveNewAISkins":
+                    Assert.Same(Player.Scenes.SceneAssets.OldSkins(), Refs.snakeSkinsListSO);
+                    break;
+                case "RemoveNewEnergy":
+                    Assert.All(Refs.groundSkinsModule.list, g => Assert.Same(Refs.defaultEnergySkinGroup, g.energySkinGroupSO));
+                    break;
+                case "RemoveNewGrounds":
+                    Assert.DoesNotContain(Refs.groundSkinsModule.white, Refs.groundSkinsModule.list);
+                    break;
+            }
+        }
+    }
+}
