@@ -1,11 +1,9 @@
 using System;
 using System.ComponentModel;
 using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
-using Assets.com.cyborg3dParty.voodooSauce;
 using Assets.com.DalteNo.snakeIO;
 using Assets.com.DalteNo.snakeIO.groundSkins;
 using Assets.com.DalteNo.snakeIO.managers;
-using Assets.com.DalteNo.snakeIO.managers.AB_Tests;
 using Assets.com.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.trailer;
 using Assets.com.DalteNo.snakeIO.trailer.calraVo;

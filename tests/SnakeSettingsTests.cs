@@ -103,5 +103,18 @@ namespace Tests
                     break;
             }
         }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void TheRemoteSettingAddsOrLeavesOutBodyPartRigidbodies(bool add)
+        {
+            Play play = new Play("Start");
+            RemoteSettings.SetBoolForTests("AddRigidbody", add);
+            play.Do("frames 3");
+            SnakeBodyPart[] parts = Refs.localPlayer.snakeModule.snakeBodyParts.Where(p => !p.isHead).ToArray();
+            Assert.NotEmpty(parts);
+            Assert.All(parts, p => Assert.Equal(add, p.GetComponent<Rigidbody>() != null));
+        }
     }
 }

@@ -147,7 +147,7 @@ namespace Player.Scenes
             Manager<TimeyTracker>(root);
 
             refs.snakeSkinsListSO = SnakeParts.Skins();
-            refs.shopItems = SceneAssets.ShopItems();
+            refs.shopItems = SceneAssets.SnakeShopItems();
             refs.nameFromListGeneratorCyborg = SceneAssets.AINames();
             refs.energySkinGroupsList = SceneAssets.EnergySkinGroups();
             refs.defaultEnergySkinGroup = refs.energySkinGroupsList.list[0];

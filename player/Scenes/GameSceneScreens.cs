@@ -155,7 +155,7 @@ namespace Player.Scenes
             shop.showGUIFor = showFor;
             Transform p = panel.transform;
             ShopGUIManager manager = panel.AddComponent<ShopGUIManager>();
-            manager.shopItemsContainer = SceneAssets.ShopItemsContainer();
+            manager.shopItemsContainer = SceneAssets.SnakeShopItemsContainer();
             manager.headerLabel = Art.UiText("ShopHeaderLabel", p, "", 0f, 700f);
             manager.selectButton_InHeader = Art.UiButton("ShopSelectButton", p, manager.HeaderSelectButtonClickActions, 0f, -500f).gameObject;
             manager.selectedLabel_InHeader = Art.UiText("ShopSelectedLabel", p, "Selected", 0f, -500f).gameObject;

@@ -108,6 +108,48 @@ namespace Player.Scenes
             });
         }
 
+        /// <summary>
+        /// The snake game's skins catalogue: the free Classic, and skins the points achievement
+        /// unlocks at 10, 25, 50 and 100 percent of the target score.
+        /// </summary>
+        public static ShopItems SnakeShopItems()
+        {
+            return Get("SnakeShopItems", () =>
+            {
+                ShopItems shop = ScriptableObject.CreateInstance<ShopItems>();
+                shop.shopItemsList = new List<ShopSingleItem>
+                {
+                    Item("Classic", 0, null, 0, startSelected: true),
+                    Item("Blue", 0, "Points_Achievement", 10),
+                    Item("Red", 0, "Points_Achievement", 25),
+                    Item("Silver", 0, "Points_Achievement", 50),
+                    Item("Gold", 0, "Points_Achievement", 100),
+                };
+                shop.achievementTypesList = new List<AchievementType>
+                {
+                    new AchievementType
+                    {
+                        uniqueSaveID = "Points_Achievement",
+                        descriptionBeforeValue = "Reach",
+                        descriptionAfterValue = "%",
+                        showSumOfTotalText = true,
+                        savedData = new AchievementTypeSavedData(),
+                    },
+                };
+                return shop;
+            });
+        }
+
+        public static ShopItemsContainer SnakeShopItemsContainer()
+        {
+            return Get("SnakeShopItemsContainer", () =>
+            {
+                ShopItemsContainer container = ScriptableObject.CreateInstance<ShopItemsContainer>();
+                container.shopItems = SnakeShopItems();
+                return container;
+            });
+        }
+
         static ShopSingleItem Item(string name, int price, string achievement, int points, bool startSelected = false)
         {
             GameObject art = UnityStandIn.EngineLoop.NewPrefab(name + "Art");
@@ -117,7 +159,7 @@ namespace Player.Scenes
                 uniqueSaveID = name,
                 price = price,
                 isAchievementType = achievement != null,
-                achievemntTypeUniqueSaveID = achievement,
+                achievemntTypeUniqueSaveID = achievement ?? "",
                 achievementPointsToUnlock = points,
                 startUnlocked = startSelected,
                 startSelected = startSelected,

@@ -379,6 +379,7 @@ namespace UnityStandIn
             lock (Debug.History) Debug.History.Clear();
             Physics2DWorld.Reset();
             Physics3DWorld.Reset();
+            RemoteSettings.Reset();
             InputState.Reset();
             Screen.Reset();
             SceneManager.Reset();

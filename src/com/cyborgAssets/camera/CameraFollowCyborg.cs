@@ -126,6 +126,17 @@ namespace Assets.com.cyborgAssets.camera
         }
 
         /// <summary>
+        /// Moves the camera along its own axes (z forward: zoom in, -z: zoom out). The move goes
+        /// into the offset as well, so a following camera keeps it.
+        /// </summary>
+        public void TranslateInLocalSpace(float x, float y, float z)
+        {
+            Vector3 worldMove = transform.TransformDirection(new Vector3(x, y, z));
+            offset += worldMove;
+            transform.position += worldMove;
+        }
+
+        /// <summary>
         /// Shakes the camera for shakeDuration, strongest at first. It runs on a timer, so it also
         /// shakes a camera that was just disabled or lost its target (as on the local player's
         /// death); such a camera ends where it was.

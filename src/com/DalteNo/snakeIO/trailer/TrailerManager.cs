@@ -3,14 +3,10 @@ using Assets.com.cyborgAssets.ioGames.crown;
 using Assets.com.cyborgAssets.score.olScore;
 using Assets.com.DalteNo.snakeIO.managers;
 using Assets.com.DalteNo.snakeIO.managers.ABTests.syncTransforms;
-using Assets.com.DalteNo.snakeIO.managers.itemShopSystem;
-using Assets.com.DalteNo.snakeIO.managers.itemShopSystem.shopItem;
-using Assets.com.DalteNo.snakeIO.managers.itemShopSystem.shopToggleSwitch;
 using Assets.com.DalteNo.snakeIO.snake;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
 using Assets.com.DalteNo.snakeIO.trailer.choreographySystem;
 using Assets.com.DalteNo.snakeIO.trailer.calraVo;
-using Assets.com.DalteNo.snakeIO.trailer.calraVo.Old;
 using System.Collections.Generic;
 using UnityEngine;
 

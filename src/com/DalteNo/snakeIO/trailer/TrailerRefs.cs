@@ -1,4 +1,3 @@
-using Assets.com.cyborgAssets.agent;
 using Assets.com.cyborgAssets.score.olScore;
 using Assets.com.DalteNo.snakeIO.managers;
 using Assets.com.DalteNo.snakeIO.managers.ABTests.syncTransforms;
@@ -6,10 +5,7 @@ using Assets.com.DalteNo.snakeIO.managers.editorManagers;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
 using Assets.com.DalteNo.snakeIO.trailer.choreographySystem;
 using Assets.com.DalteNo.snakeIO.trailer.profiling;
-using Assets.com.DalteNo.snakeIO.trailer.tutorialShoppingMall;
 using Assets.com.DalteNo.snakeIO.trailer.calraVo;
-using Assets.com.DalteNo.snakeIO.trailer.calraVo.Old;
-using TMPro;
 using UnityEngine;
 
 namespace Assets.com.DalteNo.snakeIO.trailer

@@ -1,6 +1,5 @@
 namespace Assets.com.DalteNo.snakeIO.trailer.calraVo
 {
-    using Assets.com.cyborg3dParty.voodooSauce;
     using Assets.com.cyborgAssets.gui.oneMethod.snakeIO;
     using Assets.com.cyborgAssets.ioGames.crown;
     using Assets.com.cyborgAssets.score.olScore;

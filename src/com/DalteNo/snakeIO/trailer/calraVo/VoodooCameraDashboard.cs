@@ -2,7 +2,6 @@ namespace Assets.com.DalteNo.snakeIO.trailer.calraVo
 {
     using Assets.com.cyborgAssets.camera;
     using Assets.com.DalteNo.snakeIO.managers;
-    using Assets.com.DalteNo.snakeIO.snake.level;
     using BayatGames.SaveGameFree;
     using SRDebugger;
     using UnityEngine;
