@@ -3,6 +3,7 @@ using Assets.com.cyborgAssets.camera;
 using Assets.com.cyborgAssets.cyborgSettings;
 using Assets.com.DalteNo.snakeIO.managers;
 using Assets.com.DalteNo.snakeIO.snake;
+using Assets.com.cyborgAssets.shop;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -166,6 +167,51 @@ namespace Tests
             Play play = Round();
             Refs.snakesDashboardSnakeIO.SetAIMaxSpeed(12.5f);
             Assert.All(Refs.snakesList.Where(s => s.IsAI()), s => Assert.Equal(12.5f, s.snakeModule.AIMaximumSpeed));
+        }
+
+        [Fact]
+        public void TheLongerStartShowsOnlyOnceAnAdIsReadyAndItsWaitHasPassedAndGivesAHeadStartWithInvincibility()
+        {
+            Play first = new Play("Start");
+            first.Do("frames 2", "seconds 0.6");
+            Assert.False(Active("StartLongerButton"));
+
+            Play play = new Play("Start", first.SaveFolder);
+            BayatGames.SaveGameFree.SaveGame.Save<long>("TimeyTracker_StartLonger_PreTime", System.DateTime.UtcNow.AddSeconds(-200).Ticks);
+            VoodooSauce.SetRewardedVideoAvailableForTests(false);
+            play.Do("frames 2", "seconds 0.6");
+            Assert.False(Active("StartLongerButton"));
+            VoodooSauce.SetRewardedVideoAvailableForTests(true);
+            play.Do("seconds 0.6");
+            Assert.True(Active("StartLongerButton"));
+
+            Local.SnakeDestroyerModule.losingEnabled = false;
+            play.Do("click StartLongerButton", "frames 1");
+            Assert.True(Local.SnakeDestroyerModule.isInvincible);
+            Assert.Equal("Extra 10% Start ! ", Text("TopNotificationLabel"));
+            play.Do("seconds 2");
+            Assert.True(Local.ioPlayerData.GetPoints() >= 200);
+            Assert.False(Active("NewMenuPanel"));
+        }
+
+        [Fact]
+        public void ThePlayersDataScoreBestAndShopAreSavedAndComeBackInANewRun()
+        {
+            Play play = Round();
+            Local.ioPlayerData.playerName = "Zed";
+            Local.ioPlayerData.AddPoints(600, true);
+            play.Do("send SaveManagerSnakeIO OnApplicationPause true");
+            Assert.Contains("Saving shop on pause", Debug.History);
+            Assert.True(BayatGames.SaveGameFree.SaveGame.Load<ShopSingleItemSavedData>("Blue").isUnlocked);
+            VoodooSauce.SetRewardedVideoAvailableForTests(false);
+            KillLocal(play);
+            string output = NewRun("Start", play.SaveFolder, "frames 2", "print NewMenuNameInput m_Text", "print NewMenuBestProgress m_Text",
+                "print SnakeShopItems achievementTypesList.Count", "print ShopPanelPanel");
+            Assert.Contains("m_Text=\"Zed\"", output);
+            Assert.Matches("NewMenuBestProgress: .* m_Text=\"3\\d\\.\\d\\d%\"", output);
+            Assert.True(Refs.shopItems.shopItemsList[1].savedData.isUnlocked);
+            string shop = NewRun("Start", play.SaveFolder, "frames 2", "click NewMenuShopButton", "frames 1", "click ShopRightArrow", "click ShopRightArrow", "frames 1", "print AchievementDescription");
+            Assert.Contains("AchievementDescription: active=False", shop);
         }
     }
 }
