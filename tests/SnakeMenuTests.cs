@@ -159,14 +159,27 @@ namespace Tests
             Assert.True(Active("TutorialCanvas"));
             play.Do("touch 540 1500 1", "touch 540 1500 1", "touch 540 1500 1", "frames 2");
             Assert.False(Active("TutorialCanvas"));
+
+            // A boost now holds the reminder off; 50 seconds without one brings it.
+            play.Do("mouse 540 1500 1 5", "seconds 45");
+            Assert.DoesNotContain(Object.FindObjectsOfType<Text>(), t => t.text == "Double Tap To Speed Up!" && t.enabled);
+            play.Do("seconds 15");
+            Assert.Contains(Object.FindObjectsOfType<Text>(), t => t.text == "Double Tap To Speed Up!");
         }
 
         [Fact]
-        public void TheDashboardSetsTheAISnakesSpeeds()
+        public void TheDashboardSetsTheAISnakesSpeedsAndTheSyncTransformsSwitchWorks()
         {
             Play play = Round();
             Refs.snakesDashboardSnakeIO.SetAIMaxSpeed(12.5f);
             Assert.All(Refs.snakesList.Where(s => s.IsAI()), s => Assert.Equal(12.5f, s.snakeModule.AIMaximumSpeed));
+
+            play.Do("send ABTest_SyncTransforms EnableManualSyncTransforms");
+            Assert.False(Physics.autoSyncTransforms);
+            Assert.True(Refs.abTest_SyncTransforms.syncTransformsHelper.enabled);
+            play.Do("send ABTest_SyncTransforms DisableManualSync");
+            Assert.True(Physics.autoSyncTransforms);
+            Assert.False(Refs.abTest_SyncTransforms.syncTransformsHelper.enabled);
         }
 
         [Fact]

@@ -116,5 +116,28 @@ namespace Tests
             Assert.NotEmpty(parts);
             Assert.All(parts, p => Assert.Equal(add, p.GetComponent<Rigidbody>() != null));
         }
+
+        [Fact]
+        public void ANewVersionsFirstRunClassesAnOldPlayerWhoKeepsTheOldTurnSpeedLosesNewEnergySkinsAndGetsSkinsBelowTheBest()
+        {
+            Play fresh = new Play("Start");
+            fresh.Do("frames 3");
+            Assert.Equal(400f, Refs.localPlayer.snakeModule.GetTouchRotationSpeed());
+            Assert.NotSame(Refs.defaultEnergySkinGroup, Refs.groundSkinsModule.greenFlat.energySkinGroupSO);
+
+            Play old = new Play("Start");
+            BayatGames.SaveGameFree.SaveGame.Save<long>("OLHighScore", 1100);
+            old.Do("frames 3");
+            Assert.Equal(500f, Refs.localPlayer.snakeModule.GetTouchRotationSpeed());
+            Assert.All(Refs.groundSkinsModule.list, g => Assert.Same(Refs.defaultEnergySkinGroup, g.energySkinGroupSO));
+            // 1100 of 2000 is 55 percent: every skin up to 50 percent is unlocked at once.
+            Assert.True(Refs.shopItems.shopItemsList.Where(i => i.achievementPointsToUnlock <= 55).All(i => i.savedData.isUnlocked));
+            Assert.False(Refs.shopItems.shopItemsList.Last().savedData.isUnlocked);
+
+            Play again = new Play("Start", old.SaveFolder);
+            BayatGames.SaveGameFree.SaveGame.Delete("OLHighScore");
+            again.Do("frames 3");
+            Assert.Equal(500f, Refs.localPlayer.snakeModule.GetTouchRotationSpeed());
+        }
     }
 }

@@ -177,6 +177,7 @@ namespace Player.Scenes
             refs.usedToModule_multipleEnergySkins.managersRefs = refs;
             refs.usedToModule_multipleEnergySkins.usedToModule = refs.usedToModule_multipleEnergySkins.gameObject.AddComponent<UsedToModule>();
             refs.usedToModule_multipleEnergySkins.usedToModule.uniqueID = "UsedTo_MultipleEnergySkins";
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(refs.usedToModule_multipleEnergySkins.usedToModule.usedToEvent, refs.aBTest_RemoveNewEnergy_SnakeIO.RemoveEnergy);
             Manager<UsedToManager_ShopSkins>(root).managersRefs = refs;
         }
 
