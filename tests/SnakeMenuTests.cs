@@ -59,7 +59,10 @@ namespace Tests
             play.Do("seconds 1");
             Assert.True(Get<Image>("Heart").fillAmount < heart);
 
-            play.Do("click WatchAdButton", "seconds 3");
+            play.Do("click WatchAdButton", "frames 2");
+            Assert.True(Local.SnakeDestroyerModule.isInvincible);
+            play.Do("seconds 3");
+            Assert.False(Local.SnakeDestroyerModule.isInvincible);
             Assert.False(Active("SecondChancePanel"));
             Assert.False(Local.SnakeDestroyerModule.isDestroyed);
             Assert.InRange(Local.ioPlayerData.GetPoints(), 300, 320);

@@ -98,8 +98,12 @@ namespace Tests
             Assert.InRange(turned, 1f, turnSpeed * 7f / 60f + 1f);
             play.Do("mouse 740 360 0 30");
             Assert.Equal(90f, Head(Local).eulerAngles.y, 0);
-            Transform arrow = Local.snakeArrowController.transform;
-            Assert.True(Active(arrow.name));
+            // The arrow turns toward the stick's target and reaches further at full tilt.
+            Transform arrowBody = Local.snakeArrowController.arrowBody;
+            Assert.Equal(90f, Local.snakeArrowController.arrowParent.eulerAngles.y, 0);
+            float fullTilt = arrowBody.localPosition.z;
+            play.Do("mouse 600 360 0 10");
+            Assert.True(arrowBody.localPosition.z < fullTilt);
 
             Local.snakeController.movementType = SnakeController.MovementTypeEnum.arrows;
             play.Do("key LeftArrow 30");
@@ -123,6 +127,9 @@ namespace Tests
             play.Do("mouse 540 1000 1 30");
             float boosted = Vector3.Distance(a, Head(Local).position);
             Assert.Equal(1.7f, boosted / normal, 1);
+
+            float heard = (float)typeof(TutorialManager).GetField("lastDoubleSpeedTime", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Refs.tutorialManager);
+            Assert.True(heard > 3f);
 
             Local.snakeController.movementType = SnakeController.MovementTypeEnum.arrows;
             a = Head(Local).position;
