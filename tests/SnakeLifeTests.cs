@@ -10,44 +10,13 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static Tests.Play;
+using static Tests.SnakeGame;
 
 namespace Tests
 {
     /// <summary>Eating, growing, progress, the AI, kills, deaths and the leaderboard in a round of the snake game.</summary>
     public class SnakeLifeTests
     {
-        static ManagersRefs Refs
-        {
-            get { return ManagersRefs.instance; }
-        }
-
-        static SnakeRefsCore Local
-        {
-            get { return Refs.localPlayer; }
-        }
-
-        static SnakeRefsCore AI(int i)
-        {
-            return Refs.snakesList.First(s => s.name == "AI" + i);
-        }
-
-        static Transform Head(SnakeRefsCore snake)
-        {
-            return snake.snakeHeadModule.transform;
-        }
-
-        /// <summary>A round under way; the local snake cannot lose unless asked, and starts in the south heading north.</summary>
-        static Play Round(bool canLose = false)
-        {
-            Play play = new Play("Start");
-            Random.InitState(5);
-            play.Do("frames 2");
-            Local.SnakeDestroyerModule.losingEnabled = canLose;
-            play.Do("click NewMenuPlayButton", "seconds 3.1");
-            Local.snakeModule.MoveSnakeToImmediate(new Vector3(0f, 0f, -22f));
-            Head(Local).rotation = Quaternion.identity;
-            return play;
-        }
 
         [Fact]
         public void EatingAPelletAddsItsPointsFliesItIntoTheMouthAndShowsThePopUpParticlesAndHaptic()

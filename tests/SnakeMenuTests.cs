@@ -8,41 +8,13 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static Tests.Play;
+using static Tests.SnakeGame;
 
 namespace Tests
 {
     /// <summary>What lies around a round of the snake game: second chance, tips, menus, haptics, ads, tutorial, dashboard.</summary>
     public class SnakeMenuTests
     {
-        static ManagersRefs Refs
-        {
-            get { return ManagersRefs.instance; }
-        }
-
-        static SnakeRefsCore Local
-        {
-            get { return Refs.localPlayer; }
-        }
-
-        static Play Round()
-        {
-            Play play = new Play("Start");
-            Random.InitState(5);
-            play.Do("frames 2");
-            Local.SnakeDestroyerModule.losingEnabled = false;
-            play.Do("click NewMenuPlayButton", "seconds 3.1");
-            Local.snakeModule.MoveSnakeToImmediate(new Vector3(0f, 0f, -22f));
-            Local.snakeHeadModule.transform.rotation = Quaternion.identity;
-            return play;
-        }
-
-        static void KillLocal(Play play)
-        {
-            Local.SnakeDestroyerModule.losingEnabled = true;
-            SnakeRefsCore killer = Refs.snakesList.First(s => s.IsAI() && !s.SnakeDestroyerModule.isDestroyed);
-            Local.snakeModule.MoveSnakeToImmediate(killer.snakeModule.bodyParts[2].position);
-            play.Do("frames 3");
-        }
 
         [Fact]
         public void WatchingTheSecondChanceAdBringsTheSnakeBackWithItsPointsAndKillsInvincibleAndFollowed()

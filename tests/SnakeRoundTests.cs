@@ -9,42 +9,13 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 using static Tests.Play;
+using static Tests.SnakeGame;
 
 namespace Tests
 {
     /// <summary>A round of the snake game, started from the player's start scene.</summary>
     public class SnakeRoundTests
     {
-        static ManagersRefs Refs
-        {
-            get { return ManagersRefs.instance; }
-        }
-
-        static SnakeRefsCore Local
-        {
-            get { return Refs.localPlayer; }
-        }
-
-        static Transform Head(SnakeRefsCore snake)
-        {
-            return snake.snakeHeadModule.transform;
-        }
-
-        /// <summary>
-        /// The start scene, the game scene loaded, Play pressed and the countdown over; the local
-        /// snake is then put back at the south of the arena heading north, unable to lose unless asked.
-        /// </summary>
-        static Play Round(bool canLose = false)
-        {
-            Play play = new Play("Start");
-            Random.InitState(5);
-            play.Do("frames 2");
-            Local.SnakeDestroyerModule.losingEnabled = canLose;
-            play.Do("click NewMenuPlayButton", "seconds 3.1");
-            Local.snakeModule.MoveSnakeToImmediate(new Vector3(0f, 0f, -22f));
-            Head(Local).rotation = Quaternion.identity;
-            return play;
-        }
 
         [Fact]
         public void TheStartSceneLoadsTheGameAndTheMenuShowsBestProgressNameTipAndMenuSnake()

@@ -6,16 +6,13 @@ using Assets.com.DalteNo.snakeIO.snake;
 using UnityEngine;
 using Xunit;
 using static Tests.Play;
+using static Tests.SnakeGame;
 
 namespace Tests
 {
     /// <summary>Grounds, A/B cohorts and skins of the snake game.</summary>
     public class SnakeSettingsTests
     {
-        static ManagersRefs Refs
-        {
-            get { return ManagersRefs.instance; }
-        }
 
         static GroundSkin[] ActiveGrounds()
         {

@@ -9,16 +9,13 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using static Tests.Play;
+using static Tests.SnakeGame;
 
 namespace Tests
 {
     /// <summary>The shop over the snake game's menu, the skins it gives the snakes, and unlocks from points.</summary>
     public class SnakeShopTests
     {
-        static ManagersRefs Refs
-        {
-            get { return ManagersRefs.instance; }
-        }
 
         static ShopItems Shop
         {

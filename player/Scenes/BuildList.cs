@@ -16,6 +16,7 @@ namespace Player.Scenes
             BuildSettings.Add("Framework", FrameworkScene.Build);
             BuildSettings.Add("MoveByPivots", MoveByPivotsScene.Build);
             BuildSettings.Add(ShopScene.Name, ShopScene.Build);
+            BuildSettings.Add(TrailerScene.Name, TrailerScene.Build);
         }
     }
 }

@@ -9,6 +9,7 @@ using UnityEngine.Playables;
 using Assets.com.DalteNo.snakeIO.snake;
 using System.Collections.Generic;
 using System;
+using System.Linq;
 using Assets.com.DalteNo.snakeIO.snakeSkins;
 using UnityEngine.Timeline;
 
@@ -229,6 +230,7 @@ namespace Assets.com.DalteNo.snakeIO.trailer
             // The pause loop must stop before snakes are unpaused below, or it would pause them
             // again.
             Timer.Cancel(PauseSnakesTimer);
+            allSnakes = allSnakes.Where(x => x != null).Union(trailerManager.GetAllSnakes()).ToArray();
             TimeLineModeEnable();
 
             if (overrideParticlesCount)

@@ -96,11 +96,12 @@ namespace Assets.com.DalteNo.snakeIO.trailer.calraVo
         }
 
         /// <summary>
-        /// Unlike X and Z, this writes the camera's world position directly, not the follow offset.
+        /// Unlike X and Z, this writes the camera's world height; the follow offset moves by as much, so the follow keeps it.
         /// </summary>
         public void UpdateManualCameraPositionY(float newValue)
         {
             CameraData_SnakerIO xCurrentData = GetCameraData();
+            xCurrentData.cameraFollowCyborgOffset.y += newValue - xCurrentData.position.y;
             xCurrentData.position.y = newValue;
             SetCameraData(xCurrentData);
         }
