@@ -1128,6 +1128,8 @@ public class SROptions
             if(numeric < before)
             {
                 TrailerRefs.instance.trailerManager.EnergyRecycleAll();
+                // EnergyRecycleAll zeroes the minimum; the new one is put back.
+                ManagersRefs.instance.EnergySpawnManager.minimumEnergyCount = numeric;
             }
 
             OnPropertyChanged("EnergyCount");

@@ -32,8 +32,10 @@ namespace Player.Scenes
     /// GroundInkscapeGreyLighter, GroundGreenAngled) and the two white ones for the green screen
     /// (GroundPolyWhite, GroundStripesWhite), all in the ground list; only the black ground shows
     /// at first, as the trailer turns the default ground system off;</item>
-    /// <item>each scene snake: an Animator on its TimelinePoint (the module's animatorMine), its
-    /// aiOrder (AI1..AI5: 0..4) and its default trailer skins;</item>
+    /// <item>each scene snake: its TimelinePoint moved to the scene's root (the recorded motion is
+    /// in world space) and named after it (PlayerTimelinePoint, AI1TimelinePoint...), with an
+    /// Animator (the module's animatorMine); its aiOrder (AI1..AI5: 0..4), its trailer skins, and
+    /// its outline for every snake, not the local player's only (off on the AI until asked for);</item>
     /// <item>EditorManager (tag "EditorManager"), TrailerRefs, TrailerManager (with the AI snake
     /// prefab and the inactive-camera TrailerCamera), TimelineManagerTrailerSnakeIO (with its
     /// PlayableDirector), TimelinePlayer, CalraVoDashboard, VoodooCameraDashboard (with the camera
@@ -66,7 +68,7 @@ namespace Player.Scenes
 
             UseTrailerShop(refs);
             AddGrounds(refs, out GroundSkin polyWhite, out GroundSkin stripesWhite);
-            SnakeRefsCore[] snakes = PrepareSnakes(refs);
+            SnakeRefsCore[] snakes = PrepareSnakes();
 
             GameObject editorManager = new GameObject("EditorManager");
             editorManager.tag = "EditorManager";
@@ -253,6 +255,8 @@ namespace Player.Scenes
                 snake.transform.SetParent(holder.transform, false);
                 snake.timelineModule.animatorMine = snake.timelinePoint.gameObject.AddComponent<Animator>();
                 snake.timelineModule.aiOrder = 100;
+                snake.snakeOutlineModule.enableForLocalPlayerOnly = false;
+                snake.snakeOutlineModule.enableOutline = false;
                 return holder;
             }).transform.GetChild(0).gameObject;
         }
@@ -309,7 +313,7 @@ namespace Player.Scenes
         /// The scene snakes as the trailer needs them: an Animator on the timeline point, the AI's
         /// order (AI1 first) and the skins worn in the trailer. Returns Player, AI1..AI5.
         /// </summary>
-        static SnakeRefsCore[] PrepareSnakes(ManagersRefs refs)
+        static SnakeRefsCore[] PrepareSnakes()
         {
             string[] names = { "Player", "AI1", "AI2", "AI3", "AI4", "AI5" };
             string[] skins = { "Dragon", "Red", "Blue", "Gold", "TrainGreen", "Pink" };
@@ -325,6 +329,9 @@ namespace Player.Scenes
                 timeline.animatorMine = snake.timelinePoint.gameObject.AddComponent<Animator>();
                 timeline.aiOrder = i - 1;
                 timeline.skinDefault = SnakeParts.Skin(skins[i]) ?? TrailerSkin(skins[i]);
+                // The trailer's white outline goes on every snake; the AI start without it.
+                snake.snakeOutlineModule.enableForLocalPlayerOnly = false;
+                snake.snakeOutlineModule.enableOutline = snake.IsLocalPlayer();
                 snakes[i] = snake;
             }
             // The green train would hide on a green ground.

@@ -65,6 +65,7 @@ namespace Assets.com.DalteNo.snakeIO.trailer.profiling
             if (newCount < oldCount)
             {
                 TrailerRefs.instance.trailerManager.EnergyRecycleAll();
+                ManagersRefs.instance.EnergySpawnManager.minimumEnergyCount = newCount;
             }
         }
 
