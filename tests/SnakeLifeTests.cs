@@ -79,6 +79,7 @@ namespace Tests
             play.Do("frames 3");
             Assert.True(victim.SnakeDestroyerModule.isDestroyed);
             Assert.Equal(kills + 1, Local.ioPlayerData.KillCount);
+            Assert.Contains(Local.snakeModule.snakeBodyParts, p => p.bodyMeshRenderer != null && p.bodyMeshRenderer.sharedMaterial == Local.snakeFlashBodyModule.whiteMaterial);
             Assert.Contains("Haptic: Success", Debug.History);
             Assert.Contains(Object.FindObjectsOfType<Text>(), t => t.text == "Kill +1" && t.color == victim.snakeSkinModule.selectedSkin.color);
             Assert.Equal("x" + Local.ioPlayerData.KillCount, Text("KillCountLabel"));
@@ -124,6 +125,8 @@ namespace Tests
             Assert.True(Local.SnakeDestroyerModule.isDestroyed);
             Assert.False(CameraFollowCyborg.instance.enabled);
             Assert.Contains("Haptic: Failure", Debug.History);
+            Vector3[] shake = Enumerable.Range(0, 6).Select(_ => { play.Do("frames 1"); return CameraFollowCyborg.instance.transform.position; }).ToArray();
+            Assert.True(shake.Distinct().Count() > 1);
             play.Do("seconds 1");
             Assert.True(Active("LossPanel"));
             Assert.Equal("20.00%", Text("LossProgress"));

@@ -98,6 +98,7 @@ namespace Player.Scenes
             core.SnakeDestroyerModule = destroyer;
 
             SnakeKillModule kill = root.AddComponent<SnakeKillModule>();
+            kill.flashPlayerBodyWhite = local;
             kill.snakeRefsCore = core;
             core.snakeKillModule = kill;
 
