@@ -109,7 +109,7 @@ namespace Player
                     break;
                 case "key":
                     int keyFrames = Int(a, 1, 1);
-                    InputState.HoldKey(InputStateKey(a[0]), keyFrames);
+                    InputState.HoldKey(InputState.ParseKey(a[0]), keyFrames);
                     EngineLoop.RunFrames(keyFrames);
                     break;
                 case "mouse":
@@ -147,12 +147,6 @@ namespace Player
                     break;
             }
             return true;
-        }
-
-        static KeyCode InputStateKey(string name)
-        {
-            if (name.Length == 1 && char.IsDigit(name[0])) return KeyCode.Alpha0 + (name[0] - '0');
-            return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
         }
 
         static GameObject Find(string name)

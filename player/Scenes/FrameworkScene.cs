@@ -98,23 +98,30 @@ namespace Player.Scenes
             toast.scaleUpDown = toast.panel.gameObject.AddComponent<ScaleUpDown>();
         }
 
+        /// <summary>The score-up pop-up canvas (tag KillScoreUPGUI) with its pool of pop-ups ScoreUp0, ScoreUp1, ...</summary>
+        internal static OneMethodGUIScoreUpCanvas ScoreUpCanvas(string name, int count, float width)
+        {
+            GameObject canvas = Art.UiCanvas(name, 5);
+            canvas.tag = "KillScoreUPGUI";
+            OneMethodGUIScoreUpCanvas scoreUp = canvas.AddComponent<OneMethodGUIScoreUpCanvas>();
+            OneMethodGuiScoreUpModule[] modules = new OneMethodGuiScoreUpModule[count];
+            for (int i = 0; i < count; i++)
+            {
+                GameObject module = Art.Ui("ScoreUp" + i, canvas.transform, 0f, 0f, width, 80f);
+                modules[i] = module.AddComponent<OneMethodGuiScoreUpModule>();
+                modules[i].rectTransformMine = (RectTransform)module.transform;
+                modules[i].scoreLabel = Art.UiText("ScoreUpLabel" + i, module.transform);
+                modules[i].scoreValueLabel = Art.UiText("ScoreUpValue" + i, module.transform);
+            }
+            Art.Set(scoreUp, "scoreUpModulesArray", modules);
+            return scoreUp;
+        }
+
         static void BuildScreens()
         {
             BuildModalAndNotification();
 
-            GameObject scoreUpCanvas = Art.UiCanvas("ScoreUpCanvas", 5);
-            scoreUpCanvas.tag = "KillScoreUPGUI";
-            OneMethodGUIScoreUpCanvas scoreUp = scoreUpCanvas.AddComponent<OneMethodGUIScoreUpCanvas>();
-            OneMethodGuiScoreUpModule[] modules = new OneMethodGuiScoreUpModule[3];
-            for (int i = 0; i < modules.Length; i++)
-            {
-                GameObject moduleObject = Art.Ui("ScoreUp" + i, scoreUpCanvas.transform, 0f, 0f, 200f, 80f);
-                modules[i] = moduleObject.AddComponent<OneMethodGuiScoreUpModule>();
-                modules[i].rectTransformMine = (RectTransform)moduleObject.transform;
-                modules[i].scoreLabel = Art.UiText("ScoreUpLabel" + i, moduleObject.transform);
-                modules[i].scoreValueLabel = Art.UiText("ScoreUpValue" + i, moduleObject.transform);
-            }
-            Art.Set(scoreUp, "scoreUpModulesArray", modules);
+            ScoreUpCanvas("ScoreUpCanvas", 3, 200f);
 
             GameObject vfxCanvas = Art.UiCanvas("VFXCanvas");
             OneMethodVFX vfx = vfxCanvas.AddComponent<OneMethodVFX>();

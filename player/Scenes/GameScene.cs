@@ -252,7 +252,7 @@ namespace Player.Scenes
             refs.newGroundsABTestManager.groundsToRemove = new List<GroundSkin> { module.white };
         }
 
-        static GroundSkin Ground(string name, Transform parent, GameObject groundMesh, Color color, Assets.com.DalteNo.snakeIO.enums.ColorsEnum hides, EnergySkinGroupSO energy, bool water)
+        internal static GroundSkin Ground(string name, Transform parent, GameObject groundMesh, Color color, Assets.com.DalteNo.snakeIO.enums.ColorsEnum hides, EnergySkinGroupSO energy, bool water)
         {
             GroundSkin skin = Art.Object(name, Vector3.zero, parent).AddComponent<GroundSkin>();
             skin.colorToPreventVisibility = hides;

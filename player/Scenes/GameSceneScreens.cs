@@ -30,19 +30,7 @@ namespace Player.Scenes
             bannerCanvas.AddComponent<OMGUI_SnakeIO_BannerAdBlackBar>().canvasGO = Art.UiImage("BannerBar", bannerCanvas.transform, 0f, -910f, 1080f, 100f).gameObject;
             Art.UiCanvas("OffScreenIndicator").AddComponent<OffScreenIndicatorCyborg>();
 
-            GameObject scoreUpCanvas = Art.UiCanvas("KillScoreUpCanvas", 5);
-            scoreUpCanvas.tag = "KillScoreUPGUI";
-            OneMethodGUIScoreUpCanvas scoreUp = scoreUpCanvas.AddComponent<OneMethodGUIScoreUpCanvas>();
-            OneMethodGuiScoreUpModule[] modules = new OneMethodGuiScoreUpModule[6];
-            for (int i = 0; i < modules.Length; i++)
-            {
-                GameObject module = Art.Ui("ScoreUp" + i, scoreUpCanvas.transform, 0f, 0f, 300f, 80f);
-                modules[i] = module.AddComponent<OneMethodGuiScoreUpModule>();
-                modules[i].rectTransformMine = (RectTransform)module.transform;
-                modules[i].scoreLabel = Art.UiText("ScoreUpLabel" + i, module.transform);
-                modules[i].scoreValueLabel = Art.UiText("ScoreUpValue" + i, module.transform);
-            }
-            Art.Set(scoreUp, "scoreUpModulesArray", modules);
+            OneMethodGUIScoreUpCanvas scoreUp = FrameworkScene.ScoreUpCanvas("KillScoreUpCanvas", 6, 300f);
             refs.tutorialManager.oneMethodGUIScoreUp = scoreUp;
 
             GameObject joystickCanvas = Art.UiCanvas("JoystickCanvas", 3);

@@ -150,12 +150,14 @@ namespace Player.Scenes
             });
         }
 
-        static ShopSingleItem Item(string name, int price, string achievement, int points, bool startSelected = false)
+        /// <summary>One catalogue item: its save id names its icon and art; the shown name is the id unless given.</summary>
+        internal static ShopSingleItem Item(string name, int price, string achievement, int points, bool startSelected = false, string displayName = null, Assets.com.DalteNo.snakeIO.snakeSkins.SnakeSkinSO skin = null)
         {
             GameObject art = UnityStandIn.EngineLoop.NewPrefab(name + "Art");
             return new ShopSingleItem
             {
-                displayName = name,
+                displayName = displayName ?? name,
+                snakeIOSkinSO = skin,
                 uniqueSaveID = name,
                 price = price,
                 isAchievementType = achievement != null,

@@ -194,9 +194,9 @@ namespace Player.Scenes
                 shop.shopItemsList = new List<ShopSingleItem>();
                 foreach (ShopSingleItem item in game.shopItemsList)
                 {
-                    shop.shopItemsList.Add(ShopItem(item.uniqueSaveID, item.displayName, item.price, item.isAchievementType ? item.achievemntTypeUniqueSaveID : null, item.achievementPointsToUnlock, item.startSelected, SnakeParts.SkinForShopItem(item.uniqueSaveID)));
+                    shop.shopItemsList.Add(SceneAssets.Item(item.uniqueSaveID, item.price, item.isAchievementType ? item.achievemntTypeUniqueSaveID : null, item.achievementPointsToUnlock, item.startSelected, item.displayName, SnakeParts.SkinForShopItem(item.uniqueSaveID)));
                 }
-                shop.shopItemsList.Add(ShopItem("Dragon_Snaky", "Snaky Dragon", 1000, null, 0, false, SnakeParts.Skin("Dragon")));
+                shop.shopItemsList.Add(SceneAssets.Item("Dragon_Snaky", 1000, null, 0, false, "Snaky Dragon", SnakeParts.Skin("Dragon")));
                 shop.achievementTypesList = new List<AchievementType>();
                 foreach (AchievementType type in game.achievementTypesList)
                 {
@@ -211,25 +211,6 @@ namespace Player.Scenes
                 }
                 return shop;
             });
-        }
-
-        static ShopSingleItem ShopItem(string id, string displayName, int price, string achievement, int points, bool startSelected, SnakeSkinSO skin)
-        {
-            return new ShopSingleItem
-            {
-                displayName = displayName,
-                uniqueSaveID = id,
-                price = price,
-                isAchievementType = achievement != null,
-                achievemntTypeUniqueSaveID = achievement ?? "",
-                achievementPointsToUnlock = points,
-                startUnlocked = startSelected,
-                startSelected = startSelected,
-                shopIcon = Art.Sprite(id + "Icon", 64, 64),
-                artPrefab = EngineLoop.NewPrefab(id + "Art"),
-                savedData = new ShopSingleItemSavedData(),
-                snakeIOSkinSO = skin,
-            };
         }
 
         static ShopItemsContainer TrailerShopItemsContainer()
@@ -280,33 +261,19 @@ namespace Player.Scenes
             GroundSkinsModule module = refs.groundSkinsModule;
             GameObject groundMesh = module.oldBlack.groundReference;
             var energy = SceneAssets.EnergySkinGroups().list;
-            module.polyGrey = Ground("GroundPolyGrey", module, groundMesh, new Color(0.5f, 0.5f, 0.5f), energy[0], true);
-            module.stripedGrey = Ground("GroundStripedGrey", module, groundMesh, new Color(0.55f, 0.55f, 0.55f), energy[0], true);
-            module.inkScapeGrey = Ground("GroundInkscapeGrey", module, groundMesh, new Color(0.4f, 0.4f, 0.45f), energy[0], true);
-            module.inkScapeGreyLighert1 = Ground("GroundInkscapeGreyLighter", module, groundMesh, new Color(0.6f, 0.6f, 0.65f), energy[0], true);
-            module.greenAngled = Ground("GroundGreenAngled", module, groundMesh, new Color(0.25f, 0.55f, 0.2f), energy[1], true);
-            polyWhite = Ground("GroundPolyWhite", module, groundMesh, Color.white, energy[2], false);
-            stripesWhite = Ground("GroundStripesWhite", module, groundMesh, Color.white, energy[2], false);
+            module.polyGrey = GameScene.Ground("GroundPolyGrey", module.transform, groundMesh, new Color(0.5f, 0.5f, 0.5f), Assets.com.DalteNo.snakeIO.enums.ColorsEnum.None, energy[0], true);
+            module.stripedGrey = GameScene.Ground("GroundStripedGrey", module.transform, groundMesh, new Color(0.55f, 0.55f, 0.55f), Assets.com.DalteNo.snakeIO.enums.ColorsEnum.None, energy[0], true);
+            module.inkScapeGrey = GameScene.Ground("GroundInkscapeGrey", module.transform, groundMesh, new Color(0.4f, 0.4f, 0.45f), Assets.com.DalteNo.snakeIO.enums.ColorsEnum.None, energy[0], true);
+            module.inkScapeGreyLighert1 = GameScene.Ground("GroundInkscapeGreyLighter", module.transform, groundMesh, new Color(0.6f, 0.6f, 0.65f), Assets.com.DalteNo.snakeIO.enums.ColorsEnum.None, energy[0], true);
+            module.greenAngled = GameScene.Ground("GroundGreenAngled", module.transform, groundMesh, new Color(0.25f, 0.55f, 0.2f), Assets.com.DalteNo.snakeIO.enums.ColorsEnum.None, energy[1], true);
+            polyWhite = GameScene.Ground("GroundPolyWhite", module.transform, groundMesh, Color.white, Assets.com.DalteNo.snakeIO.enums.ColorsEnum.None, energy[2], false);
+            stripesWhite = GameScene.Ground("GroundStripesWhite", module.transform, groundMesh, Color.white, Assets.com.DalteNo.snakeIO.enums.ColorsEnum.None, energy[2], false);
             module.greenAngled.colorToPreventVisibility = Assets.com.DalteNo.snakeIO.enums.ColorsEnum.Green;
             module.list.AddRange(new[] { module.polyGrey, module.stripedGrey, module.inkScapeGrey, module.inkScapeGreyLighert1, module.greenAngled, polyWhite, stripesWhite });
             foreach (GroundSkin skin in module.list)
             {
                 skin.gameObject.SetActive(skin == module.oldBlack);
             }
-        }
-
-        static GroundSkin Ground(string name, GroundSkinsModule module, GameObject groundMesh, Color color, Assets.com.DalteNo.snakeIO.energy.EnergySkinGroupSO energy, bool water)
-        {
-            GroundSkin skin = Art.Object(name, Vector3.zero, module.transform).AddComponent<GroundSkin>();
-            skin.energySkinGroupSO = energy;
-            skin.groundReference = groundMesh;
-            skin.materialReference = groundMesh.GetComponent<MeshRenderer>().sharedMaterial;
-            skin.color = color;
-            skin.cameraColor3 = color * 0.8f;
-            skin.texture = new Texture2D(4, 4) { name = name + "Texture" };
-            skin.textureTiling = Vector2.one * 10f;
-            skin.waterEnabled = water;
-            return skin;
         }
 
         /// <summary>

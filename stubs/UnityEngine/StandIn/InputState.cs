@@ -100,7 +100,8 @@ namespace UnityStandIn
             return held.Any(k => !heldBefore.Contains(k));
         }
 
-        internal static KeyCode ParseKey(string name)
+        /// <summary>A key by name, as Input.GetKey(string) reads it; a lone digit is the AlphaN key.</summary>
+        public static KeyCode ParseKey(string name)
         {
             string n = name.Trim().ToLowerInvariant();
             switch (n)
