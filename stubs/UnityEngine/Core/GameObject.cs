@@ -36,18 +36,9 @@ namespace UnityEngine
             }
         }
 
-        internal GameObject(string name, bool withRectTransform) : this(name, null)
-        {
-        }
-
         public Transform transform
         {
             get { return transformValue; }
-        }
-
-        internal void SetTransform(Transform t)
-        {
-            transformValue = t;
         }
 
         public GameObject gameObject
