@@ -4,7 +4,7 @@ namespace Player
 {
     /// <summary>
     /// dotnet run --project player -- [SCENE]: loads build index 0 or the scene named, then runs the
-    /// commands read from standard input, one a line, until quit or the end of input.
+    /// commands read from standard input, one a line, until quit or the end of input, and ends the run.
     /// </summary>
     public static class Program
     {
@@ -17,6 +17,7 @@ namespace Player
             {
                 if (!runner.Execute(line)) break;
             }
+            runner.Stop();
             return 0;
         }
     }

@@ -44,6 +44,12 @@ namespace Player
             SceneManager.LoadNow(index, LoadSceneMode.Single);
         }
 
+        /// <summary>Ends the run as the game quits: every object is disabled and destroyed (OnDisable, OnDestroy).</summary>
+        public void Stop()
+        {
+            EngineLoop.Reset();
+        }
+
         static Dictionary<FieldInfo, object> staticsAtFirstRun;
 
         /// <summary>
@@ -109,8 +115,8 @@ namespace Player
                     break;
                 case "key":
                     int keyFrames = Int(a, 1, 1);
-                    InputState.HoldKey(InputState.ParseKey(a[0]), keyFrames);
-                    EngineLoop.RunFrames(keyFrames);
+                    foreach (string key in a[0].Split('+')) InputState.HoldKey(InputState.ParseKey(key), keyFrames);
+                    EngineLoop.RunFrames(keyFrames + 1);
                     break;
                 case "mouse":
                     InputState.SetMousePosition(new Vector2(Float(a[0]), Float(a[1])));

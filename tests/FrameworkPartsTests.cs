@@ -44,13 +44,13 @@ namespace Tests
         }
 
         [Fact]
-        public void OpenTextURLOpensTheLabelsAddressAndTheScrollbarPositionIsKeptAcrossRuns()
+        public void OpenTextURLOpensTheLabelsAddressAndTheScrollbarPositionIsSavedOnQuitForTheNextRun()
         {
             Play play = new Play("Framework");
             play.Do("frames 1", "send UrlLabel OpenTextURLFunction");
             Assert.Equal("OpenURL: https://example.org/credits", Debug.History.Last());
 
-            play.Do("frames 1", "send ScrollBar set_value 0.7", "load CameraPivots");
+            NewRun("Framework", play.SaveFolder, "frames 1", "send ScrollBar set_value 0.7");
             string output = NewRun("Framework", play.SaveFolder, "print ScrollBar m_Value", "frames 2", "print ScrollBar m_Value");
             Assert.Contains("m_Value=0\n", output.Replace("\r", ""));
             Assert.Contains("m_Value=0.7", output);

@@ -17,15 +17,16 @@ namespace Tests
             Dropdown dropDown = Get<Dropdown>("SceneDropdown");
             Assert.Equal(Enumerable.Range(0, SceneManager.sceneCountInBuildSettings).Select(i => i.ToString()), dropDown.options.Select(o => o.text));
 
-            // It starts hidden in the editor; Space alone does nothing, Q held with Space shows it.
+            // It starts hidden in the editor; Space alone does nothing, Q held with Space shows it, again hides it.
             Assert.False(dropDown.GetComponent<Image>().enabled);
             Assert.Contains("active=False", play.Do("print Label"));
             play.Do("key Space");
             Assert.False(dropDown.GetComponent<Image>().enabled);
-            UnityStandIn.InputState.HoldKey(KeyCode.Q, 3);
-            play.Do("frames 1", "key Space", "frames 2");
+            play.Do("key Q+Space");
             Assert.True(dropDown.GetComponent<Image>().enabled);
             Assert.Contains("active=True", play.Do("print Arrow"));
+            play.Do("key Q+Space");
+            Assert.Contains("active=False", play.Do("print Label"));
 
             play.Do("send SceneDropdown set_value " + UnityStandIn.BuildSettings.IndexOf("MoveByPivots"), "send SceneSelector LoadScene", "frames 1");
             Assert.Equal("MoveByPivots", SceneManager.GetActiveScene().name);

@@ -7,7 +7,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
     /// <summary>
     /// One snake's player stats: name, colour, points of the current run and kills. Points added
     /// here grow the snake (through the size module) and, for the local player, drive the score
-    /// and progress bar. Only the local player's name and best points are saved.
+    /// and progress bar. Only the local player's name is saved.
     /// </summary>
     public class IOPlayerData : MonoBehaviour
     {
@@ -25,8 +25,6 @@ namespace Assets.com.DalteNo.snakeIO.snake
         long points;
         [SerializeField]
         int killCount;
-        [Tooltip("Most points reached in one run, saved with the name")]
-        public long bestPoints;
 
         public int KillCount
         {
@@ -43,11 +41,6 @@ namespace Assets.com.DalteNo.snakeIO.snake
         public void AddPoints(long pointsToAdd, bool increaseSizeAndLength)
         {
             points += pointsToAdd;
-
-            if (points > bestPoints)
-            {
-                bestPoints = points;
-            }
 
             if (increaseSizeAndLength && snakeRefsCore.snakeSizeModule != null)
             {
@@ -80,7 +73,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
 
         #region save
         /// <summary>
-        /// Loads the saved name and best points; what was never saved keeps its current value.
+        /// Loads the saved name; a name never saved keeps the current one.
         /// </summary>
         [EditorButton]
         public void LoadData()
@@ -90,15 +83,12 @@ namespace Assets.com.DalteNo.snakeIO.snake
             {
                 playerName = savedName;
             }
-
-            bestPoints = SaveGame.Load<long>(saveID + "_bestPoints", bestPoints);
         }
 
         [EditorButton]
         public void SaveData()
         {
             SaveGame.Save<string>(saveID + "_playerName", playerName);
-            SaveGame.Save<long>(saveID + "_bestPoints", bestPoints);
         }
         #endregion
     }
