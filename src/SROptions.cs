@@ -405,7 +405,7 @@ public class SROptions
             if(IsDevObjectNull()){ return; }
             
             TrailerRefs.instance.voodooCameraDashboard.UpdateCameraXRotation(value);
-            OnPropertyChanged("VerticalRotation");
+            OnPropertyChanged("VerticalTilt");
         }
     }
     
@@ -427,7 +427,7 @@ public class SROptions
             if(IsDevObjectNull()){ return; }
             
             TrailerRefs.instance.voodooCameraDashboard.UpdateCameraYRotation(value);
-            OnPropertyChanged("HorizontalRotation");
+            OnPropertyChanged("HorizontalTilt");
         }
     }
     

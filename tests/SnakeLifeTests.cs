@@ -26,15 +26,14 @@ namespace Tests
             long before = Local.ioPlayerData.GetPoints();
             EnergyModule pellet = Refs.EnergySpawnManager.SpawnEnergyRandomShape(Head(Local).position + Head(Local).forward * 2.5f);
             long points = pellet.iOEatableObject.points;
-            play.Do("frames 6");
+            play.Do("frames 9");
             Assert.Equal(300f, Local.snakeHeadVFX.snakeHeadRotationParent.localEulerAngles.x, 0);
-            play.Do("frames 20");
+            play.Do("frames 6");
             Assert.Equal(before + points, Local.ioPlayerData.GetPoints());
+            Assert.False(pellet.gameObject.activeSelf);
             Assert.Contains("Haptic: LightImpact", Debug.History);
             Assert.Contains(Object.FindObjectsOfType<Text>(), t => t.text == "+" + points);
             Assert.True(Refs.vFXParticlesManager.SnakeIO_CollectEnergy.particleSystemMine.particleCount > 0);
-            play.Do("seconds 1");
-            Assert.False(pellet.gameObject.activeSelf);
         }
 
         [Fact]

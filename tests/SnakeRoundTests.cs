@@ -47,12 +47,16 @@ namespace Tests
             Assert.True(Active("ScoreBoardPanel"));
             Assert.False(Active("NewMenuPanel"));
             Assert.False(Active("MenuSnake"));
-            Assert.All(Refs.snakesList, s => Assert.True(s.snakeController.enabled));
             Vector3 headBefore = Head(Local).position;
+            play.Do("seconds 2.8");
+            Assert.Equal(headBefore, Head(Local).position);
+            Assert.False(Refs.disableTutorialAtTapX.enabled);
+            play.Do("seconds 0.3");
+            Assert.False(Active("CountdownPanel"));
+            Assert.True(Refs.disableTutorialAtTapX.enabled);
+            Assert.All(Refs.snakesList, s => Assert.True(s.snakeController.enabled));
             play.Do("seconds 0.5");
             Assert.True(Vector3.Distance(headBefore, Head(Local).position) > 2f);
-            play.Do("seconds 2.6");
-            Assert.False(Active("CountdownPanel"));
 
             MainMenuGUISnakeIO.instance.StartButtonActions();
             play.Do("frames 1");

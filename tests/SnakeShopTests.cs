@@ -50,7 +50,7 @@ namespace Tests
             play.Do("frames 2");
             Shop.SetPointsOfAchievementTypeNoSave("Points_Achievement", 10);
             Shop.SelectItem(Shop.shopItemsList[1]);
-            play.Do("click NewMenuPlayButton", "frames 2");
+            play.Do("click NewMenuPlayButton", "seconds 3.1");
             SnakeRefsCore local = Refs.localPlayer;
             SnakeSkinSO blue = Shop.shopItemsList[1].snakeIOSkinSO;
             Assert.Same(blue, local.snakeSkinModule.selectedSkin);

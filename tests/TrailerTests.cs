@@ -47,6 +47,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ASnakeThatDoesNotMoveStaysOutOfTheTimelineAndTheNextSnakesTakeItsEntries()
+        {
+            Play play = Trailer("option StartGame_PauseGame", "seconds 1", "option MovementDelay 1");
+            var ai1 = GameObject.Find("AI1").GetComponent<Assets.com.DalteNo.snakeIO.snake.SnakeRefsCore>();
+            ai1.snakeController.movementType = Assets.com.DalteNo.snakeIO.snake.SnakeController.MovementTypeEnum.none;
+            play.Do("option Play_FirstMovement_In5Seconds", "seconds 1.1");
+            Assert.Contains("movementType=none", play.Do("print AI1 snakeController.movementType"));
+            Assert.Contains("AI4: active=True", play.Do("print AI4"));
+            Assert.Contains("AI5: active=False", play.Do("print AI5"));
+        }
+
+        [Fact]
         public void TheCleanRecordingSetupHidesTheGuiAndTurnsLosingAndTheGroundSystemsOff()
         {
             Play play = Playing();

@@ -282,19 +282,22 @@ namespace Assets.com.DalteNo.snakeIO
                 OMGUI_SnakeIO_Countdown.instance.ShowGUI(countdownDuration, "Ready?");
 
                 Timer.Cancel(timer);
-                // Either the tutorial is hidden now, or tap counting is turned back on after being
-                // paused for the countdown.
-                if (hideTutorialOnCountdownEnd == true)
+                timer = Timer.Register(countdownDuration, () =>
                 {
-                    ManagersRefs.instance.tutorialCanvas.gameObject.SetActive(false);
-                }
-                else
-                {
-                    ManagersRefs.instance.disableTutorialAtTapX.enabled = true;
-                }
+                    // At the countdown's end either the tutorial is hidden, or tap counting is
+                    // turned back on after being paused for the countdown.
+                    if (hideTutorialOnCountdownEnd == true)
+                    {
+                        ManagersRefs.instance.tutorialCanvas.gameObject.SetActive(false);
+                    }
+                    else
+                    {
+                        ManagersRefs.instance.disableTutorialAtTapX.enabled = true;
+                    }
 
-                player.SnakeDestroyerModule.LocalPlayerPlayButtonActions();
-                ManagersRefs.instance.gameManagerSnakeIO.LaunchStartGamePlay();
+                    player.SnakeDestroyerModule.LocalPlayerPlayButtonActions();
+                    ManagersRefs.instance.gameManagerSnakeIO.LaunchStartGamePlay();
+                }, null, false, false, this);
             }
 
             // Set after both branches so the countdown shows only on the first start.

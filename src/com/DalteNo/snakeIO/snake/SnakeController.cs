@@ -237,7 +237,8 @@ namespace Assets.com.DalteNo.snakeIO.snake
 						tapCounter += 1;
 					}
 
-					if (tapCounter >= 2)
+					// A second tap already lifted leaves no boost behind.
+					if (tapCounter >= 2 && touch.phase != TouchPhase.Ended)
 					{
 						doubleSpeedActive = true;
 					}

@@ -43,7 +43,8 @@ namespace Assets.com.DalteNo.snakeIO.snake
         public void FlashSnakeBodyWhite()
         {
             var snakeBodyParts = snakeRefsCore.snakeModule.snakeBodyParts;
-            // Index 1 must exist. A snake with fewer than two parts throws here.
+            // A snake with fewer than two parts has no body to flash.
+            if (snakeBodyParts.Count < 2) { return; }
             var tailBodyPart = snakeBodyParts[1];
             if (tailBodyPart.bodyMeshRenderer == null || snakeRefsCore.snakeSkinModule.bodyPartMaterial == null) { return; }
             isFlashing = true;

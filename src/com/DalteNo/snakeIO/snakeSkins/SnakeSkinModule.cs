@@ -126,12 +126,11 @@ namespace Assets.com.DalteNo.snakeIO.snakeSkins
 
             #region head
             SnakeHeadModule snakeHead = snakeRefsCore.snakeHeadModule;
-            // The old head is only deactivated, and its local pose is copied so the new head sits
-            // in the same place.
-            snakeHead.skinTransform.gameObject.SetActive(false);
-
+            // The old head's local pose is copied so the new head sits in the same place, then the
+            // old head goes back to its pool.
             Vector3 localPos = snakeHead.skinTransform.transform.localPosition;
             Quaternion localRot = snakeHead.skinTransform.localRotation;
+            snakeHead.skinTransform.gameObject.Recycle();
             // Scale comes from the prefab, not from the old head, so each skin keeps its own
             // proportions.
             Vector3 localScale = headPrefab.transform.localScale;

@@ -138,6 +138,11 @@ namespace Assets.com.DalteNo.snakeIO.trailer
             for (int i = 0; i < allSnakes.Length; i++)
             {
                 SnakeRefsCore newSnake = allSnakes[i].GetComponent<SnakeRefsCore>();
+                // A snake with no movement keeps it, so GetSnakesListAndLocalPlayer leaves it out.
+                if (newSnake.snakeController.movementType == SnakeController.MovementTypeEnum.none)
+                {
+                    continue;
+                }
                 newSnake.snakeController.movementType = setCont;
                 // Turning timeline mode off gives AI to every snake except the local player, who
                 // gets the virtual joystick back.

@@ -95,9 +95,8 @@ namespace Assets.com.DalteNo.snakeIO.trailer
 
             GameObject enemyGO = Instantiate(snakePrefab, startPosition, Quaternion.identity);
             enemyGO.name = "Added Enemy " + Time.time;
-            // The position passed to Instantiate is replaced here, so every added enemy starts at
-            // the world origin.
-            enemyGO.transform.position = Vector3.zero;
+            // Each added enemy starts at its own random spot.
+            enemyGO.transform.position = startPosition;
 
             SnakeRefsCore enemyRefs = enemyGO.GetComponent<SnakeRefsCore>();
 

@@ -25,14 +25,11 @@ namespace Assets.com.DalteNo.snakeIO.managers.menuSnake
 
         public void DisableHeadMovement()
         {
-            var bodyParts = menuSnakeManager.snakeRefsCore.snakeModule.bodyParts;
+            var headParent = bodyPartsParents[0];
 
-            var headParent = bodyParts[0];
-
-            // Rewinds the snake module's first body part, while StartHeadMovement tweens
-            // bodyPartsParents[0]; the two may be different objects.
+            // Rewinds the parent that StartHeadMovement tweens, and lets it start again.
             headParent.DORewind(true);
-
+            headMovementStarted = false;
 
         }
         bool headMovementStarted = false;

@@ -353,11 +353,11 @@ namespace Assets.com.DalteNo.snakeIO.trailer.profiling
             }
 
             // The tagged objects are collected before spawning, so the 1000 energies spawned below
-            // are not in this array and are not changed.
+            // are not in this array; each gets the flag as it spawns.
             GameObject[] energies = GameObject.FindGameObjectsWithTag("IOEatableObject");
             for (int i = 0; i < 1000; i++)
             {
-                ManagersRefs.instance.EnergySpawnManager.SpawnEnergyRandomShape(Vector3.zero, false);
+                ManagersRefs.instance.EnergySpawnManager.SpawnEnergyRandomShape(Vector3.zero, false).gameObject.isStatic = newIsStatic;
             }
             for (int i = 0; i < energies.Length; i++)
             {
