@@ -17,7 +17,13 @@ namespace Tests
         public void CoinsAddTheirPointsWithSoundAndParticlesHideAndComeBackOnResetLevelState()
         {
             Play play = new Play("Framework");
+            // A second manager with isSingleton off leaves the static instance, that the coins score on, alone.
+            GameObject other = new GameObject("OtherScoreManager");
+            other.SetActive(false);
+            other.AddComponent<OLScoreManager>().isSingleton = false;
+            other.SetActive(true);
             play.Do("seconds 0.7");
+            Assert.Same(Get<OLScoreManager>("OLScoreManager"), OLScoreManager.instance);
             Assert.False(Active("Coin"));
             Assert.Equal(5, OLScoreManager.instance.Score);
             Assert.Contains(ClaireSFX.instance.audioSourcesPool, s => s.isPlaying && s.clip.name == "CoinSound");
@@ -87,6 +93,9 @@ namespace Tests
             play.Do("seconds 2", "send OLScoreManager SaveAllData");
             Assert.Equal(20, OLScoreManager.instance.Highscore);
             Assert.DoesNotContain("Handheld.Vibrate", Debug.History);
+            // The restarted scene's manager loads the saved high score.
+            play.Do("click PlayButton", "frames 3");
+            Assert.Equal(20, OLScoreManager.instance.Highscore);
 
             string output = NewRun("Framework", play.SaveFolder,
                 "print HighScoreLabel m_Text", "frames 1", "print HighScoreLabel m_Text",

@@ -43,7 +43,7 @@ namespace Assets.com.cyborgAssets.score.olScore
 			}
 		}
 
-		public static bool isDataLoaded;
+		[System.NonSerialized] public bool isDataLoaded;
 
 
 		static bool _scoreToContinueFromActivated;
@@ -59,8 +59,8 @@ namespace Assets.com.cyborgAssets.score.olScore
 
 		void Awake ()
 		{
-			// The last Awake wins, whatever isSingleton is set to.
-			instance = this;
+			// The last Awake of a manager with isSingleton set wins.
+			if (isSingleton) instance = this;
 			LoadAllData(true);
 
 			//internal low score manager
@@ -130,8 +130,8 @@ namespace Assets.com.cyborgAssets.score.olScore
 		[EditorButton]
 		public void LoadAllData(bool onlyFirstTime)
 		{
-			// isDataLoaded is static, so later scenes skip the load and keep the serialized
-			// _highscore instead.
+			// isDataLoaded belongs to this manager, so a later call on it keeps the data in memory
+			// while a manager of a later scene loads the saved data.
 			if (onlyFirstTime && isDataLoaded)
 				return;
 
