@@ -54,7 +54,7 @@ namespace Tests
             Assert.False(Active("Selected0"));
             Assert.Equal(new[] { "Classic", "Blue" }, forwarded);
             Assert.True(Active("BlueArt(Clone)"));
-            Assert.False(Active("DefaultArt"));
+            Assert.Null(GameObject.Find("DefaultArt"));
 
             string output = NewRun(Shop, play.SaveFolder, "frames 1", "print Selected1", "print Selected0", "print BlueArt(Clone)");
             Assert.Contains("Selected1: active=True", output);

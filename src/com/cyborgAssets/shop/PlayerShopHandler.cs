@@ -57,9 +57,9 @@ namespace Assets.com.cyborgAssets.shop
                 newShopArt.transform.localPosition = shopSingleItem.artPrefab.transform.localPosition;
             }
             OnUpdatePlayerArt.Invoke(newShopArt);
-            // The old art is only deactivated, never destroyed, so each change leaves one more
-            // inactive object in the scene.
+            // The old art is hidden at once and destroyed at the end of the frame.
             playerArt.SetActive(false);
+            Destroy(playerArt);
 
             // The new art becomes the reference point for the next swap's position.
             playerArt = newShopArt;

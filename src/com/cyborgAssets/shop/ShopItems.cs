@@ -558,6 +558,11 @@ namespace Assets.com.cyborgAssets.shop
         public int addPointsToAchievementTypeNoSave(string _achievementID, int _pointsToAdd)
         {
             AchievementType foundAchievement = GetAchievementTypeByID(_achievementID);
+            if (foundAchievement == null)
+            {
+                Debug.LogError("achievement type " + _achievementID + " not found, make sure it exists in the store");
+                return 0;
+            }
             foundAchievement.savedData.collectedPoints += _pointsToAdd;
             TryAchievementHighscore(foundAchievement);
             // Unlocks at most one item per call, even when the new total passes several
@@ -875,8 +880,10 @@ namespace Assets.com.cyborgAssets.shop
                 OneMethodGUIButtonNotification.SaveHideNotificationStatic(shopItemNotificationButtonID);
             }
             // OnEnable reloads only if autoLoad is on and data has not loaded yet, so the reset
-            // values set above normally stand until SaveAllData writes them.
+            // values set above normally stand until SaveAllData writes them; the locked-item lists
+            // are rebuilt from them.
             OnEnable();
+            InitDictOfAchievementTypesToLockedItems();
             SaveAllData();
        }
         [EditorButtonAttributeScriptableObject]

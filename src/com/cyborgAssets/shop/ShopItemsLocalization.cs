@@ -12,12 +12,13 @@ namespace Assets.com.cyborgAssets.shop
         }
 
         /// <summary>
-        /// Throws if the item's achievement ID is unknown, since GetAchievementTypeByID returns
+        /// Empty if the item's achievement ID is unknown, since GetAchievementTypeByID returns
         /// null. The trailing points line is added only for summation types.
         /// </summary>
         public static string GetAchievementDescription(ShopItems _shopItems, ShopSingleItem _shopSingleItem)
         {
             AchievementType achievementType = _shopItems.GetAchievementTypeByID( _shopSingleItem.achievemntTypeUniqueSaveID );
+            if (achievementType == null) return string.Empty;
             string pointsString = string.Empty;
             if (achievementType.showSumOfTotalText)
             {
