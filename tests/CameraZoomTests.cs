@@ -39,7 +39,7 @@ namespace Tests
         }
 
         [Fact]
-        public void DirectionalZoomKeepsTheChosenEdgesWhereTheyWere()
+        public void DirectionalZoomKeepsTheChosenEdgesWhereTheyWereAlsoAfterTheTargetsDistanceChanged()
         {
             Play play = new Play("CameraZoom");
             Camera ortho = Get<Camera>("Main Camera");
@@ -54,6 +54,17 @@ namespace Tests
             Near(topLeft, ortho.ViewportToWorldPoint(new Vector3(0, 1, 10)));
             Near(bottomRight, perspective.ViewportToWorldPoint(new Vector3(1, 0, 10)), 0.002f);
             Assert.NotEqual(new Vector3(0, 0, -10), ortho.transform.position);
+
+            DirectionalZoom zoom = Get<DirectionalZoom>("Perspective Camera");
+            zoom.targetObject = new GameObject("ZoomTarget").transform;
+            zoom.targetObject.position = perspective.transform.position + new Vector3(0, 0, 10);
+            zoom.autoUpdateDistance = true;
+            play.Do("frames 1");
+            zoom.targetObject.position += new Vector3(0, 0, 10);
+            play.Do("frames 2");
+            bottomRight = perspective.ViewportToWorldPoint(new Vector3(1, 0, 20));
+            play.Do("send \"Perspective Camera\" ZoomTo 45", "seconds 5");
+            Near(bottomRight, perspective.ViewportToWorldPoint(new Vector3(1, 0, 20)), 0.004f);
         }
     }
 }

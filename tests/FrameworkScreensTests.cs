@@ -1,7 +1,9 @@
 using System.Linq;
+using System.Threading;
 using Assets.com.cyborgAssets.gui.oneMethod;
 using Assets.com.cyborgAssets.gui.oneMethod.winLoss;
 using Assets.com.cyborgAssets.sceneManagement;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -50,7 +52,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ScoreUpPopUpsRiseFromAWorldAndAViewportPointThenGoBackToThePool()
+        public void ScoreUpPopUpsRiseFromAWorldAndAViewportPointThenGoBackToThePoolAndTheCanvasOutlivesASceneLoad()
         {
             Play play = new Play("Framework");
             Get<Rigidbody2D>("Player").simulated = false;
@@ -60,6 +62,9 @@ namespace Tests
             OneMethodGuiScoreUpModule first = canvas.GetActiveScoreUpModule();
             canvas.ShowScoreUpViewPort(new Vector3(0.5f, 0.5f, 10f), "Eat", "+5", new Vector3(0f, 1f, 0f), 0.4f, 0.2f, false);
             OneMethodGuiScoreUpModule second = canvas.GetActiveScoreUpModule();
+            canvas.ShowScoreUpViewPort(new Vector3(0.5f, 0.25f, 0f), "Hi", "+2");
+            OneMethodGuiScoreUpModule third = canvas.GetActiveScoreUpModule();
+            Assert.Equal(new Vector3(540f, 480f, 10f), third.rectTransformMine.position);
             Assert.NotSame(first, second);
             Vector3 start = first.rectTransformMine.position;
             Assert.Equal(Camera.main.WorldToScreenPoint(new Vector3(1f, 1f, 0f)), start);
@@ -72,16 +77,26 @@ namespace Tests
             play.Do("seconds 0.5");
             Assert.False(first.scoreLabel.enabled);
             Assert.False(second.scoreValueLabel.enabled);
+            play.Do("seconds 0.7");
+            Near(new Vector3(540f, 576f, 10f), third.rectTransformMine.position);
+
+            play.Do("load CameraPivots", "frames 1");
+            Assert.True(OneMethodGUIScoreUpCanvas.instance != null);
+            play.Do("load Framework", "frames 1");
+            Assert.Same(Get<OneMethodGUIScoreUpCanvas>("ScoreUpCanvas"), Assert.Single(Object.FindObjectsOfType<OneMethodGUIScoreUpCanvas>()));
         }
 
         [Fact]
-        public void OneMethodVFXMovesPunchesAndMovesBackAndPopsWindowsInAndOut()
+        public void OneMethodVFXEndsLoopingTweensMovesPunchesAndMovesBackAndPopsWindowsInAndOut()
         {
             Play play = new Play("Framework");
             OneMethodVFX vfx = Get<OneMethodVFX>("VFXCanvas");
             Transform target = Get<Transform>("VFXPunchTarget");
             bool middle = false, end = false;
-            vfx.MovePunchScaleAndMove(target, new Vector3(2f, 0f, 0f), new Vector3(4f, 0f, 0f), () => middle = true, () => end = true);
+            target.DORotate(new Vector3(0f, 0f, 90f), 1f).SetLoops(-1);
+            Thread call = new Thread(() => vfx.MovePunchScaleAndMove(target, new Vector3(2f, 0f, 0f), new Vector3(4f, 0f, 0f), () => middle = true, () => end = true)) { IsBackground = true };
+            call.Start();
+            Assert.True(call.Join(5000));
             play.Do("seconds 0.5");
             Near(new Vector3(2f, 0f, 0f), target.position);
             play.Do("seconds 0.25");

@@ -128,7 +128,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheTutorialHidesAfterItsTapsAndTheSpeedUpReminderShowsAfterItsTime()
+        public void TheTutorialHidesAfterItsTapsAndTheSpeedUpReminderRisesFromSixtyPercentUpTheScreenAfterItsTime()
         {
             Play play = Round();
             Assert.True(Active("TutorialCanvas"));
@@ -139,7 +139,8 @@ namespace Tests
             play.Do("mouse 540 1500 1 5", "seconds 45");
             Assert.DoesNotContain(Object.FindObjectsOfType<Text>(), t => t.text == "Double Tap To Speed Up!" && t.enabled);
             play.Do("seconds 15");
-            Assert.Contains(Object.FindObjectsOfType<Text>(), t => t.text == "Double Tap To Speed Up!");
+            Text reminder = Assert.Single(Object.FindObjectsOfType<Text>(), t => t.text == "Double Tap To Speed Up!");
+            Assert.InRange(reminder.transform.parent.position.y, 0.6f * 1920f, 0.7f * 1920f);
         }
 
         [Fact]

@@ -33,7 +33,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TheFirstPressCountsDownThenTheSnakesStartWithProgressBarAndLeaderboardAndLaterPressesStartAtOnce()
+        public void TheFirstPressCountsDownThenTheSnakesStartWithProgressBarAndLeaderboardAndLaterPressesStartAtOnceAndAReloadKeepsOneLeaderboard()
         {
             Play play = new Play("Start");
             play.Do("frames 2");
@@ -57,6 +57,10 @@ namespace Tests
             MainMenuGUISnakeIO.instance.StartButtonActions();
             play.Do("frames 1");
             Assert.False(Active("CountdownPanel"));
+
+            play.Do("load Game", "frames 2");
+            Assert.False(Active("ScoreBoardPanel"));
+            Assert.Single(Object.FindObjectsOfType<Assets.com.cyborgAssets.gui.oneMethod.snakeIO.OMGUI_SnakeIO_InGameScoreBoard>());
         }
 
         [Fact]

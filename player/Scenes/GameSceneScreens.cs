@@ -31,6 +31,8 @@ namespace Player.Scenes
             Art.UiCanvas("OffScreenIndicator").AddComponent<OffScreenIndicatorCyborg>();
 
             OneMethodGUIScoreUpCanvas scoreUp = FrameworkScene.ScoreUpCanvas("KillScoreUpCanvas", 6, 300f);
+            // Kept to its scene: ManagersRefs finds it by tag on each load of the game.
+            scoreUp.dontDestroyOnLoad = false;
             refs.tutorialManager.oneMethodGUIScoreUp = scoreUp;
 
             GameObject joystickCanvas = Art.UiCanvas("JoystickCanvas", 3);

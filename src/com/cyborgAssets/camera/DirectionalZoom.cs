@@ -54,7 +54,9 @@ namespace com.cyborgAssets.camera {
 		/// SmoothZoom) is compensated before rendering.
 		/// </summary>
 		void LateUpdate() {
-			
+			if (!runInEditor && !Application.isPlaying) {
+				return;
+			}
 			// Orthographic world size does not depend on distance, so the distance is only
 			// refreshed for perspective cameras.
 			if (!targetCamera.orthographic) {
@@ -67,8 +69,9 @@ namespace com.cyborgAssets.camera {
 			float currentZoom = GetZoom();
 
 			// The camera is only shifted when the zoom value has actually changed since the last
-			// adjustment.
+			// adjustment; until then the stored size follows the distance.
 			if (previousZoom == currentZoom) {
+				previousWorldSize = GetSizeInWorldSpace(targetCamera, distance);
 				return;
 			}
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,9 +9,9 @@ namespace Assets.Cyborg_Assets.Camera_Extend_In_Direction.Examples.scripts {
 
 		public void ZoomTo() {
 			string inputTarget = inputField.text;
-			// float.Parse throws on empty or non-numeric text. It reads the number using the
-			// current culture's format.
-			float target= float.Parse (inputTarget);
+			// float.Parse throws on empty or non-numeric text. It reads a dot decimal, whatever the
+			// current culture.
+			float target= float.Parse (inputTarget, NumberStyles.Float, CultureInfo.InvariantCulture);
 			smoothZoom.ZoomTo(target);
 		}
 

@@ -18,7 +18,7 @@ namespace Assets.com.DalteNo.snakeIO.managers
         [SerializeField]
         float showDoubleTapTipAfterSeconds = 50;
         [SerializeField]
-        Vector3 textViewPort = new Vector3(.5f, .6f, 0);
+        Vector3 textViewPort = new Vector3(.5f, .6f, 10);
         
         void Start()
         {

@@ -38,9 +38,16 @@ namespace Assets.com.cyborgAssets.gui.oneMethod {
         public float testStillDuration;
         
         void Awake () {
-            // Each new instance replaces the static reference, so the last one to wake wins.
+            // Each new instance replaces the static reference, so the last one to wake wins; a copy
+            // it replaces that was kept from an earlier scene is destroyed.
             if(isSimpleSingleton) { 
+            if ( instance != null && instance.gameObject.scene != gameObject.scene ) {
+                Destroy ( instance.gameObject );
+            }
             instance = this;
+            }
+            if ( dontDestroyOnLoad && transform.root == transform ) {
+                DontDestroyOnLoad ( gameObject );
             }
              // Camera.main is read once here; a camera swapped in later is not used for the screen
              // conversions.
@@ -86,7 +93,7 @@ namespace Assets.com.cyborgAssets.gui.oneMethod {
 
         public void ShowScoreUpViewPort ( Vector3 viewPort, string _label, string _score ) {
             // Viewport z of 10 is the distance from the camera where the world point is placed.
-            ShowScoreUpViewPort ( viewPort, _label, _score, new Vector3 ( 0, 0.5f, 10 ), 1.5f, 0f, false );
+            ShowScoreUpViewPort ( new Vector3 ( viewPort.x, viewPort.y, 10 ), _label, _score, new Vector3 ( 0, 0.5f, 0 ), 1.5f, 0f, false );
         }
 
         public void ShowScoreUpViewPort (Vector3 viewPort, string _label, string _score,Vector3 _deltaMovement, float _movementDuration, float _stillDuration, bool moveDown) {

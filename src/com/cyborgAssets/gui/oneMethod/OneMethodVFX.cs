@@ -46,10 +46,11 @@ namespace Assets.com.cyborgAssets.gui.oneMethod {
         /// to where they would have left it.
         /// </summary>
         public void MovePunchScaleAndMoveBack (Transform target, Vector3 middlePosition, UnityEngine.Events.UnityAction middleAction, UnityEngine.Events.UnityAction endAction, Vector3 punchScale, float startToMiddleDuration = 0.5f, float punchUpDuration = 0.2f, float punchBackDuration = 0.2f, float middleToEndDuration = 0.5f) {
-            // DOComplete forces running tweens to their end; looping makes sure tweens started in
-            // their completion callbacks are finished too.
+            // Kill with complete forces running tweens to their end and also ends infinite loops
+            // and completed tweens kept alive; looping makes sure tweens started in their
+            // completion callbacks are finished too.
             while ( DOTween.IsTweening ( target ) ) {
-                target.DOComplete ();
+                DOTween.Kill ( target, true );
             }
             MovePunchScaleAndMove ( target, middlePosition, target.position, middleAction, endAction, punchScale, startToMiddleDuration, punchUpDuration, punchBackDuration, middleToEndDuration );
         }
@@ -66,7 +67,7 @@ namespace Assets.com.cyborgAssets.gui.oneMethod {
         /// </summary>
         public void MovePunchScaleAndMove (Transform target, Vector3 middlePosition, Vector3 endPosition, UnityEngine.Events.UnityAction middleAction, UnityEngine.Events.UnityAction endAction, Vector3 punchScale, float startToMiddleDuration = 0.5f, float punchUpDuration = 0.2f, float punchBackDuration = 0.2f, float middleToEndDuration = 0.5f) {
             while ( DOTween.IsTweening ( target ) ) {
-                target.DOComplete ();
+                DOTween.Kill ( target, true );
             }
             Vector3 startPosition = target.position;
             Vector3 startScale = target.localScale;

@@ -33,9 +33,12 @@ namespace Assets.com.cyborgAssets.gui.oneMethod.snakeIO {
         
 
         void Awake () {
-            // Each new instance replaces the static reference, but DontDestroyOnLoad still applies
-            // to every root copy, so copies can pile up across scene loads.
+            // Each new instance replaces the static reference and destroys a copy it replaces that
+            // was kept from an earlier scene, so copies don't pile up across scene loads.
             if ( isSimpleSingleton ) {
+                if ( instance != null && instance.gameObject.scene != gameObject.scene ) {
+                    Destroy ( instance.gameObject );
+                }
                 instance = this;
             }
             if(dontDestroyOnLoad ) {

@@ -21,9 +21,7 @@ namespace Assets.com.cyborgAssets.gui.oneMethod.windows
             if (isSingleton && instance == null)
             {
                 instance = this;
-                // The object is kept across scenes even when dontDestroyOnLoad is false, since
-                // that flag is not read here.
-                DontDestroyOnLoad(gameObject);
+                if (dontDestroyOnLoad) { DontDestroyOnLoad(gameObject); }
             }
         }
 
