@@ -117,10 +117,10 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
             {
                 return false;
             }
-            float defaultRotationSpeed = snakeRefsCore.snakeModule.AI_DEFAULT_TOUCH_ROTATION_SPEED;
+            float rotationSpeed = snakeRefsCore.snakeModule.AI_DEFAULT_TOUCH_ROTATION_SPEED;
             // Speed is reset to the normal touch rate on every call, so the escape rate only lasts
             // while the local player stays close.
-            snakeRefsCore.snakeModule.SetTouchRotationSpeed(defaultRotationSpeed);
+            snakeRefsCore.snakeModule.SetTouchRotationSpeed(rotationSpeed);
 
             Transform[] raycastTransforms = snakeHead.aiWallRaycastOriginArray;
 
@@ -131,10 +131,10 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
             Vector3 rayOriginPoint = raycastTransformForward.position;
             Vector3 rayDirection = raycastTransformForward.forward;
 
-            Vector3 sphereCastTopPoint = snakeHead.checkCapsuleOrigin.position;
-            Vector3 capsuleOrigin = sphereCastTopPoint + snakeHead.checkCapsuleOrigin.forward * castDistance;
+            Vector3 capsuleStart = snakeHead.checkCapsuleOrigin.position;
+            Vector3 capsuleEnd = capsuleStart + snakeHead.checkCapsuleOrigin.forward * castDistance;
 
-            hitOtherSnake = Physics.CheckCapsule(sphereCastTopPoint, capsuleOrigin, sphereRadius, otherSnakesLayerMask);
+            hitOtherSnake = Physics.CheckCapsule(capsuleStart, capsuleEnd, sphereRadius, otherSnakesLayerMask);
             
             // The counter is clamped at zero, so forward and right moves cannot bank credit that
             // would delay random mode.
@@ -150,13 +150,13 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
             }
 
             Vector3 dir = raycastTransformForward.position - ManagersRefs.instance.localPlayer.snakeHeadModule.transform.position;
-            float distanceToLocalPlayerHead = Vector3.SqrMagnitude(dir);
+            float sqrDistanceToLocalPlayerHead = Vector3.SqrMagnitude(dir);
             // Squared distances are compared. With castDistance 15 the escape speed applies within
             // 18 units of the local player's head.
-            if(distanceToLocalPlayerHead <= (castDistance+3) * (castDistance+3))
+            if(sqrDistanceToLocalPlayerHead <= (castDistance+3) * (castDistance+3))
             {
-                defaultRotationSpeed = snakeRefsCore.snakeModule.AI_ESCAPE_ROTATION_SPEED;
-                snakeRefsCore.snakeModule.SetTouchRotationSpeed(defaultRotationSpeed);
+                rotationSpeed = snakeRefsCore.snakeModule.AI_ESCAPE_ROTATION_SPEED;
+                snakeRefsCore.snakeModule.SetTouchRotationSpeed(rotationSpeed);
             }
 
             // After rotatedLeftThreshold net left turns, random cast order switches on so the
@@ -207,10 +207,10 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
             rayDirection = nextRaycastOriginPoint.forward;
 
             // The second probe always uses the right capsule, whichever side was chosen above.
-            sphereCastTopPoint = snakeHead.checkCapsuleOriginRight.position;
-            capsuleOrigin = sphereCastTopPoint + snakeHead.checkCapsuleOriginRight.forward * castDistance;
+            capsuleStart = snakeHead.checkCapsuleOriginRight.position;
+            capsuleEnd = capsuleStart + snakeHead.checkCapsuleOriginRight.forward * castDistance;
 
-            hitOtherSnake = Physics.CheckCapsule(sphereCastTopPoint, capsuleOrigin, sphereRadius, otherSnakesLayerMask);
+            hitOtherSnake = Physics.CheckCapsule(capsuleStart, capsuleEnd, sphereRadius, otherSnakesLayerMask);
 
 
             if (hitOtherSnake == false)
@@ -231,21 +231,21 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
             }
 
 
-            Vector3 point2;
+            Vector3 oppositeSidePoint;
 
             // If the chosen side is blocked too, the snake turns the opposite way; it still counts
             // as a rotation.
             if (rotateRight)
             {
                 rotatedLeftCount++;
-                point2 = GetPointMoveLeft();
+                oppositeSidePoint = GetPointMoveLeft();
             }
             else
             {
                 rotatedLeftCount--;
-                point2 = GetPointMoveRight();
+                oppositeSidePoint = GetPointMoveRight();
             }
-            snakeRefsCore.snakeModule.Move(point2, false, false, true);
+            snakeRefsCore.snakeModule.Move(oppositeSidePoint, false, false, true);
             return true;
         }
 
@@ -264,7 +264,7 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
 
             int hitCount = 0;
 
-            RaycastHit hit123;
+            RaycastHit wallHit;
 
 
             for (int i = 0; i < raycastTransforms.Length; i++)
@@ -283,10 +283,10 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
 
                 if (hit)
                 {
-                    hit123 = wallRaycastHitsResults[0];
+                    wallHit = wallRaycastHitsResults[0];
                     // The wall normal times 50, with y flattened, is passed to Move as the point
                     // to steer toward.
-                    Vector3 hitNormal = hit123.normal * 50;
+                    Vector3 hitNormal = wallHit.normal * 50;
                     hitNormal.y = 0;
                     snakeRefsCore.snakeModule.Move(hitNormal, false, false, true);
                     break;
