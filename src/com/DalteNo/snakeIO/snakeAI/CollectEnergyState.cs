@@ -56,24 +56,24 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
         {
             // Avoiding other snakes wins over walls, and both win over collecting; any avoidance
             // turn drops back to wander.
-            bool didRotate = snakeAIModule.RotateAwayFromOtherSnakes();
-            if (didRotate)
+            bool rotatedAwayFromSnakes = snakeAIModule.RotateAwayFromOtherSnakes();
+            if (rotatedAwayFromSnakes)
             {
                 simpleStateMachineCyborg.ChangeState(snakeAIModule.wanderState);
                 return;
             }
 
-            bool didRotate2 = snakeAIModule.RotateAwayFromWalls();
-            if (didRotate2)
+            bool rotatedAwayFromWalls = snakeAIModule.RotateAwayFromWalls();
+            if (rotatedAwayFromWalls)
             {
                 simpleStateMachineCyborg.ChangeState(snakeAIModule.wanderState);
                 return;
             }
 
-            bool didReachDestinationMethod = snakeAIModule.didReachDestination(pointToLookAt);
+            bool isAtDestination = snakeAIModule.didReachDestination(pointToLookAt);
             // reachedDestination latches true, so once the point is reached the snake keeps going
             // forward until the timer picks a new target.
-            if (reachedDestination || didReachDestinationMethod)
+            if (reachedDestination || isAtDestination)
             {
                 reachedDestination = true;
                 snakeAIModule.snakeRefsCore.snakeModule.MoveForward(false);

@@ -21,15 +21,13 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
         [Header("Change state")] public float switchToCollectEnergyAfter = 1f;
 
         Vector3 pointToLookAt;
-        Timer timer;
+        Timer decisionTimer;
         Timer collectEnergyTimer;
 
         #region statesEssentials
         public void Enter(SimpleStateMachineCyborg _simpleStateMachineCyborg)
         {
             simpleStateMachineCyborg = _simpleStateMachineCyborg;
-
-            Transform head = snakeAIModule.snakeRefsCore.snakeModule.GetHead();
 
             pointToLookAt = snakeAIModule.GetPointMoveForward();
 
@@ -39,7 +37,7 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
                 simpleStateMachineCyborg.ChangeState(snakeAIModule.collectEnergyState);
             }, null, false, true, this);
 
-            timer = Timer.Register(changeDecisionEvery, () =>
+            decisionTimer = Timer.Register(changeDecisionEvery, () =>
             {
                 RandomizePointToLookAt();
             }, null, true, false, this);
@@ -66,18 +64,18 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
 
         public void Execute()
         {
-            bool didRotate = snakeAIModule.RotateAwayFromOtherSnakes();
+            bool rotatedAwayFromSnakes = snakeAIModule.RotateAwayFromOtherSnakes();
 
             // After an avoidance turn a new target is rolled, so the snake does not steer back
             // toward the old one.
-            if(didRotate)
+            if(rotatedAwayFromSnakes)
             {
                 RandomizePointToLookAt();
                 return;
             }
 
-            bool didRotate2 = snakeAIModule.RotateAwayFromWalls();
-            if (didRotate2)
+            bool rotatedAwayFromWalls = snakeAIModule.RotateAwayFromWalls();
+            if (rotatedAwayFromWalls)
             {
                 RandomizePointToLookAt();
                 return;
@@ -86,7 +84,7 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
         }
         public void Exit()
         {
-            Timer.Cancel(timer);
+            Timer.Cancel(decisionTimer);
             Timer.Cancel(collectEnergyTimer);
         }
         #endregion
