@@ -93,15 +93,15 @@ namespace Assets.com.DalteNo.snakeIO.snakeSkins
         public void ApplySelectedShopSkin(bool onlyApplyIfChanged = true)
         {
             ShopSingleItem shopItem = ManagersRefs.instance.shopItems.GetSelectedItem();
-            SnakeSkinSO selectedSkin = shopItem.snakeIOSkinSO;
+            SnakeSkinSO shopSkin = shopItem.snakeIOSkinSO;
             if (onlyApplyIfChanged)
             {
-                if (selectedSkin == this.selectedSkin)
+                if (shopSkin == selectedSkin)
                 {
                     return;
                 }
             }
-            ApplySkin(selectedSkin);
+            ApplySkin(shopSkin);
         }
         [EditorButton]
         public void ApplySkinRandom()
@@ -122,13 +122,12 @@ namespace Assets.com.DalteNo.snakeIO.snakeSkins
 
             GameObject headPrefab = skin.headPrefab;
             GameObject bodyPrefab = skin.bodyPrefab;
-            Color color = skin.color;
 
             #region head
             SnakeHeadModule snakeHead = snakeRefsCore.snakeHeadModule;
             // The old head's local pose is copied so the new head sits in the same place, then the
             // old head goes back to its pool.
-            Vector3 localPos = snakeHead.skinTransform.transform.localPosition;
+            Vector3 localPos = snakeHead.skinTransform.localPosition;
             Quaternion localRot = snakeHead.skinTransform.localRotation;
             snakeHead.skinTransform.gameObject.Recycle();
             // Scale comes from the prefab, not from the old head, so each skin keeps its own
@@ -136,13 +135,13 @@ namespace Assets.com.DalteNo.snakeIO.snakeSkins
             Vector3 localScale = headPrefab.transform.localScale;
 
             Transform parent = snakeHead.skinParent;
-            GameObject instance = headPrefab.Spawn(parent);
+            GameObject newHeadSkin = headPrefab.Spawn(parent);
             
-            instance.transform.localPosition = localPos;
-            instance.transform.localRotation = localRot;
-            instance.transform.localScale = localScale;
+            newHeadSkin.transform.localPosition = localPos;
+            newHeadSkin.transform.localRotation = localRot;
+            newHeadSkin.transform.localScale = localScale;
 
-            snakeHead.skinTransform = instance.transform;
+            snakeHead.skinTransform = newHeadSkin.transform;
 
 
             headMaterial = null;
@@ -158,8 +157,7 @@ namespace Assets.com.DalteNo.snakeIO.snakeSkins
             }
             
 
-            SnakeSkin_3DModelHeadRefs instance3dModyHeadRefs = instance.GetComponent<SnakeSkin_3DModelHeadRefs>();
-            snakeRefsCore.snakeSkin_3DModelHeadRefs = instance3dModyHeadRefs;
+            snakeRefsCore.snakeSkin_3DModelHeadRefs = newHeadSkin.GetComponent<SnakeSkin_3DModelHeadRefs>();
 
 
 

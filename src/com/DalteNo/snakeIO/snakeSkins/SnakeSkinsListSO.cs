@@ -76,9 +76,9 @@ namespace Assets.com.DalteNo.snakeIO.snakeSkins
             }
 
             int randIndex = UnityEngine.Random.Range(0, temporaryList.Count);
-            SnakeSkinSO nameObj = temporaryList[randIndex];
+            SnakeSkinSO skin = temporaryList[randIndex];
             temporaryList.RemoveAt(randIndex);
-            return nameObj;
+            return skin;
         }
     }
 }
