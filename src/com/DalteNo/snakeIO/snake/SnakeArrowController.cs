@@ -37,7 +37,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
         public void UpdateArrowZ()
         {
 			Vector2 joystickVector = snakeRefsCore.snakeController.GetVirtualJoystickVector();
-			float modulationPower = joystickVector.magnitude;
+			float joystickTilt = joystickVector.magnitude;
             Vector3 localPosNew = arrowBody.localPosition;
 			// Starts again from the cached position every time so the offset never builds up
 			// across frames.
@@ -45,7 +45,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
 
 			// The extra Z grows with stick tilt: full tilt 1 gives 0.75 + 4.25 = 5 units beyond
 			// the start.
-			localPosNew.z += modulationPower * extraZ + extraZBase;
+			localPosNew.z += joystickTilt * extraZ + extraZBase;
             arrowBody.localPosition = localPosNew;
         }
     }

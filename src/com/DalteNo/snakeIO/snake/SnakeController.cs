@@ -190,9 +190,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
 			Joystick joystick = snakeRefsCore.managersRefs.joystick;
 			float x = joystick.Horizontal;
 			float z = joystick.Vertical;
-			Vector2 modulateVector = new Vector2(x, z);
-
-            return modulateVector;
+			return new Vector2(x, z);
 		}
 
 		public void MoveLookAtVirtualJoystick()
@@ -202,7 +200,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
 			float z = joystick.Vertical;
             debugJoystickVector = new Vector2(x, z);
 
-            Vector2 modulateVector = new Vector2(x, z);
+            Vector2 joystickVector = new Vector2(x, z);
 
 			// On mobile a quick double tap turns on speed boost until the finger lifts; on desktop
 			// boost lasts while the right button is held.
@@ -272,7 +270,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
 
 			// Below the dead zone (0.2 by default) the snake keeps going straight and still
 			// honours boost.
-			if (modulateVector.magnitude < joystickMagnitudeThreshold)
+			if (joystickVector.magnitude < joystickMagnitudeThreshold)
 			{
 				snakeRefsCore.snakeModule.MoveForward(doubleSpeedActive);
 			}
