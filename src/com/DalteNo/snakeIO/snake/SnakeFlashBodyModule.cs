@@ -45,8 +45,8 @@ namespace Assets.com.DalteNo.snakeIO.snake
             var snakeBodyParts = snakeRefsCore.snakeModule.snakeBodyParts;
             // A snake with fewer than two parts has no body to flash.
             if (snakeBodyParts.Count < 2) { return; }
-            var tailBodyPart = snakeBodyParts[1];
-            if (tailBodyPart.bodyMeshRenderer == null || snakeRefsCore.snakeSkinModule.bodyPartMaterial == null) { return; }
+            var firstBodyPart = snakeBodyParts[1];
+            if (firstBodyPart.bodyMeshRenderer == null || snakeRefsCore.snakeSkinModule.bodyPartMaterial == null) { return; }
             isFlashing = true;
             SnakeBodyPart bodyPart;
             int bodyPartsCount = Mathf.Min(snakeBodyParts.Count, maxBodyPartsToFlash);

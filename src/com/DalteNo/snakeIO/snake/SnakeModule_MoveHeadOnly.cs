@@ -86,9 +86,9 @@ namespace Assets.com.DalteNo.snakeIO.snake
                 Vector3 dir = headPos - secondBodyPartPos;
 
                 // == imagine a point that is "spawnDistance"(e.g 1 unit) away from the second body part towards the head, this point is where we eill move the imagine the tail
-                Vector3 hold = secondBodyPartPos + (dir.normalized * spawningDistance);
+                Vector3 tailNewPosition = secondBodyPartPos + (dir.normalized * spawningDistance);
 
-                lastBodyPart.transform.position = hold;
+                lastBodyPart.transform.position = tailNewPosition;
 
 
 
