@@ -13,8 +13,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
         [EditorButton]
         public void CheckCapsule()
         {
-            Vector3 forward = (startPoint.position + startPoint.forward * distance);
-            endPoint.position = forward;
+            endPoint.position = startPoint.position + startPoint.forward * distance;
             isHit = Physics.CheckCapsule(startPoint.position, endPoint.position, radius, layerMask);
             Debug.LogFormat("Is hit = {0}", isHit);
 

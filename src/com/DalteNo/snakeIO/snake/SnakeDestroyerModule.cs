@@ -360,7 +360,6 @@ namespace Assets.com.DalteNo.snakeIO.snake
                 if (snakeRefsCore.playerType == PlayerType.AI)
                 {
                     var nearbyLocalPlayer = false;
-                    Transform localPlayer = ManagersRefs.instance.localPlayer.transform;
                     Transform localHead = ManagersRefs.instance.localPlayer.snakeHeadModule.transform;
                     Vector3 posNewToLocalPlayer = localHead.position - newPos;
                     float posNewToLocalPlayerSqrMag = posNewToLocalPlayer.sqrMagnitude;

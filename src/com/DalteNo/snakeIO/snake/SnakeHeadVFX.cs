@@ -30,7 +30,7 @@ namespace Assets.com.DalteNo.snakeIO.snake
             // -60 is the open angle and 0 in CloseSnakeHead is the closed one; change them
             // together.
             VFXManager.instance.Rotate_SnakeIO(snakeHeadRotationParent, -60);
-            isHeadOpen = true; ;
+            isHeadOpen = true;
         }
 
 
