@@ -39,10 +39,10 @@ namespace Assets.com.DalteNo.snakeIO.snake
         [EditorButton]
         public void PlayEatingVFX()
         {
-            float deltaTime = Time.timeSinceLevelLoad - vfxStartTime;
+            float timeSinceLastVFX = Time.timeSinceLevelLoad - vfxStartTime;
             // Rate limit. Pulses closer together than minTimeBetweenVFX are dropped, so
             // overlapping yoyo tweens cannot compound the scale.
-            if (deltaTime < minTimeBetweenVFX) { return; }
+            if (timeSinceLastVFX < minTimeBetweenVFX) { return; }
 
             vfxStartTime = Time.timeSinceLevelLoad;
 
