@@ -362,8 +362,8 @@ namespace Assets.com.DalteNo.snakeIO.snakeAI
             float sqrDist = Vector3.SqrMagnitude(dirToDestination);
 
             // Compared against the squared distance, so the reach radius is about 0.55 units.
-            float tolerance = 0.3f;
-            if (sqrDist < tolerance)
+            float sqrTolerance = 0.3f;
+            if (sqrDist < sqrTolerance)
             {
                 return true;
             }
