@@ -161,10 +161,6 @@ namespace Assets.DalteNo.snakeIO.snake
             if (snakeRefsCore.snakeHeadModule != null)
                 snakeRefsCore.snakeHeadModule.gameObject.SetActive(false);
 
-            GameObject tempDestroyedHead = null;
-            if (snakeRefsCore.snakeHeadModule != null)
-                tempDestroyedHead = snakeRefsCore.snakeHeadModule.gameObject;
-
             GameObject newHead = Instantiate(snakeRefsCore.headPrefab, transform);
 
             newHead.transform.position = headPoint.position;
