@@ -58,13 +58,13 @@ namespace Assets.com.cyborgAssets.gui.oneMethod.snakeIO
 
         void FollowTarget()
         {
-            Camera xCamera = targetCamera != null ? targetCamera : Camera.main;
-            if (target == null || xCamera == null)
+            Camera viewCamera = targetCamera != null ? targetCamera : Camera.main;
+            if (target == null || viewCamera == null)
             {
                 return;
             }
 
-            Vector3 screenPoint = xCamera.WorldToScreenPoint(target.position);
+            Vector3 screenPoint = viewCamera.WorldToScreenPoint(target.position);
             thumbImage.position = new Vector3(screenPoint.x + offset.x, screenPoint.y + offset.y, 0f);
         }
     }
