@@ -13,11 +13,11 @@ namespace Assets.com.cyborgAssets.ioGames.crown
 
         void Update()
         {
-            Vector3 temporary = transform.localEulerAngles;
+            Vector3 localEulerAngles = transform.localEulerAngles;
             // Turns rotationSpeed degrees per second; 180 gives half a turn each second.
-            temporary.y += rotationSpeed * Time.deltaTime;
+            localEulerAngles.y += rotationSpeed * Time.deltaTime;
 
-            transform.localEulerAngles = temporary;
+            transform.localEulerAngles = localEulerAngles;
         }
     }
 }
