@@ -55,15 +55,15 @@ namespace Assets.com.cyborgAssets.ioGames.nameGenerators.nameFromList
 
             //get the random name
             int randomIndex = UnityEngine.Random.Range(0, temporaryList.Count);
-            string _tempString = temporaryList[randomIndex];
+            string randomName = temporaryList[randomIndex];
 
             //remove randomName entry
             temporaryList.RemoveAt(randomIndex);
 
             //append prefix
-            _tempString = preName + _tempString;
+            randomName = preName + randomName;
 
-            return _tempString;
+            return randomName;
         }
     }
 }
