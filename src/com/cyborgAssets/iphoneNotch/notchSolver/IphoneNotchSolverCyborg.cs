@@ -13,8 +13,7 @@ namespace Assets.com.cyborgAssets.iphoneNotch.notchSolver
         /// </summary>
         public bool IsIphoneWithNotch()
         {
-            bool result = false;
-            return result;
+            return false;
         }
     }
 }
