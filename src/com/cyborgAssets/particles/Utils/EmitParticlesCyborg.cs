@@ -87,10 +87,10 @@ namespace Assets.com.cyborgAssets.particles.Utils
 
         public void Emit(Vector3 position, Color startColor)
         {
-            var emitModule =  particleSystemMine.main;
+            var mainModule =  particleSystemMine.main;
             // The start color stays changed for later emits, because it is set on the shared main
             // module.
-            emitModule.startColor = startColor;
+            mainModule.startColor = startColor;
             Emit(position);
         }
 
@@ -101,8 +101,8 @@ namespace Assets.com.cyborgAssets.particles.Utils
 
         public void Emit(int particlesCount, Vector3 position, Color startColor)
         {
-            var emitModule =  particleSystemMine.main;
-            emitModule.startColor = startColor;
+            var mainModule =  particleSystemMine.main;
+            mainModule.startColor = startColor;
             Emit(particlesCount, position);
         }
 
