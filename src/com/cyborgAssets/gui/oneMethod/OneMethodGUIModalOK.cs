@@ -100,7 +100,7 @@ namespace Assets.com.cyborgAssets.gui.oneMethod {
                     float timeLeft = _countDownValueSeconds - passedTime;
                     countDownNumberLabel.text = Mathf.Ceil ( timeLeft).ToString ();
                    
-                    }, false, true, (MonoBehaviour)this );//we also "use a monobehaviour context" in unity so that it can been destroyed on scene load, there's no need for .DestroyOnLoad().KillWithTargetGameOBject(true), they're unnecessary
+                    }, false, true, this );//we also "use a monobehaviour context" in unity so that it can been destroyed on scene load, there's no need for .DestroyOnLoad().KillWithTargetGameOBject(true), they're unnecessary
         }
 
         [EditorButton]

@@ -74,7 +74,7 @@ namespace Assets.com.cyborgAssets.gui.oneMethod {
             if ( _timerRef != null ) {
                 _timerRef.Cancel ();
             }
-            _timerRef = Timer.Register ( _duration, () => { canvasGameObject.SetActive ( false ); }, null, false, true, (MonoBehaviour)this );
+            _timerRef = Timer.Register ( _duration, () => { canvasGameObject.SetActive ( false ); }, null, false, true, this );
         }
 
         [EditorButton]

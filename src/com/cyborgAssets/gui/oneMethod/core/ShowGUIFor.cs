@@ -115,7 +115,7 @@ namespace Assets.com.cyborgAssets.gui.oneMethod.core
             }, (passedTime) =>
             {
                 UpdateCountDownLabel();
-            }, false, true, (MonoBehaviour)this);//the monobehaviour context stops the timer when this object is destroyed
+            }, false, true, this);//the monobehaviour context stops the timer when this object is destroyed
         }
 
         void UpdateCountDownLabel()
