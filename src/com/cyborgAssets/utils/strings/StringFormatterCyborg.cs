@@ -55,7 +55,7 @@ namespace Assets.com.cyborgAssets.utils.strings
         /// </summary>
         public static string GetPercentage_DD_FF(float ratio0To1)
         {
-            double percentage = (double)ratio0To1 * 100d;
+            double percentage = ratio0To1 * 100d;
             return percentage.ToString("0.00", CultureInfo.InvariantCulture) + "%";
         }
     }
