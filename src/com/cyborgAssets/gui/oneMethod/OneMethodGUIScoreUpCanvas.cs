@@ -131,17 +131,17 @@ namespace Assets.com.cyborgAssets.gui.oneMethod {
             Vector3 worldSpacePosWaitPosition = _worldSpacePos + _deltaMovement;
             Vector3 screenSpacePosWaitPosition = mainCameraMine.WorldToScreenPoint(worldSpacePosWaitPosition);
 
-            Vector3 wait;
+            Vector3 worldSpacePosEndPosition;
             if ( moveDown ) {
-                wait = worldSpacePosWaitPosition + new Vector3 ( 0, bounceDownValue, 0 );
+                worldSpacePosEndPosition = worldSpacePosWaitPosition + new Vector3 ( 0, bounceDownValue, 0 );
             } else {
-                wait = worldSpacePosWaitPosition;
+                worldSpacePosEndPosition = worldSpacePosWaitPosition;
             }
 
-            Vector3 waitPosition = mainCameraMine.WorldToScreenPoint ( wait );
+            Vector3 screenSpacePosEndPosition = mainCameraMine.WorldToScreenPoint ( worldSpacePosEndPosition );
 
             scoreUpModule.rectTransformMine.DOMove(screenSpacePosWaitPosition,_movementDuration).OnComplete(()=> { 
-                scoreUpModule.rectTransformMine.DOMove(waitPosition, _stillDuration).OnComplete(() => {
+                scoreUpModule.rectTransformMine.DOMove(screenSpacePosEndPosition, _stillDuration).OnComplete(() => {
                     scoreUpModule.DisableGUI ();
                     }); 
                 });
