@@ -220,9 +220,9 @@ namespace Assets.com.cyborgAssets.shop
                 {
                     Debug.Log("-------------- new list -------------------");
                     Debug.Log("achievement id = " + achievementType.uniqueSaveID);
-                    for (int i_2 = 0; i_2 < lockedShopItemsOfAchievementType.Count; i_2++)
+                    for (int j = 0; j < lockedShopItemsOfAchievementType.Count; j++)
                     {
-                        Debug.Log(lockedShopItemsOfAchievementType[i_2].achievementPointsToUnlock.ToString());
+                        Debug.Log(lockedShopItemsOfAchievementType[j].achievementPointsToUnlock.ToString());
                     }
                 }
                 // Every achievement type gets an entry, possibly an empty list, so the lookup in
@@ -283,11 +283,10 @@ namespace Assets.com.cyborgAssets.shop
         /// </summary>
         public int GetItemIndex(ShopSingleItem item)
         {
-            ShopSingleItem foundItem = item;
             int foundItemIndex = -1;
             for (int i = 0; i < shopItemsList.Count; i++)
             {
-                if (foundItem.uniqueSaveID == shopItemsList[i].uniqueSaveID)
+                if (item.uniqueSaveID == shopItemsList[i].uniqueSaveID)
                 {
                     foundItemIndex = i;
                 }
@@ -352,10 +351,10 @@ namespace Assets.com.cyborgAssets.shop
         {
             for (int i = 0; i < shopItemsList.Count; i++)
             {
-                ShopSingleItem temp = shopItemsList[i];
-                if(temp.uniqueSaveID == _itemSaveID)
+                ShopSingleItem shopSingleItem = shopItemsList[i];
+                if(shopSingleItem.uniqueSaveID == _itemSaveID)
                 {
-                    return temp;
+                    return shopSingleItem;
                 }
             }
             Debug.LogError("Item ID NOT FIND IN SHOP ITEMS LIST");
@@ -538,10 +537,10 @@ namespace Assets.com.cyborgAssets.shop
                 }
             }
             AchievementType foundAchievement;
-            var res = idToAchievementTypeDictionary.TryGetValue(_achievementID, out foundAchievement);
+            var isFound = idToAchievementTypeDictionary.TryGetValue(_achievementID, out foundAchievement);
             if (enableLog)
             {
-                if (res == true)
+                if (isFound == true)
                 {
                     Debug.Log("successfully returned value from dictionary " + foundAchievement);
                 }
