@@ -186,8 +186,7 @@ namespace Assets.com.cyborgAssets.shop
             ShopSingleItem shopItem = GetTargetItem();
             string description = ShopItemsLocalization.GetAchievementDescription(shopItems, shopItem);
 
-            bool showDescriptionInHeader = shopGUIManager.showAchievementDescriptionInHeader;
-            if (showDescriptionInHeader)
+            if (shopGUIManager.showAchievementDescriptionInHeader)
             {
                 shopGUIManager.DisplayAchievementDescriptionInHeader(description);
             }

@@ -329,9 +329,8 @@ namespace Assets.com.cyborgAssets.shop
 
         public bool TryBuyItem(ShopSingleItem _shopSingleItem)
         {
-            int coinsCountOfUser = Coins;
             // Exact balance is enough, e.g. 100 coins buys a 100-coin item and leaves 0.
-            if (coinsCountOfUser >= _shopSingleItem.price)
+            if (Coins >= _shopSingleItem.price)
             {
                 // The unlock happens before coins are deducted, but both land in the same
                 // SaveAllData call.
@@ -942,8 +941,7 @@ namespace Assets.com.cyborgAssets.shop
 
         public string GetSelectedString()
         {
-            string res = "Selected " + displayName;
-            return res;
+            return "Selected " + displayName;
         }
 
 

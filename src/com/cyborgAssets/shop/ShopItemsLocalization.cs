@@ -7,8 +7,7 @@ namespace Assets.com.cyborgAssets.shop
 
         public static string GetShopGUIUnlockedLocalized()
         {
-            string localizedString = "Unlocked " ;
-            return localizedString;
+            return "Unlocked ";
         }
 
         /// <summary>
@@ -25,9 +24,7 @@ namespace Assets.com.cyborgAssets.shop
                 pointsString = "\n " + achievementType.savedData.collectedPoints.ToString() + " / " + _shopSingleItem.achievementPointsToUnlock.ToString();
             }
             
-            string localizedString = achievementType.descriptionBeforeValue + " " + _shopSingleItem.achievementPointsToUnlock.ToString() + " " + achievementType.descriptionAfterValue + " " + pointsString;
-
-            return localizedString;
+            return achievementType.descriptionBeforeValue + " " + _shopSingleItem.achievementPointsToUnlock.ToString() + " " + achievementType.descriptionAfterValue + " " + pointsString;
         }
 
         /// <summary>
@@ -35,8 +32,7 @@ namespace Assets.com.cyborgAssets.shop
         /// </summary>
         public static string GetUnlockedItemTopNotification(ShopSingleItem _shopSingleItem)
         {
-            string localizedStringFinal = "Unlocked " + _shopSingleItem.displayName + "!";
-            return localizedStringFinal;
+            return "Unlocked " + _shopSingleItem.displayName + "!";
         }
     }
 
