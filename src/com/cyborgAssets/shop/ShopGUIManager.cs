@@ -203,13 +203,13 @@ namespace Assets.com.cyborgAssets.shop
         [EditorButton]
         public void EditorGenerateAllEnabledShopItems()
         {
-            ShopItems si = shopItemsContainer.shopItems;
+            ShopItems shopItems = shopItemsContainer.shopItems;
 
             // The loop index is stored rather than a counter of spawned items, so GUI entries keep
             // their real list positions when disabled items are skipped.
-            for(int i = 0 ; i < si.shopItemsList.Count ; i ++)
+            for(int i = 0 ; i < shopItems.shopItemsList.Count ; i ++)
             {
-                ShopSingleItem shopSingleItem = si.shopItemsList[i];
+                ShopSingleItem shopSingleItem = shopItems.shopItemsList[i];
                 if(shopSingleItem.enabledMine== false)
                 {
                     continue;

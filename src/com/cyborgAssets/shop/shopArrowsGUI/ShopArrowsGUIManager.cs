@@ -61,20 +61,20 @@ namespace Assets.com.cyborgAssets.shop.shopArrowsGUI
             // Assumes the index is within shopItemsList; an empty list throws here.
             ShopSingleItem shopSingleItem = shopItems.shopItemsList[temporaryItemIndex];
             //1.2 Update left / right arrows
-            bool showLeftArrow = true;
+            bool showArrow = true;
             // Each arrow hides at its own end of the list. A one-item list hides both.
             if (temporaryItemIndex == 0)
             {
-                showLeftArrow = false;
+                showArrow = false;
             }
-            leftArrow.SetActive(showLeftArrow);
+            leftArrow.SetActive(showArrow);
 
-            showLeftArrow = true;
+            showArrow = true;
             if (temporaryItemIndex == (shopArrowsGUIRefs.shopItemsContainer.shopItems.shopItemsList.Count - 1))
             {
-                showLeftArrow = false;
+                showArrow = false;
             }
-            rightArrow.SetActive(showLeftArrow);
+            rightArrow.SetActive(showArrow);
             //2. Gameplay buttons notification
             string shopButtonNotificationID = shopItems.shopButtonNotificationID;
             OMGUINotificationData omguiNotificationData = OneMethodGUIButtonNotification.LoadV1Data(shopButtonNotificationID);
