@@ -194,7 +194,7 @@ namespace Assets.com.cyborgAssets.shop
             {
                 // The large first argument keeps the modal open in practice. The unlock
                 // description is the body text.
-                OneMethodGUIModalOK.instance.ShowGUI(1e+07f, 0f, false, shopItem.DisplayName, shopItem.shopIcon, description, null);
+                OneMethodGUIModalOK.instance.ShowGUI(10000000f, 0f, false, shopItem.DisplayName, shopItem.shopIcon, description, null);
             }
         }
 

@@ -1,3 +1,4 @@
+using Assets.com.cyborgAssets.sfx;
 using Assets.com.cyborgAssets.sfx.clairSystem;
 using Assets.com.cyborgAssets.sfx.sfxCollections;
 using UnityEngine;
@@ -39,7 +40,7 @@ namespace Assets.com.cyborgAssets.shop
 
         private void OnUnlockedNewItem(ShopSingleItem _shopSingleItem)
         {
-            ClaireSFX.TryPlayImportantSFX(SFXCollection2D.instance.newCharacter_moveItRight, 1000000);
+            ClaireSFX.TryPlayImportantSFX(SFXCollection2D.instance.newCharacter_moveItRight, ClairePriority.NEW_CHARACTER);
         }
     }
 }

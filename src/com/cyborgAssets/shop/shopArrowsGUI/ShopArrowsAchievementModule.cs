@@ -41,7 +41,7 @@ namespace Assets.com.cyborgAssets.shop.shopArrowsGUI
                 // Progress ratio, for example highscore 30 of 120 points gives 0.25. A zero
                 // requirement divides by zero and gives infinity or NaN. The slider's range
                 // decides how values above 1 are shown.
-                float sliderValue = (float)currentAchievementHighscore / (float)achievementPointsToUnlockShopItem;
+                float sliderValue = (float)currentAchievementHighscore / achievementPointsToUnlockShopItem;
                 achievementSlider.value = sliderValue;
             }
 
