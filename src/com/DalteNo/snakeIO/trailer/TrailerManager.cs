@@ -168,8 +168,8 @@ namespace Assets.com.DalteNo.snakeIO.trailer
             GameObject[] snakes = GetAllSnakes();
             // The target length comes from whichever tagged object is found first. That object is
             // not always the local player, and the call throws if no snake exists.
-            SnakeRefsCore playerSnakeRefsCore = snakes[0].GetComponent<SnakeRefsCore>();
-            int newLength = playerSnakeRefsCore.snakeSizeModule.respawnSize + 1;
+            SnakeRefsCore firstSnakeRefsCore = snakes[0].GetComponent<SnakeRefsCore>();
+            int newLength = firstSnakeRefsCore.snakeSizeModule.respawnSize + 1;
             for (int i = 0; i < snakes.Length; i++)
             {
                 SnakeRefsCore snakeRefsCore = snakes[i].GetComponent<SnakeRefsCore>();
@@ -191,10 +191,10 @@ namespace Assets.com.DalteNo.snakeIO.trailer
         public void LengthDefaultAddM1()
         {
             GameObject[] snakes = GetAllSnakes();
-            SnakeRefsCore playerSnakeRefsCore = snakes[0].GetComponent<SnakeRefsCore>();
+            SnakeRefsCore firstSnakeRefsCore = snakes[0].GetComponent<SnakeRefsCore>();
             // Only the respawn and begin sizes shrink here; live bodies are not cut. Nothing
             // clamps the result, so repeated presses can drive it to zero or below.
-            int newLength = playerSnakeRefsCore.snakeSizeModule.respawnSize - 1;
+            int newLength = firstSnakeRefsCore.snakeSizeModule.respawnSize - 1;
 
             for (int i = 0; i < snakes.Length; i++)
             {
@@ -209,11 +209,11 @@ namespace Assets.com.DalteNo.snakeIO.trailer
         public void LengthEnemiesAdd3()
         {
             GameObject[] snakes = GetAllSnakes();
-            SnakeRefsCore playerSnakeRefsCore = snakes[0].GetComponent<SnakeRefsCore>();
+            SnakeRefsCore firstSnakeRefsCore = snakes[0].GetComponent<SnakeRefsCore>();
             // The new size is taken from the first snake's live length plus 3, while each enemy
             // only gains 3 parts on top of its own length. Their live lengths can therefore differ
             // from the stored respawn size.
-            int newLength = playerSnakeRefsCore.snakeSizeModule.GetSnakeLength() + 3;
+            int newLength = firstSnakeRefsCore.snakeSizeModule.GetSnakeLength() + 3;
 
             for (int i = 0; i < snakes.Length; i++)
             {
@@ -235,8 +235,8 @@ namespace Assets.com.DalteNo.snakeIO.trailer
         public void LengthEnemiesAddM3()
         {
             GameObject[] snakes = GetAllSnakes();
-            SnakeRefsCore playerSnakeRefsCore = snakes[0].GetComponent<SnakeRefsCore>();
-            int newLength = playerSnakeRefsCore.snakeSizeModule.GetSnakeLength() - 3;
+            SnakeRefsCore firstSnakeRefsCore = snakes[0].GetComponent<SnakeRefsCore>();
+            int newLength = firstSnakeRefsCore.snakeSizeModule.GetSnakeLength() - 3;
 
             // The respawn size has a floor of 2.
             if (newLength <= 2)
@@ -323,10 +323,10 @@ namespace Assets.com.DalteNo.snakeIO.trailer
         [EditorButton]
         public void EnergyRecycleAll()
         {
-            GameObject[] snakes = GameObject.FindGameObjectsWithTag("IOEatableObject");
-            for (int i = 0; i < snakes.Length; i++)
+            GameObject[] energies = GameObject.FindGameObjectsWithTag("IOEatableObject");
+            for (int i = 0; i < energies.Length; i++)
             {
-                snakes[i].Recycle();
+                energies[i].Recycle();
             }
 
             GetManagersRefs();
@@ -649,13 +649,13 @@ namespace Assets.com.DalteNo.snakeIO.trailer
         public void ArrowToggleSpecific(bool forceDisable = false)
         {
             GetManagersRefs();
-            var dir = managersRefs.localPlayer.snakeArrowController.arrowBody.gameObject;
+            var arrow = managersRefs.localPlayer.snakeArrowController.arrowBody.gameObject;
             // The toggle runs first and forceDisable then overrides it. The object therefore can
             // end up toggled on for a moment before it is turned off.
-            dir.SetActive(!dir.activeSelf);
+            arrow.SetActive(!arrow.activeSelf);
             if (forceDisable)
             {
-                dir.SetActive(false);
+                arrow.SetActive(false);
             }
         }
 
@@ -804,8 +804,7 @@ namespace Assets.com.DalteNo.snakeIO.trailer
         {
             // Snakes are found only by the "Player" tag, which also covers AI snakes. The order
             // Unity returns them in is not guaranteed.
-            GameObject[] snakes = GameObject.FindGameObjectsWithTag("Player");
-            return snakes;
+            return GameObject.FindGameObjectsWithTag("Player");
         }
 
         private void GetManagersRefs()
