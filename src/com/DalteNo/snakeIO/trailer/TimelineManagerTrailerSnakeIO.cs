@@ -83,7 +83,7 @@ namespace Assets.com.DalteNo.snakeIO.trailer
         [Header("Public for debug")]
         public GameObject[] allSnakes;
 
-        Timer timer;
+        Timer startTimelineTimer;
         Timer PauseSnakesTimer;
 
 
@@ -129,26 +129,26 @@ namespace Assets.com.DalteNo.snakeIO.trailer
             GameObject[] allSnakes = trailerManager.GetAllSnakes();
             // Assumes at least one snake; an empty array throws here.
             SnakeRefsCore firstSnake = allSnakes[0].GetComponent<SnakeRefsCore>();
-            SnakeController.MovementTypeEnum setCont = SnakeController.MovementTypeEnum.Timeline;
+            SnakeController.MovementTypeEnum newMovementType = SnakeController.MovementTypeEnum.Timeline;
             if (!enableIt)
             {
-                setCont = SnakeController.MovementTypeEnum.AI;
+                newMovementType = SnakeController.MovementTypeEnum.AI;
             }
 
             for (int i = 0; i < allSnakes.Length; i++)
             {
-                SnakeRefsCore newSnake = allSnakes[i].GetComponent<SnakeRefsCore>();
+                SnakeRefsCore snake = allSnakes[i].GetComponent<SnakeRefsCore>();
                 // A snake with no movement keeps it, so GetSnakesListAndLocalPlayer leaves it out.
-                if (newSnake.snakeController.movementType == SnakeController.MovementTypeEnum.none)
+                if (snake.snakeController.movementType == SnakeController.MovementTypeEnum.none)
                 {
                     continue;
                 }
-                newSnake.snakeController.movementType = setCont;
+                snake.snakeController.movementType = newMovementType;
                 // Turning timeline mode off gives AI to every snake except the local player, who
                 // gets the virtual joystick back.
-                if (!enableIt && newSnake.IsLocalPlayer())
+                if (!enableIt && snake.IsLocalPlayer())
                 {
-                    newSnake.snakeController.movementType = SnakeController.MovementTypeEnum.virtualJoystick;
+                    snake.snakeController.movementType = SnakeController.MovementTypeEnum.virtualJoystick;
                 }
             }
         }
@@ -183,7 +183,7 @@ namespace Assets.com.DalteNo.snakeIO.trailer
         [EditorButton]
         public void StartTimelineWithDelay()
         {
-            Timer.Cancel(timer);
+            Timer.Cancel(startTimelineTimer);
             float delay = deviceWait;
             // The editor uses the shorter editorWait (0.5 s by default) instead of deviceWait (10
             // s).
@@ -207,11 +207,11 @@ namespace Assets.com.DalteNo.snakeIO.trailer
 
             // Both timers are cancelled so repeated calls never leave two pending starts or two
             // pause loops running.
-            Timer.Cancel(timer);
+            Timer.Cancel(startTimelineTimer);
             Timer.Cancel(PauseSnakesTimer);
 
             Debug.LogFormat("Starting timeline in{0}", _delay);
-            timer = Timer.Register(_delay, StartTimelineImmediate, null, false, true, this);
+            startTimelineTimer = Timer.Register(_delay, StartTimelineImmediate, null, false, true, this);
 
             // in some cases, some snakes remain active, therefore we call this function each 0.15 seconds    - 2022 2 26
             PauseSnakesTimer = Timer.Register(0.15f, () =>
@@ -308,110 +308,110 @@ namespace Assets.com.DalteNo.snakeIO.trailer
             }
 
             // Purpose: we need to setup animators manually, according to the saved timeline      - 2022 2 2
-            GetSnakesListAndLocalPlayer(out List<SnakeRefsCore> allSnakesCoreNOLP, out SnakeRefsCore localPlayer);
+            GetSnakesListAndLocalPlayer(out List<SnakeRefsCore> snakesNoLocalPlayer, out SnakeRefsCore localPlayer);
 
             // Apply time line so at measurements so
-            for (int i = 0; i < allSnakesCoreNOLP.Count; i++)
+            for (int i = 0; i < snakesNoLocalPlayer.Count; i++)
             {
-                SnakeRefsCore x = allSnakesCoreNOLP[i];
+                SnakeRefsCore snake = snakesNoLocalPlayer[i];
 
 
                 // Snakes beyond the timeline list have no timeline entry and are marked for
                 // deactivation instead.
                 if (i >= targetTimelineSO.list.Count)
                 {
-                    x.timelineModule.deActivateInTimelineMode = true;
+                    snake.timelineModule.deActivateInTimelineMode = true;
                     continue;
                 }
                 TimelineSnakeSO_SnakerIO timelineSO = targetTimelineSO.list[i];
-                x.timelineModule.ApplyTimelineSnakeSO(timelineSO);
+                snake.timelineModule.ApplyTimelineSnakeSO(timelineSO);
 
             }
             // Throws if no local player was found among allSnakes.
             localPlayer.timelineModule.ApplyTimelineSnakeSO(targetTimelineSO.localPlayer_TimelineSnakeSO);
 
 
-            BindAnimatorsToTimeline(allSnakesCoreNOLP, localPlayer);
+            BindAnimatorsToTimeline(snakesNoLocalPlayer, localPlayer);
 
             // This loop covers allSnakes, including the local player and snakes skipped by
             // GetSnakesListAndLocalPlayer.
             for (int i = 0; i < allSnakes.Length; i++)
             {
-                SnakeRefsCore x = allSnakes[i].GetComponent<SnakeRefsCore>();
+                SnakeRefsCore snake = allSnakes[i].GetComponent<SnakeRefsCore>();
 
-                Vector3 startPosition = x.timelineModule.positionAwake;
-                Quaternion startRotation = x.timelineModule.rotationAwake;
+                Vector3 startPosition = snake.timelineModule.positionAwake;
+                Quaternion startRotation = snake.timelineModule.rotationAwake;
 
                 if (recordMode)
                 {
-                    x.SnakeDestroyerModule.respawnAIAfter = record_enemyRespawnAfter;
+                    snake.SnakeDestroyerModule.respawnAIAfter = record_enemyRespawnAfter;
                 }
                 else
                 {
-                    x.SnakeDestroyerModule.respawnAIAfter = playback_enemyRespawnAfter;
+                    snake.SnakeDestroyerModule.respawnAIAfter = playback_enemyRespawnAfter;
                 }
 
                 if (fixateSnakeSizeLevel)
                 {
-                    x.snakeSizeModule.ResetSnakeSizeAndAllParamsAndPoints();
+                    snake.snakeSizeModule.ResetSnakeSizeAndAllParamsAndPoints();
                 }
 
                 // Unpausing, then placing the timeline point, body, look target and head at the
                 // awake pose, makes every snake start from its recorded origin.
-                x.snakeController.UnPauseSnake();
-                x.timelinePoint.position = startPosition;
-                x.timelinePoint.rotation = startRotation;
-                x.snakeModule.MoveSnakeToImmediate(startPosition);
+                snake.snakeController.UnPauseSnake();
+                snake.timelinePoint.position = startPosition;
+                snake.timelinePoint.rotation = startRotation;
+                snake.snakeModule.MoveSnakeToImmediate(startPosition);
                 Debug.LogFormat("----------i = {0}  - startPosition = {1}", i, startPosition);
-                x.snakeModule.pointToLookAtGradually.position = x.timelinePoint.position;
-                x.snakeModule.pointToLookAtGradually.rotation = x.timelinePoint.rotation;
-                x.snakeHeadModule.transform.rotation = startRotation;
-                x.snakeHeadModule.transform.rotation = startRotation;
-                x.gameObject.SetActive(true);
+                snake.snakeModule.pointToLookAtGradually.position = snake.timelinePoint.position;
+                snake.snakeModule.pointToLookAtGradually.rotation = snake.timelinePoint.rotation;
+                snake.snakeHeadModule.transform.rotation = startRotation;
+                snake.snakeHeadModule.transform.rotation = startRotation;
+                snake.gameObject.SetActive(true);
 
                 if (whiteOutlineEnabled)
                 {
-                    x.snakeOutlineModule.EnableAndTryAddOutline();
+                    snake.snakeOutlineModule.EnableAndTryAddOutline();
                 }
                 else
                 {
-                    x.snakeOutlineModule.DisableOutline();
+                    snake.snakeOutlineModule.DisableOutline();
                 }
 
-                if (x.IsAI())
+                if (snake.IsAI())
                 {
                     if (autoApplyTrailerSkins)
                     {
-                        x.timelineModule.TryApplySkinDefault();
+                        snake.timelineModule.TryApplySkinDefault();
                     }
                 }
                 else
                 {
                     if (autoApplyTrailerSkinsLocalPlayer)
                     {
-                        x.timelineModule.TryApplySkinDefault();
+                        snake.timelineModule.TryApplySkinDefault();
                     }
                 }
 
-                x.snakeModule.Speed = x.timelineModule.speed;
-                x.snakeModule.maximumSpeed = x.timelineModule.speed;
+                snake.snakeModule.Speed = snake.timelineModule.speed;
+                snake.snakeModule.maximumSpeed = snake.timelineModule.speed;
                 if (fixateSnakeSizeLevel)
                 {
-                    x.snakeSizeModule.maxScale = 1;
+                    snake.snakeSizeModule.maxScale = 1;
                 }
 
-                x.snakeKillModule.flashAllSnakeBodiesWhite = flashingKillerBodyEnabled;
-                x.snakeKillModule.flashPlayerBodyWhite = flashingKillerBodyEnabled;
+                snake.snakeKillModule.flashAllSnakeBodiesWhite = flashingKillerBodyEnabled;
+                snake.snakeKillModule.flashPlayerBodyWhite = flashingKillerBodyEnabled;
 
 
                 // new size system 17 may 2022
-                x.snakeSizeModule.maxLength = x.timelineModule.maxLength;
+                snake.snakeSizeModule.maxLength = snake.timelineModule.maxLength;
                 // Cutting from index 1 keeps the first part and regrows exactly timelineLength
                 // parts, so the length does not depend on what was eaten before.
-                x.snakeSizeModule.CutAllPartsFrom(1);
-                for (int j = 0; j < x.timelineModule.timelineLength; j++)
+                snake.snakeSizeModule.CutAllPartsFrom(1);
+                for (int j = 0; j < snake.timelineModule.timelineLength; j++)
                 {
-                    x.snakeSizeModule.AddBodyPart();
+                    snake.snakeSizeModule.AddBodyPart();
                 }
 
                 // Deactivate snakes if desired
@@ -419,8 +419,8 @@ namespace Assets.com.DalteNo.snakeIO.trailer
                 {
                     // Runs after SetActive(true) above, so deactivated snakes have still been
                     // reset.
-                    bool deactivate = x.timelineModule.deActivateInTimelineMode;
-                    x.gameObject.SetActive(!deactivate);
+                    bool deactivate = snake.timelineModule.deActivateInTimelineMode;
+                    snake.gameObject.SetActive(!deactivate);
                 }
             }
 
@@ -440,8 +440,8 @@ namespace Assets.com.DalteNo.snakeIO.trailer
         void BindAnimatorsToTimeline(List<SnakeRefsCore> snakesNoLocalPlayer, SnakeRefsCore localPlayer)
         {
             TimelineAsset timelineAsset = targetTimelineSO.timelineAsset;
-            var trackLists = timelineAsset.GetRootTracks();
-            var trackList = new List<TrackAsset>(trackLists);
+            var rootTracks = timelineAsset.GetRootTracks();
+            var trackList = new List<TrackAsset>(rootTracks);
             // skip default enabler track
             var trackListSkipped = new List<TrackAsset>();
             // With 5 root tracks, tracks 2, 3 and 4 go to AI snakes 0, 1 and 2.
@@ -483,18 +483,18 @@ namespace Assets.com.DalteNo.snakeIO.trailer
             localPlayer = null;
             for (int i = 0; i < allSnakes.Length; i++)
             {
-                SnakeRefsCore x = allSnakes[i].GetComponent<SnakeRefsCore>();
-                if (x.IsLocalPlayer())
+                SnakeRefsCore snake = allSnakes[i].GetComponent<SnakeRefsCore>();
+                if (snake.IsLocalPlayer())
                 {
-                    localPlayer = x;
+                    localPlayer = snake;
                     continue;
                 }
 
-                if (x.snakeController.movementType == SnakeController.MovementTypeEnum.none)
+                if (snake.snakeController.movementType == SnakeController.MovementTypeEnum.none)
                 {
                     continue;
                 }
-                snakesNoLocalPlayer.Add(x);
+                snakesNoLocalPlayer.Add(snake);
             }
 
             snakesNoLocalPlayer.Sort((a, b) =>
