@@ -25,9 +25,9 @@ namespace Assets.com.DalteNo.snakeIO.trailer
 
         [Header("Temp refs")]
 
-        public managers.ABTests.syncTransforms.ABTest_SyncTransforms aBTest_SyncTransforms;
+        public ABTest_SyncTransforms aBTest_SyncTransforms;
         [Header("Profiling")]
-        public profiling.MovementProfiler_SnakerIO movementProfiler_SnakerIO;
+        public MovementProfiler_SnakerIO movementProfiler_SnakerIO;
         public GameObject tutorialCanvas;
 
         public EditorManagerSnakeIO editorManager;

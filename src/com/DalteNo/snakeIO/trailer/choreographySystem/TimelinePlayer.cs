@@ -32,8 +32,7 @@ namespace Assets.com.DalteNo.snakeIO.trailer.choreographySystem
         /// </summary>
         private void StartTimelineWithDelay(float _delay, TimelineSO_SnakeIO timelineSO)
         {
-            TimelineManagerTrailerSnakeIO tmt = trailerRefs.timelineManagerTrailerSnakeIO;
-            tmt.StartTimelineWithDelay(_delay, timelineSO);
+            trailerRefs.timelineManagerTrailerSnakeIO.StartTimelineWithDelay(_delay, timelineSO);
         }
     }
 }
