@@ -39,8 +39,7 @@ namespace Assets.com.DalteNo.snakeIO.trailer.calraVo
         {
             UpdateManagersRefs();
 
-            Transform xSnakeHead = managersRefs.localPlayer.snakeHeadModule.transform;
-            ManualCameraEnabled(enabled, xSnakeHead);
+            ManualCameraEnabled(enabled, managersRefs.localPlayer.snakeHeadModule.transform);
         }
 
         public void ManualCameraEnabled(bool enabled, Transform snakeHead)
@@ -173,9 +172,8 @@ namespace Assets.com.DalteNo.snakeIO.trailer.calraVo
             return result;
         }
 
-        public void SetCameraData(CameraData_SnakerIO _data, Camera targetCamera, CameraFollowCyborg cameraFollowCyborg)
+        public void SetCameraData(CameraData_SnakerIO data, Camera targetCamera, CameraFollowCyborg cameraFollowCyborg)
         {
-            CameraData_SnakerIO data = _data;
             targetCamera.transform.position = data.position;
             cameraFollowCyborg.offset = data.cameraFollowCyborgOffset;
             targetCamera.transform.localEulerAngles = data.localRotation;
@@ -184,21 +182,17 @@ namespace Assets.com.DalteNo.snakeIO.trailer.calraVo
 
         public void ResetCameraToDefaultData()
         {
-            CameraData_SnakerIO data = this.defaultData;
-            SetCameraData(data);
+            SetCameraData(defaultData);
         }
 
         public void SaveData(string id)
         {
-            CameraData_SnakerIO xData = GetCameraData();
-
-            SaveDataOnly(id, xData);
+            SaveDataOnly(id, GetCameraData());
         }
 
         public void LoadDataAndApplyIt(string id)
         {
-            CameraData_SnakerIO xData = LoadDataOnly(id);
-            SetCameraData(xData);
+            SetCameraData(LoadDataOnly(id));
         }
 
         public void SaveDataOnly(string id, CameraData_SnakerIO data)
@@ -210,9 +204,7 @@ namespace Assets.com.DalteNo.snakeIO.trailer.calraVo
         {
             // If nothing is stored under id, defaultData comes back, so LoadDataAndApplyIt then
             // acts like ResetCameraToDefaultData.
-            CameraData_SnakerIO result = SaveGame.Load<CameraData_SnakerIO>(id, defaultData);
-
-            return result;
+            return SaveGame.Load<CameraData_SnakerIO>(id, defaultData);
         }
 
     }
