@@ -254,24 +254,24 @@ namespace Assets.com.DalteNo.snakeIO.trailer.calraVo
 
             managersRefs.groundSkinsModule.ActivateSkin(xSkin);
         }
-        public void GroundPolyWhite_GreenSet(float newRed)
+        public void GroundPolyWhite_GreenSet(float newGreen)
         {
             UpdateManagersRefs();
 
             GroundSkin xSkin = groundPolyWhite;
             Color fixColor = xSkin.color;
-            fixColor.g = newRed;
+            fixColor.g = newGreen;
             xSkin.color = fixColor;
 
             managersRefs.groundSkinsModule.ActivateSkin(xSkin);
         }
-        public void GroundPolyWhite_BlueSet(float newRed)
+        public void GroundPolyWhite_BlueSet(float newBlue)
         {
             UpdateManagersRefs();
 
             GroundSkin xSkin = groundPolyWhite;
             Color fixColor = xSkin.color;
-            fixColor.b = newRed;
+            fixColor.b = newBlue;
             xSkin.color = fixColor;
 
             managersRefs.groundSkinsModule.ActivateSkin(xSkin);
