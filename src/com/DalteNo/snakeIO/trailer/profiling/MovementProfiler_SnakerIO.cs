@@ -361,17 +361,16 @@ namespace Assets.com.DalteNo.snakeIO.trailer.profiling
             }
             for (int i = 0; i < energies.Length; i++)
             {
-                var x = energies[i];
-                x.isStatic = newIsStatic;
+                energies[i].isStatic = newIsStatic;
 
             }
             for (int i = 0; i < energies.Length; i++)
             {
-                IOEatableObject eadObj = energies[i].GetComponent<IOEatableObject>();
+                IOEatableObject eatableObject = energies[i].GetComponent<IOEatableObject>();
                 // Each collected energy is run through its eat actions and then disabled, after
                 // its static flag has been set.
-                eadObj.EatObjectActions();
-                eadObj.DisableObject();
+                eatableObject.EatObjectActions();
+                eatableObject.DisableObject();
 
             }
         }
