@@ -308,10 +308,10 @@ public class SROptions
                 // return 0 in that case.
                 return -1000;
             }
-            CameraData_SnakerIO gm =TrailerRefs.instance.voodooCameraDashboard.GetCameraData();
+            CameraData_SnakerIO cameraData = TrailerRefs.instance.voodooCameraDashboard.GetCameraData();
             // X and Z are read from the follow offset, but Y is read from the camera position, so
             // the three fields do not come from one vector.
-            return gm.cameraFollowCyborgOffset.x;
+            return cameraData.cameraFollowCyborgOffset.x;
         }
         set
         {
@@ -332,8 +332,8 @@ public class SROptions
             {
                 return 0;
             }
-            CameraData_SnakerIO gm = TrailerRefs.instance.voodooCameraDashboard.GetCameraData();
-            return gm.position.y;
+            CameraData_SnakerIO cameraData = TrailerRefs.instance.voodooCameraDashboard.GetCameraData();
+            return cameraData.position.y;
         }
         set
         {
@@ -354,8 +354,8 @@ public class SROptions
             {
                 return 0;
             }
-            CameraData_SnakerIO gm = TrailerRefs.instance.voodooCameraDashboard.GetCameraData();
-            return gm.cameraFollowCyborgOffset.z;
+            CameraData_SnakerIO cameraData = TrailerRefs.instance.voodooCameraDashboard.GetCameraData();
+            return cameraData.cameraFollowCyborgOffset.z;
         }
         set
         {
@@ -397,8 +397,8 @@ public class SROptions
             {
                 return 0;
             }
-            CameraData_SnakerIO gm = TrailerRefs.instance.voodooCameraDashboard.GetCameraData();
-            return gm.localRotation.x;
+            CameraData_SnakerIO cameraData = TrailerRefs.instance.voodooCameraDashboard.GetCameraData();
+            return cameraData.localRotation.x;
         }
         set
         {
@@ -419,8 +419,8 @@ public class SROptions
             {
                 return 0;
             }
-            CameraData_SnakerIO gm = TrailerRefs.instance.voodooCameraDashboard.GetCameraData();
-            return gm.localRotation.y;
+            CameraData_SnakerIO cameraData = TrailerRefs.instance.voodooCameraDashboard.GetCameraData();
+            return cameraData.localRotation.y;
         }
         set
         {
@@ -1051,8 +1051,7 @@ public class SROptions
             // The same floor of 12 applies here, but only the local player's current speed
             // changes. Enemies keep their own speed.
             if(speed <= 12){ speed = 12; }
-            SnakeRefsCore snakeRefsCore = ManagersRefs.instance.localPlayer;
-            snakeRefsCore.snakeModule.Speed = speed;
+            ManagersRefs.instance.localPlayer.snakeModule.Speed = speed;
              OnPropertyChanged("PlayerSpeed");
         }
     }
@@ -1113,23 +1112,23 @@ public class SROptions
         {
             // The old value is read before the store because the recycle decision below compares
             // against it.
-            int before = EnergyCount;
-            int numeric = value;
+            int oldCount = EnergyCount;
+            int newCount = value;
             // Negative counts are clamped to 0, so the stored minimum is never below zero.
-            if(numeric < 0)
+            if(newCount < 0)
             {
-                numeric = 0;
+                newCount = 0;
             }
-            ManagersRefs.instance.EnergySpawnManager.minimumEnergyCount = numeric;
+            ManagersRefs.instance.EnergySpawnManager.minimumEnergyCount = newCount;
             // Lowering the minimum energy count recycles all existing energy, so the arena does
             // not keep more pieces than the new minimum. Raising it leaves current energy in
             // place. The comparison uses the value after clamping: setting -5 while the count is
             // 10 stores 0 and recycles.
-            if(numeric < before)
+            if(newCount < oldCount)
             {
                 TrailerRefs.instance.trailerManager.EnergyRecycleAll();
                 // EnergyRecycleAll zeroes the minimum; the new one is put back.
-                ManagersRefs.instance.EnergySpawnManager.minimumEnergyCount = numeric;
+                ManagersRefs.instance.EnergySpawnManager.minimumEnergyCount = newCount;
             }
 
             OnPropertyChanged("EnergyCount");
