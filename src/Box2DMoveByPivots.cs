@@ -186,17 +186,17 @@ public static class Box2DMoveByPivots
 
         // Offset is scaled per axis but not rotated, so a rotated transform puts this point off
         // the drawn collider.
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
         // A negative lossyScale makes the scaled size negative, which swaps the sides: "top right"
         // then reports the opposite corner.
-        Vector3 sizeCol = Vector3.Scale(colSize, colTransformLossyScale);
+        Vector3 scaledSize = Vector3.Scale(colSize, colTransformLossyScale);
 
-        Vector3 script = colTransformPosition + targetPosition;
+        Vector3 point = colTransformPosition + scaledOffset;
         // Z is left at the transform's z plus a zero offset z, since offset and size are Vector2
         // widened with z = 0.
-        script.y += sizeCol.y * 0.5f;
-        script.x += sizeCol.x * 0.5f;
-        return script;
+        point.y += scaledSize.y * 0.5f;
+        point.x += scaledSize.x * 0.5f;
+        return point;
     }
 
     public static Vector3 GetTopLeft(this BoxCollider2D collider)
@@ -206,13 +206,13 @@ public static class Box2DMoveByPivots
         Vector3 colOffset = collider.offset;
         Vector3 colSize = collider.size;
 
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
-        Vector3 sizeCol = Vector3.Scale(colSize, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledSize = Vector3.Scale(colSize, colTransformLossyScale);
 
-        Vector3 script = colTransformPosition + targetPosition;
-        script.y += sizeCol.y * 0.5f;
-        script.x -= sizeCol.x * 0.5f;
-        return script;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point.y += scaledSize.y * 0.5f;
+        point.x -= scaledSize.x * 0.5f;
+        return point;
     }
 
     public static Vector3 GetBottomRight(this BoxCollider2D collider)
@@ -222,13 +222,13 @@ public static class Box2DMoveByPivots
         Vector3 colOffset = collider.offset;
         Vector3 colSize = collider.size;
 
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
-        Vector3 sizeCol = Vector3.Scale(colSize, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledSize = Vector3.Scale(colSize, colTransformLossyScale);
 
-        Vector3 script = colTransformPosition + targetPosition;
-        script.y -= sizeCol.y * 0.5f;
-        script.x += sizeCol.x * 0.5f;
-        return script;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point.y -= scaledSize.y * 0.5f;
+        point.x += scaledSize.x * 0.5f;
+        return point;
     }
 
     public static Vector3 GetBottomLeft(this BoxCollider2D collider)
@@ -238,13 +238,13 @@ public static class Box2DMoveByPivots
         Vector3 colOffset = collider.offset;
         Vector3 colSize = collider.size;
 
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
-        Vector3 sizeCol = Vector3.Scale(colSize, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledSize = Vector3.Scale(colSize, colTransformLossyScale);
 
-        Vector3 script = colTransformPosition + targetPosition;
-        script.y -= sizeCol.y * 0.5f;
-        script.x -= sizeCol.x * 0.5f;
-        return script;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point.y -= scaledSize.y * 0.5f;
+        point.x -= scaledSize.x * 0.5f;
+        return point;
     }
 
     public static Vector3 GetTopPosition(this BoxCollider2D collider)
@@ -254,12 +254,12 @@ public static class Box2DMoveByPivots
         Vector3 colOffset = collider.offset;
         Vector3 colSize = collider.size;
 
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
-        Vector3 sizeCol = Vector3.Scale(colSize, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledSize = Vector3.Scale(colSize, colTransformLossyScale);
 
-        Vector3 script = colTransformPosition + targetPosition;
-        script.y += sizeCol.y * 0.5f;
-        return script;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point.y += scaledSize.y * 0.5f;
+        return point;
     }
 
     public static Vector3 GetRightPosition(this BoxCollider2D collider)
@@ -269,13 +269,13 @@ public static class Box2DMoveByPivots
         Vector3 colOffset = collider.offset;
         Vector3 colSize = collider.size;
 
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
-        Vector3 sizeCol = Vector3.Scale(colSize, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledSize = Vector3.Scale(colSize, colTransformLossyScale);
 
-        Vector3 script = colTransformPosition + targetPosition;
-        script.x += sizeCol.x * 0.5f;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point.x += scaledSize.x * 0.5f;
 
-        return script;
+        return point;
     }
 
     public static Vector3 GetBottomPosition(this BoxCollider2D collider)
@@ -285,12 +285,12 @@ public static class Box2DMoveByPivots
         Vector3 colOffset = collider.offset;
         Vector3 colSize = collider.size;
 
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
-        Vector3 sizeCol = Vector3.Scale(colSize, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledSize = Vector3.Scale(colSize, colTransformLossyScale);
 
-        Vector3 script = colTransformPosition + targetPosition;
-        script.y -= sizeCol.y * 0.5f;
-        return script;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point.y -= scaledSize.y * 0.5f;
+        return point;
     }
 
     public static Vector3 GetLeftPosition(this BoxCollider2D collider)
@@ -300,27 +300,23 @@ public static class Box2DMoveByPivots
         Vector3 colOffset = collider.offset;
         Vector3 colSize = collider.size;
 
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
-        Vector3 sizeCol = Vector3.Scale(colSize, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledSize = Vector3.Scale(colSize, colTransformLossyScale);
 
-        Vector3 script = colTransformPosition + targetPosition;
-        script.x -= sizeCol.x * 0.5f;
-        return script;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point.x -= scaledSize.x * 0.5f;
+        return point;
     }
 
-    /// <summary>
-    /// Size is read here but does not affect the center.
-    /// </summary>
     public static Vector3 GetCenter(this BoxCollider2D collider)
     {
         Vector3 colTransformPosition = collider.transform.position;
         Vector3 colTransformLossyScale = collider.transform.lossyScale;
         Vector3 colOffset = collider.offset;
-        Vector3 colSize = collider.size;
 
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
-        Vector3 script = colTransformPosition + targetPosition;
-        return script;
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 point = colTransformPosition + scaledOffset;
+        return point;
     }
 
     #endregion
@@ -334,8 +330,7 @@ public static class Box2DMoveByPivots
         Vector3 colTransformLossyScale = collider.transform.lossyScale;
         Vector3 colSize = collider.size;
 
-        Vector3 outerVal = Vector3.Scale(colSize, colTransformLossyScale);
-        return outerVal;
+        return Vector3.Scale(colSize, colTransformLossyScale);
     }
     #endregion
 }
