@@ -147,9 +147,9 @@ public static class Circle2DMoveByPivots
         Vector3 colOffset = collider.offset;
         // The offset is scaled per axis by lossyScale, so a non-uniform scale shifts the center
         // differently on x and y.
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
-        Vector3 script = colTransformPosition + targetPosition;
-        return script;
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 point = colTransformPosition + scaledOffset;
+        return point;
     }
 
     public static Vector3 GetTopPosition(this CircleCollider2D collider)
@@ -158,14 +158,14 @@ public static class Circle2DMoveByPivots
         Vector3 colTransformLossyScale = collider.transform.lossyScale;
         Vector3 colOffset = collider.offset;
         float colRadius = collider.radius;
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
         // The radius is scaled by lossyScale.x only, so the y scale never changes the reported
         // edge points. Example: radius 1 and lossyScale (2, 3) give 2 for every direction,
         // including top and bottom.
         float scaledRadius = colRadius * colTransformLossyScale.x;
-        Vector3 script = colTransformPosition + targetPosition;
-        script.y += scaledRadius;
-        return script;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point.y += scaledRadius;
+        return point;
     }
 
     public static Vector3 GetRightPosition(this CircleCollider2D collider)
@@ -174,11 +174,11 @@ public static class Circle2DMoveByPivots
         Vector3 colTransformLossyScale = collider.transform.lossyScale;
         Vector3 colOffset = collider.offset;
         float colRadius = collider.radius;
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
         float scaledRadius = colRadius * colTransformLossyScale.x;
-        Vector3 script = colTransformPosition + targetPosition;
-        script.x += scaledRadius;
-        return script;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point.x += scaledRadius;
+        return point;
     }
 
     public static Vector3 GetBottomPosition(this CircleCollider2D collider)
@@ -187,11 +187,11 @@ public static class Circle2DMoveByPivots
         Vector3 colTransformLossyScale = collider.transform.lossyScale;
         Vector3 colOffset = collider.offset;
         float colRadius = collider.radius;
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
         float scaledRadius = colRadius * colTransformLossyScale.x;
-        Vector3 script = colTransformPosition + targetPosition;
-        script.y -= scaledRadius;
-        return script;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point.y -= scaledRadius;
+        return point;
     }
 
     public static Vector3 GetLeftPosition(this CircleCollider2D collider)
@@ -200,11 +200,11 @@ public static class Circle2DMoveByPivots
         Vector3 colTransformLossyScale = collider.transform.lossyScale;
         Vector3 colOffset = collider.offset;
         float colRadius = collider.radius;
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
         float scaledRadius = colRadius * colTransformLossyScale.x;
-        Vector3 script = colTransformPosition + targetPosition;
-        script.x -= scaledRadius;
-        return script;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point.x -= scaledRadius;
+        return point;
     }
 
     /// <summary>
@@ -218,17 +218,17 @@ public static class Circle2DMoveByPivots
         Vector3 colTransformLossyScale = collider.transform.lossyScale;
         Vector3 colOffset = collider.offset;
         float colRadius = collider.radius;
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
         float scaledRadius = colRadius * colTransformLossyScale.x;
-        Vector2 pointV = Vector2.one;
+        Vector2 diagonal = Vector2.one;
         // Normalizing first keeps the diagonal point at exactly one radius from the center;
         // without it the point would be about 1.414 radii out.
-        pointV = pointV.normalized;
-        pointV *= scaledRadius;
-        Vector3 script = colTransformPosition + targetPosition;
+        diagonal = diagonal.normalized;
+        diagonal *= scaledRadius;
+        Vector3 point = colTransformPosition + scaledOffset;
         // The cast to Vector3 sets z to 0, so the result keeps the center's z.
-        script += (Vector3)pointV;
-        return script;
+        point += (Vector3)diagonal;
+        return point;
     }
 
     public static Vector3 GetBottomRight(this CircleCollider2D collider)
@@ -237,14 +237,14 @@ public static class Circle2DMoveByPivots
         Vector3 colTransformLossyScale = collider.transform.lossyScale;
         Vector3 colOffset = collider.offset;
         float colRadius = collider.radius;
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
         float scaledRadius = colRadius * colTransformLossyScale.x;
-        Vector2 pointV = new Vector2(1f,-1f);
-        pointV = pointV.normalized;
-        pointV *= scaledRadius;
-        Vector3 script = colTransformPosition + targetPosition;
-        script += (Vector3)pointV;
-        return script;
+        Vector2 diagonal = new Vector2(1f,-1f);
+        diagonal = diagonal.normalized;
+        diagonal *= scaledRadius;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point += (Vector3)diagonal;
+        return point;
     }
 
     public static Vector3 GetBottomLeft(this CircleCollider2D collider)
@@ -253,14 +253,14 @@ public static class Circle2DMoveByPivots
         Vector3 colTransformLossyScale = collider.transform.lossyScale;
         Vector3 colOffset = collider.offset;
         float colRadius = collider.radius;
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
         float scaledRadius = colRadius * colTransformLossyScale.x;
-        Vector2 pointV = new Vector2(-1f,-1f);
-        pointV = pointV.normalized;
-        pointV *= scaledRadius;
-        Vector3 script = colTransformPosition + targetPosition;
-        script += (Vector3)pointV;
-        return script;
+        Vector2 diagonal = new Vector2(-1f,-1f);
+        diagonal = diagonal.normalized;
+        diagonal *= scaledRadius;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point += (Vector3)diagonal;
+        return point;
     }
 
     public static Vector3 GetTopLeft(this CircleCollider2D collider)
@@ -269,14 +269,14 @@ public static class Circle2DMoveByPivots
         Vector3 colTransformLossyScale = collider.transform.lossyScale;
         Vector3 colOffset = collider.offset;
         float colRadius = collider.radius;
-        Vector3 targetPosition = Vector3.Scale(colOffset, colTransformLossyScale);
+        Vector3 scaledOffset = Vector3.Scale(colOffset, colTransformLossyScale);
         float scaledRadius = colRadius * colTransformLossyScale.x;
-        Vector2 pointV = new Vector2(-1f,1f);
-        pointV = pointV.normalized;
-        pointV *= scaledRadius;
-        Vector3 script = colTransformPosition + targetPosition;
-        script += (Vector3)pointV;
-        return script;
+        Vector2 diagonal = new Vector2(-1f,1f);
+        diagonal = diagonal.normalized;
+        diagonal *= scaledRadius;
+        Vector3 point = colTransformPosition + scaledOffset;
+        point += (Vector3)diagonal;
+        return point;
     }
     #endregion
     #region GetValues
@@ -288,8 +288,7 @@ public static class Circle2DMoveByPivots
     {
         Vector3 colTransformLossyScale = collider.transform.lossyScale;
         float colRadius = collider.radius;
-        float outerVal = colRadius * colTransformLossyScale.x;
-        return outerVal;
+        return colRadius * colTransformLossyScale.x;
     }
 
     /// <summary>
@@ -298,8 +297,8 @@ public static class Circle2DMoveByPivots
     /// </summary>
     public static Vector3 GetSizeScaled(this CircleCollider2D collider)
     {
-        float value = collider.GetRadiusScaled()*2f;
-        return new Vector3(value,value,0f);
+        float diameter = collider.GetRadiusScaled()*2f;
+        return new Vector3(diameter,diameter,0f);
     }
     #endregion
 }
