@@ -6,8 +6,7 @@ public static class SpriteRendererMoveByPivots
     /// </summary>
     public static Vector3 MoveCenterTo(this SpriteRenderer targetObject, Vector3 targetPoint)
     {
-        var offset = MoveCenterTo(targetObject, targetPoint, targetObject.gameObject);
-        return offset;
+        return MoveCenterTo(targetObject, targetPoint, targetObject.gameObject);
     }
     /// <summary>
     /// Measures the sprite's world bounds but moves topParent, so topParent must be the sprite's
@@ -26,8 +25,7 @@ public static class SpriteRendererMoveByPivots
     }
     public static Vector3 MoveTopCenterTo(this SpriteRenderer targetObject, Vector3 targetPoint)
     {
-        var offset = MoveTopCenterTo(targetObject, targetPoint, targetObject.gameObject);
-        return offset;
+        return MoveTopCenterTo(targetObject, targetPoint, targetObject.gameObject);
     }
     public static Vector3 MoveTopCenterTo(this SpriteRenderer targetObject, Vector3 targetPoint, GameObject topParent)
     {
@@ -38,8 +36,7 @@ public static class SpriteRendererMoveByPivots
     }
     public static Vector3 MoveTopRightTo(this SpriteRenderer targetObject, Vector3 targetPoint)
     {
-        var offset = MoveTopRightTo(targetObject, targetPoint, targetObject.gameObject);
-        return offset;
+        return MoveTopRightTo(targetObject, targetPoint, targetObject.gameObject);
     }
     public static Vector3 MoveTopRightTo(this SpriteRenderer targetObject, Vector3 targetPoint, GameObject topParent)
     {
@@ -50,8 +47,7 @@ public static class SpriteRendererMoveByPivots
     }
     public static Vector3 MoveRightCenterTo(this SpriteRenderer targetObject, Vector3 targetPoint)
     {
-        var offset = MoveRightCenterTo(targetObject, targetPoint, targetObject.gameObject);
-        return offset;
+        return MoveRightCenterTo(targetObject, targetPoint, targetObject.gameObject);
     }
     public static Vector3 MoveRightCenterTo(this SpriteRenderer targetObject, Vector3 targetPoint, GameObject topParent)
     {
@@ -62,8 +58,7 @@ public static class SpriteRendererMoveByPivots
     }
     public static Vector3 MoveBottomRightTo(this SpriteRenderer targetObject, Vector3 targetPoint)
     {
-        var offset = MoveBottomRightTo(targetObject, targetPoint, targetObject.gameObject);
-        return offset;
+        return MoveBottomRightTo(targetObject, targetPoint, targetObject.gameObject);
     }
     public static Vector3 MoveBottomRightTo(this SpriteRenderer targetObject, Vector3 targetPoint, GameObject topParent)
     {
@@ -74,8 +69,7 @@ public static class SpriteRendererMoveByPivots
     }
     public static Vector3 MoveBottomCenterTo(this SpriteRenderer targetObject, Vector3 targetPoint)
     {
-        var offset = MoveBottomCenterTo(targetObject, targetPoint, targetObject.gameObject);
-        return offset;
+        return MoveBottomCenterTo(targetObject, targetPoint, targetObject.gameObject);
     }
     public static Vector3 MoveBottomCenterTo(this SpriteRenderer targetObject, Vector3 targetPoint, GameObject topParent)
     {
@@ -86,8 +80,7 @@ public static class SpriteRendererMoveByPivots
     }
     public static Vector3 MoveBottomLeftTo(this SpriteRenderer targetObject, Vector3 targetPoint)
     {
-        var offset = MoveBottomLeftTo(targetObject, targetPoint, targetObject.gameObject);
-        return offset;
+        return MoveBottomLeftTo(targetObject, targetPoint, targetObject.gameObject);
     }
     public static Vector3 MoveBottomLeftTo(this SpriteRenderer targetObject, Vector3 targetPoint, GameObject topParent)
     {
@@ -98,8 +91,7 @@ public static class SpriteRendererMoveByPivots
     }
     public static Vector3 MoveLeftCenterTo(this SpriteRenderer targetObject, Vector3 targetPoint)
     {
-        var offset = MoveLeftCenterTo(targetObject, targetPoint, targetObject.gameObject);
-        return offset;
+        return MoveLeftCenterTo(targetObject, targetPoint, targetObject.gameObject);
     }
     public static Vector3 MoveLeftCenterTo(this SpriteRenderer targetObject, Vector3 targetPoint, GameObject topParent)
     {
@@ -110,8 +102,7 @@ public static class SpriteRendererMoveByPivots
     }
     public static Vector3 MoveTopLeftTo(this SpriteRenderer targetObject, Vector3 targetPoint)
     {
-        var offset = MoveTopLeftTo(targetObject, targetPoint, targetObject.gameObject);
-        return offset;
+        return MoveTopLeftTo(targetObject, targetPoint, targetObject.gameObject);
     }
     public static Vector3 MoveTopLeftTo(this SpriteRenderer targetObject, Vector3 targetPoint, GameObject topParent)
     {
@@ -127,81 +118,67 @@ public static class SpriteRendererMoveByPivots
     /// </summary>
     public static Vector3 GetTopPosition(this SpriteRenderer targetObject)
     {
-        Bounds bound = targetObject.bounds;
-        Vector3 exten = bound.extents;
-        Vector3 origi = bound.max;
+        Bounds bounds = targetObject.bounds;
+        Vector3 extents = bounds.extents;
         // Max minus extents gives the centre x. With centre (2,1) and extents (3,0.5), max is
         // (5,1.5) and the result is (2,1.5).
-        Vector3 from = origi; from.x -= exten.x;
-        return from;
+        Vector3 point = bounds.max; point.x -= extents.x;
+        return point;
     }
     public static Vector3 GetRightPosition(this SpriteRenderer targetObject)
     {
-        Bounds bound = targetObject.bounds;
-        Vector3 origi = bound.max;
-        Vector3 exten = bound.extents;
-        Vector3 from = origi; from.y -= exten.y;
-        return from;
+        Bounds bounds = targetObject.bounds;
+        Vector3 extents = bounds.extents;
+        Vector3 point = bounds.max; point.y -= extents.y;
+        return point;
     }
     public static Vector3 GetLeftPosition(this SpriteRenderer targetObject)
     {
-        Bounds bound = targetObject.bounds;
-        Vector3 exten = bound.extents;
-        Vector3 origi = bound.min;
-        Vector3 from = origi; from.y += exten.y;
-        return from;
+        Bounds bounds = targetObject.bounds;
+        Vector3 extents = bounds.extents;
+        Vector3 point = bounds.min; point.y += extents.y;
+        return point;
     }
     public static Vector3 GetBottomPosition(this SpriteRenderer targetObject)
     {
-        Bounds bound = targetObject.bounds;
-        Vector3 exten = bound.extents;
-        Vector3 origi = bound.min;
-        Vector3 from = origi; from.x += exten.x;
-        return from;
+        Bounds bounds = targetObject.bounds;
+        Vector3 extents = bounds.extents;
+        Vector3 point = bounds.min; point.x += extents.x;
+        return point;
     }
     public static Vector3 GetCenter(this SpriteRenderer targetObject)
     {
-        Bounds bound = targetObject.bounds;
-        Vector3 from = bound.center;
-        return from;
+        return targetObject.bounds.center;
     }
     public static Vector3 GetTopRight(this SpriteRenderer targetObject)
     {
-        Bounds bound = targetObject.bounds;
-        Vector3 origi = bound.max;
-        Vector3 from = origi;
-        return from;
+        return targetObject.bounds.max;
     }
     public static Vector3 GetTopLeft(this SpriteRenderer targetObject)
     {
-        Bounds bound = targetObject.bounds;
-        Vector3 orig_range = bound.size;
-        Vector3 origin = bound.max;
+        Bounds bounds = targetObject.bounds;
+        Vector3 size = bounds.size;
         // max.x minus size.x equals min.x, so the result is (min.x, max.y, max.z).
-        Vector3 from = origin; from.x -= orig_range.x;
-        return from;
+        Vector3 point = bounds.max; point.x -= size.x;
+        return point;
     }
     public static Vector3 GetBottomRight(this SpriteRenderer targetObject)
     {
-        Bounds bound = targetObject.bounds;
-        Vector3 orig_range = bound.size;
-        Vector3 origin = bound.max;
+        Bounds bounds = targetObject.bounds;
+        Vector3 size = bounds.size;
         // max.y minus size.y equals min.y, so the result is (max.x, min.y, max.z).
-        Vector3 from = origin; from.y -= orig_range.y;
-        return from;
+        Vector3 point = bounds.max; point.y -= size.y;
+        return point;
     }
     public static Vector3 GetBottomLeft(this SpriteRenderer targetObject)
     {
-        Bounds bound = targetObject.bounds;
-        Vector3 from = bound.min;
-        return from;
+        return targetObject.bounds.min;
     }
     /// <summary>
     /// Taken from world bounds, so the size already includes the transform's scale.
     /// </summary>
     public static Vector3 GetSizeScaled(this SpriteRenderer targetObject)
     {
-        Bounds bound = targetObject.bounds;
-        return bound.size;
+        return targetObject.bounds.size;
     }
 }
