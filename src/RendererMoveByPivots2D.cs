@@ -19,8 +19,7 @@ public static class RendererMoveByPivots2D
 	public static Vector3 MoveCenterTo(this Renderer targetObject, Vector3 targetPoint)
 	{
 		// Moves the renderer's own GameObject. Children go along, but a parent does not.
-		var adjustTotal = MoveCenterTo(targetObject, targetPoint, targetObject.gameObject);
-		return adjustTotal;
+		return MoveCenterTo(targetObject, targetPoint, targetObject.gameObject);
 	}
 
     //================---------------================---------------================---------
@@ -49,8 +48,7 @@ public static class RendererMoveByPivots2D
 	public static Vector3 MoveTopCenterTo(this Renderer targetObject, Vector3 targetPoint)
 	{
 		// Same as the three-argument overload, with the renderer's own object as the root to move.
-		var adjustTotal = MoveTopCenterTo(targetObject, targetPoint, targetObject.gameObject);
-		return adjustTotal;
+		return MoveTopCenterTo(targetObject, targetPoint, targetObject.gameObject);
 	}
 
     //================---------------================---------------================---------
@@ -79,8 +77,7 @@ public static class RendererMoveByPivots2D
 	public static Vector3 MoveTopRightTo(this Renderer targetObject, Vector3 targetPoint)
 	{
 		// With no parent given, the renderer's own object is translated.
-		var adjustTotal = MoveTopRightTo(targetObject, targetPoint, targetObject.gameObject);
-		return adjustTotal;
+		return MoveTopRightTo(targetObject, targetPoint, targetObject.gameObject);
 	}
 
     //================---------------================---------------================---------
@@ -109,8 +106,7 @@ public static class RendererMoveByPivots2D
 	public static Vector3 MoveRightCenterTo(this Renderer targetObject, Vector3 targetPoint)
 	{
 		// With no parent given, the renderer's own object is translated.
-		var adjustTotal = MoveRightCenterTo(targetObject, targetPoint, targetObject.gameObject);
-		return adjustTotal;
+		return MoveRightCenterTo(targetObject, targetPoint, targetObject.gameObject);
 	}
 
     //================---------------================---------------================---------
@@ -139,8 +135,7 @@ public static class RendererMoveByPivots2D
 	public static Vector3 MoveBottomRightTo(this Renderer targetObject, Vector3 targetPoint)
 	{
 		// With no parent given, the renderer's own object is translated.
-		var adjustTotal = MoveBottomRightTo(targetObject, targetPoint, targetObject.gameObject);
-		return adjustTotal;
+		return MoveBottomRightTo(targetObject, targetPoint, targetObject.gameObject);
 	}
 
     //================---------------================---------------================---------
@@ -169,8 +164,7 @@ public static class RendererMoveByPivots2D
 	public static Vector3 MoveBottomCenterTo(this Renderer targetObject, Vector3 targetPoint)
 	{
 		// With no parent given, the renderer's own object is translated.
-		var adjustTotal = MoveBottomCenterTo(targetObject, targetPoint, targetObject.gameObject);
-		return adjustTotal;
+		return MoveBottomCenterTo(targetObject, targetPoint, targetObject.gameObject);
 	}
 
     //================---------------================---------------================---------
@@ -200,8 +194,7 @@ public static class RendererMoveByPivots2D
 	{
 		// With no parent given, the renderer's own object is translated. The returned offset can
 		// be applied elsewhere to repeat the move.
-		var adjustTotal = MoveBottomLeftTo(targetObject, targetPoint, targetObject.gameObject);
-		return adjustTotal;
+		return MoveBottomLeftTo(targetObject, targetPoint, targetObject.gameObject);
 	}
 
     //================---------------================---------------================---------
@@ -230,8 +223,7 @@ public static class RendererMoveByPivots2D
 	public static Vector3 MoveLeftCenterTo(this Renderer targetObject, Vector3 targetPoint)
 	{
 		// With no parent given, the renderer's own object is translated.
-		var adjustTotal = MoveLeftCenterTo(targetObject, targetPoint, targetObject.gameObject);
-		return adjustTotal;
+		return MoveLeftCenterTo(targetObject, targetPoint, targetObject.gameObject);
 	}
 
     //================---------------================---------------================---------
@@ -260,8 +252,7 @@ public static class RendererMoveByPivots2D
 	public static Vector3 MoveTopLeftTo(this Renderer targetObject, Vector3 targetPoint)
 	{
 		// With no parent given, the renderer's own object is translated.
-		var adjustTotal = MoveTopLeftTo(targetObject, targetPoint, targetObject.gameObject);
-		return adjustTotal;
+		return MoveTopLeftTo(targetObject, targetPoint, targetObject.gameObject);
 	}
 
     //================---------------================---------------================---------
