@@ -69,56 +69,56 @@ namespace com.cyborgAssets.MoveByPivots
         /// </summary>
         public void GetCenter()
         {
-            Vector3 outerValue = myCollider2D.GetCenter();
-            targetGO.transform.position = outerValue;
+            Vector3 centerPos = myCollider2D.GetCenter();
+            targetGO.transform.position = centerPos;
         }
 
         public void GetTopPosition()
         {
-            Vector3 outerValue = myCollider2D.GetTopPosition();
-            targetGO.transform.position = outerValue;
+            Vector3 topPos = myCollider2D.GetTopPosition();
+            targetGO.transform.position = topPos;
         }
 
         public void GetRightPos()
         {
-            Vector3 outerValue = myCollider2D.GetRightPosition();
-            targetGO.transform.position = outerValue;
+            Vector3 rightPos = myCollider2D.GetRightPosition();
+            targetGO.transform.position = rightPos;
         }
 
         public void GetBottomPos()
         {
-            Vector3 outerValue = myCollider2D.GetBottomPosition();
-            targetGO.transform.position = outerValue;
+            Vector3 bottomPos = myCollider2D.GetBottomPosition();
+            targetGO.transform.position = bottomPos;
         }
 
         public void GetLeft()
         {
-            Vector3 outerValue = myCollider2D.GetLeftPosition();
-            targetGO.transform.position = outerValue;
+            Vector3 left = myCollider2D.GetLeftPosition();
+            targetGO.transform.position = left;
         }
 
         public void GetTopRight()
         {
-            Vector3 outerValue = myCollider2D.GetTopRight();
-            targetGO.transform.position = outerValue;
+            Vector3 topRight = myCollider2D.GetTopRight();
+            targetGO.transform.position = topRight;
         }
 
         public void GetBottomRight()
         {
-            Vector3 outerValue = myCollider2D.GetBottomRight();
-            targetGO.transform.position = outerValue;
+            Vector3 bottomRight = myCollider2D.GetBottomRight();
+            targetGO.transform.position = bottomRight;
         }
 
         public void GetBottomLeft()
         {
-            Vector3 outerValue = myCollider2D.GetBottomLeft();
-            targetGO.transform.position = outerValue;
+            Vector3 bottomLeft = myCollider2D.GetBottomLeft();
+            targetGO.transform.position = bottomLeft;
         }
 
         public void GetTopLeft()
         {
-            Vector3 outerValue = myCollider2D.GetTopLeft();
-            targetGO.transform.position = outerValue;
+            Vector3 topLeft = myCollider2D.GetTopLeft();
+            targetGO.transform.position = topLeft;
         }
 
         /// <summary>
@@ -126,8 +126,8 @@ namespace com.cyborgAssets.MoveByPivots
         /// </summary>
         public void LogSizeScaled()
         {
-            Vector3 outerVal = myCollider2D.GetSizeScaled();
-            Debug.Log("size scaled = " + outerVal.ToString());
+            Vector3 sizeScaled = myCollider2D.GetSizeScaled();
+            Debug.Log("size scaled = " + sizeScaled.ToString());
         }
 
         /// <summary>
