@@ -11,8 +11,7 @@ public static class CameraExtensionUtils {
 	/// <param name="targetCamera">Target camera.</param>
 	/// <param name="_targetObject">Target object.</param>
 	public static float GetDistance(this Camera targetCamera, Transform _targetObject){
-		Vector3 targetTrans = _targetObject.position;
-		return GetDistance(targetCamera, targetTrans);
+		return GetDistance(targetCamera, _targetObject.position);
 	}
 	/// <summary>
 	/// Gets the distance from camera centre to the specified target point
@@ -21,11 +20,10 @@ public static class CameraExtensionUtils {
 	/// <param name="targetCamera">Target camera.</param>
 	/// <param name="_targetPoint">Target point.</param>
 	public static float GetDistance(this Camera targetCamera, Vector3 _targetPoint){
-		Vector3 cameraTransform = targetCamera.transform.InverseTransformPoint(_targetPoint);
+		Vector3 targetInCameraSpace = targetCamera.transform.InverseTransformPoint(_targetPoint);
 		// This is depth along the camera's forward axis, not straight-line distance. It is
 		// negative behind the camera.
-		float distance  = cameraTransform.z;
-		return distance;
+		return targetInCameraSpace.z;
 	}
 	/* Get camera size in world space units. Perspective camera size depends on the place where you check it from.
 	// More info at https://forum.unity.com/threads/functions-to-calculate-width-and-height-of-the-orthographic-camera-component.616418/ */

@@ -39,10 +39,8 @@ namespace com.cyborgAssets.camera {
 
 		/*Gets the distance from camera centre to the specified target object*/
 		public float GetDistance(Transform _targetObject){
-			Vector3 targetTrans = _targetObject.position;
-			Vector3 cameraTransform = this.targetCamera.transform.InverseTransformPoint(targetTrans);
-			float distance  = cameraTransform.z;
-			return distance;
+			Vector3 targetInCameraSpace = this.targetCamera.transform.InverseTransformPoint(_targetObject.position);
+			return targetInCameraSpace.z;
 		}
 
 		void Awake() {
