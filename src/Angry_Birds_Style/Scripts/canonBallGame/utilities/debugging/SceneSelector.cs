@@ -91,11 +91,11 @@ namespace Assets.Angry_Birds_Style.Scripts.canonBallGame.utilities.debugging
 		void ToggleDropDown()
 		{
 			Image img = dropDown.GetComponent<Image>();
-			bool enabled = img.enabled;
-			enabled = !enabled;
-			img.enabled = enabled;
-			label.SetActive(enabled);
-			arrow.SetActive(enabled);
+			bool isShown = img.enabled;
+			isShown = !isShown;
+			img.enabled = isShown;
+			label.SetActive(isShown);
+			arrow.SetActive(isShown);
 		}
 	}
 }
