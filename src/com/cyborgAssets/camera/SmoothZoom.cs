@@ -6,7 +6,7 @@ namespace com.cyborgAssets.camera {
 		public Camera targetCamera;
 		
 		private float targetZoom;
-		private float tempZoom;
+		private float currentZoom;
 		public float smoothing = 3f;
 
 		public void ZoomTo(float target){
@@ -25,16 +25,16 @@ namespace com.cyborgAssets.camera {
 
 		void Update(){
 
-			tempZoom = GetZoom ();
+			currentZoom = GetZoom ();
 
 			// This closes a fixed share of the remaining gap each frame. With smoothing 3 at 60
 			// fps, that is 5% per frame. Mathf.Lerp clamps the share to 1.
-			tempZoom = Mathf.Lerp (tempZoom, targetZoom, Time.deltaTime * smoothing);
+			currentZoom = Mathf.Lerp (currentZoom, targetZoom, Time.deltaTime * smoothing);
 
-			SetZoom(tempZoom);
+			SetZoom(currentZoom);
 
 			// The lerp never lands exactly on the target, so it snaps once close and then stops.
-			if (Mathf.Abs (tempZoom - targetZoom) < 0.0025f) {
+			if (Mathf.Abs (currentZoom - targetZoom) < 0.0025f) {
 					SetZoom(targetZoom);
 					enabled = false;
 			}
