@@ -47,11 +47,11 @@ namespace Assets.Move_By_Pivots.Examples.example_scripts
                 for (int i = 0; i < 10; i++)
                 {
                     // create the prefab
-                    var newPrefab = GameObject.Instantiate(ladderStepPrefab);
+                    var newStep = GameObject.Instantiate(ladderStepPrefab);
 
                     //-----------------------------------------------------------------------------
                     // cache the Box Collider
-                    lastBox = newPrefab.GetComponent<BoxCollider2D>();
+                    lastBox = newStep.GetComponent<BoxCollider2D>();
 
                     // move the bottom left corner to connect with the current ref corner
                     Box2DMoveByPivots.MoveBottomLeftTo(lastBox, groundTopRight);
@@ -79,11 +79,11 @@ namespace Assets.Move_By_Pivots.Examples.example_scripts
                 for (int i = 0; i < 10; i++)
                 {
                     // create the prefab
-                    var newPrefab = GameObject.Instantiate(ladderStepPrefab);
+                    var newStep = GameObject.Instantiate(ladderStepPrefab);
 
                     //-----------------------------------------------------------------------------
                     // cache the Circle Collider
-                    lastCircle = newPrefab.GetComponent<CircleCollider2D>();
+                    lastCircle = newStep.GetComponent<CircleCollider2D>();
 
                     // move the bottom left corner to connect with the current ref corner
                     Circle2DMoveByPivots.MoveBottomLeftTo(lastCircle, groundTopRight);
@@ -111,11 +111,11 @@ namespace Assets.Move_By_Pivots.Examples.example_scripts
                 for (int i = 0; i < 10; i++)
                 {
                     // create the prefab
-                    var newPrefab = GameObject.Instantiate(ladderStepPrefab);
+                    var newStep = GameObject.Instantiate(ladderStepPrefab);
 
                     //-----------------------------------------------------------------------------
                     // cache the Sprite Renderer
-                    lastSprite = newPrefab.GetComponent<SpriteRenderer>();
+                    lastSprite = newStep.GetComponent<SpriteRenderer>();
 
                     // move the bottom left corner to connect with the current ref corner
                     SpriteRendererMoveByPivots.MoveBottomLeftTo(lastSprite, groundTopRight);
