@@ -58,8 +58,7 @@ namespace Assets.Camera_Extend_In_Direction.Examples
         {
             // Every pivot is taken on the plane at Distance.instance.distance in front of the
             // camera.
-            var pos = targetCamera.GetTopPosition(Distance.instance.distance);
-            xGameObject.transform.position = pos;
+            xGameObject.transform.position = targetCamera.GetTopPosition(Distance.instance.distance);
         }
         
         public void GetTopRight()

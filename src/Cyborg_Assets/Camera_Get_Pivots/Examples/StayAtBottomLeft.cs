@@ -8,9 +8,8 @@ namespace Assets.Cyborg_Assets.Camera_Get_Pivots.Examples
         private void Update()
         {
             //Just put this object at the bottom left of the screen
-            var dist = Distance.instance.distance;
             // The distance is read each frame, so editing it moves the object at once.
-            transform.position = Camera.main.GetBottomLeft(dist);
+            transform.position = Camera.main.GetBottomLeft(Distance.instance.distance);
         }
     }
 }
