@@ -45,7 +45,7 @@ namespace Assets.com.DalteNo.snakeIO
         public float countdownDuration;
         public bool hideTutorialOnCountdownEnd;
 
-        Timer timer;
+        Timer countdownTimer;
 
         bool isCustomDimensionSet = false;
         /// <summary>
@@ -281,8 +281,8 @@ namespace Assets.com.DalteNo.snakeIO
                 ManagersRefs.instance.disableTutorialAtTapX.enabled = false;
                 OMGUI_SnakeIO_Countdown.instance.ShowGUI(countdownDuration, "Ready?");
 
-                Timer.Cancel(timer);
-                timer = Timer.Register(countdownDuration, () =>
+                Timer.Cancel(countdownTimer);
+                countdownTimer = Timer.Register(countdownDuration, () =>
                 {
                     // At the countdown's end either the tutorial is hidden, or tap counting is
                     // turned back on after being paused for the countdown.
