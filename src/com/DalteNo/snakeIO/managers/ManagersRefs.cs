@@ -160,12 +160,12 @@ namespace Assets.com.DalteNo.snakeIO.managers
             mainCamera = Camera.main;
 
             //initialize players list
-            GameObject[] objs = GameObject.FindGameObjectsWithTag("Player");
+            GameObject[] playerObjects = GameObject.FindGameObjectsWithTag("Player");
 
-            foreach (GameObject item in objs)
+            foreach (GameObject item in playerObjects)
             {
-                SnakeRefsCore snakeMovement = item.GetComponent<SnakeRefsCore>();
-                if(snakeMovement==null)
+                SnakeRefsCore snakeRefsCore = item.GetComponent<SnakeRefsCore>();
+                if(snakeRefsCore==null)
                 {
                     Debug.LogError("Player has no snake refs core, will continue in for loop");
                     continue;
@@ -173,7 +173,7 @@ namespace Assets.com.DalteNo.snakeIO.managers
 
                 // Appends to the list without clearing it, so entries set in the inspector stay
                 // and can appear twice.
-                snakesList.Add(snakeMovement);
+                snakesList.Add(snakeRefsCore);
 
             }
         }
