@@ -79,23 +79,23 @@ namespace Assets.com.DalteNo.snakeIO.managers
         {
             // Random.Range with ints excludes the upper bound, so this yields 1 to maxEnergyLevel.
             // With the default 5: 1 is small, 2 to 3 medium, 4 to 5 large.
-            int energyShape = UnityEngine.Random.Range(1, maxEnergyLevel + 1);
+            int energyLevel = UnityEngine.Random.Range(1, maxEnergyLevel + 1);
             GameObject prefab = managersRefs.instantiationManager.snakeEnergyPrefabMedium;
 
             // Needs a selected ground skin with an energy skin group, or this throws.
             EnergySkinSO energySkinSO = managersRefs.groundSkinsModule.lastSelectedSkin.energySkinGroupSO.mediumEnergy;
-            if (energyShape < 2)
+            if (energyLevel < 2)
             {
                 prefab = managersRefs.instantiationManager.snakeEnergyPrefab;
                 energySkinSO = managersRefs.groundSkinsModule.lastSelectedSkin.energySkinGroupSO.smallEnergy;
             }
-            else if (energyShape > 3)
+            else if (energyLevel > 3)
             {
                 prefab = managersRefs.instantiationManager.snakeEnergyPrefabLarge;
                 energySkinSO = managersRefs.groundSkinsModule.lastSelectedSkin.energySkinGroupSO.largeEnergy;
             }
             
-            EnergyModule energyModule = SpawnEnergy(position, prefab, energyShape, affectsTotalCount);
+            EnergyModule energyModule = SpawnEnergy(position, prefab, energyLevel, affectsTotalCount);
 
             // Pooled objects may still carry an older skin, so the skin is reapplied unless it
             // already matches.
@@ -113,15 +113,15 @@ namespace Assets.com.DalteNo.snakeIO.managers
         private EnergyModule SpawnEnergy(Vector3 position, GameObject energyPrefab,int energyLevel,bool affectsTotalCount=false)
         {
             managersRefs.instantiationManager.SpawnEnergy(energyPrefab, position);
-            EnergyModule energyMonobehavior = EnergyModule.lastEnabled;
-            energyMonobehavior.SetEnergyLevel(energyLevel);
+            EnergyModule energyModule = EnergyModule.lastEnabled;
+            energyModule.SetEnergyLevel(energyLevel);
             // Only energy counted toward the total is initialised with true, which the Update
             // top-up depends on.
             if(affectsTotalCount)
             {
-                energyMonobehavior.Initialize(true);
+                energyModule.Initialize(true);
             }
-            return energyMonobehavior;
+            return energyModule;
 
         }
 
@@ -129,15 +129,15 @@ namespace Assets.com.DalteNo.snakeIO.managers
         public void TestSpawnRandoizedEnergy()
         {
             // Builds a diagonal of 50 points on the ground plane, 1 unit apart on x and z.
-            Vector3[] vectors = new Vector3[50];
+            Vector3[] positions = new Vector3[50];
 
-            vectors[0] = Vector3.zero;
+            positions[0] = Vector3.zero;
             for ( int i = 1 ; i < 50 ; i++)
             {
-                vectors[i] = vectors[i - 1] + Vector3.one;
-                vectors[i].y = 0;
+                positions[i] = positions[i - 1] + Vector3.one;
+                positions[i].y = 0;
             }
-            SpawnEnergyRandomizePosition(true, vectors);
+            SpawnEnergyRandomizePosition(true, positions);
         }
 
         /// <summary>
@@ -163,21 +163,21 @@ namespace Assets.com.DalteNo.snakeIO.managers
             Vector3 tempRandomization = Vector3.zero;
             for (int i = 0; i < positions.Length ; i++)
             {
-                Vector3 tempPos = positions[i];
+                Vector3 spawnPosition = positions[i];
 
                 // Random.value is 0 to 1 inclusive, so offsets are 0 to 1.5 on x and z only; y
                 // stays as given.
                 float randomX = (UnityEngine.Random.value) * 1.5f;
                 float randomZ = (UnityEngine.Random.value) * 1.5f;
 
-                tempPos.x += randomX;
-                tempPos.z += randomZ;
-                var tempEnergyModule = SpawnEnergyRandomShape(tempPos, false);
+                spawnPosition.x += randomX;
+                spawnPosition.z += randomZ;
+                var energyModule = SpawnEnergyRandomShape(spawnPosition, false);
                 // Only the last point's energy gets four times the particles, so a batch ends with
                 // one larger burst.
                 if (i == positions.Length - 1 && quadripleLastEnergyExplosion)
                 {
-                    tempEnergyModule.iOEatableObject.collectionParticlesEmittionCount *= 4;
+                    energyModule.iOEatableObject.collectionParticlesEmittionCount *= 4;
                 }
 
                 //spawn double
@@ -185,18 +185,18 @@ namespace Assets.com.DalteNo.snakeIO.managers
                 {
                     // The second energy starts again from the unshifted point with a new
                     // independent offset.
-                    tempPos = positions[i];
+                    spawnPosition = positions[i];
 
                     randomX = (UnityEngine.Random.value) * 1.5f;
                     randomZ = (UnityEngine.Random.value) * 1.5f;
 
-                    tempPos.x += randomX;
-                    tempPos.z += randomZ;
+                    spawnPosition.x += randomX;
+                    spawnPosition.z += randomZ;
 
-                    tempEnergyModule = SpawnEnergyRandomShape(tempPos, false);
+                    energyModule = SpawnEnergyRandomShape(spawnPosition, false);
                     if (i == positions.Length - 1 && quadripleLastEnergyExplosion)
                     {
-                        tempEnergyModule.iOEatableObject.collectionParticlesEmittionCount *= 4;
+                        energyModule.iOEatableObject.collectionParticlesEmittionCount *= 4;
                     }
                 }
                 // One wait per point, so a batch of 50 takes about 50 delays.
@@ -220,15 +220,15 @@ namespace Assets.com.DalteNo.snakeIO.managers
             // Picks a point in a circle whose diameter is the playfield width, so corners are
             // never reached and the depth is ignored; a playfield deeper than wide leaves parts
             // unused.
-            Vector2 vector = UnityEngine.Random.insideUnitCircle * playfieldWidth * (0.5f);
+            Vector2 randomPoint = UnityEngine.Random.insideUnitCircle * playfieldWidth * (0.5f);
 
-            vector += playfieldCenterPosition;
+            randomPoint += playfieldCenterPosition;
 
             // The result always has y = 0.
             Vector3 position = Vector3.zero;
 
-            position.x = vector.x;
-            position.z = vector.y;
+            position.x = randomPoint.x;
+            position.z = randomPoint.y;
 
             return position;
         }
