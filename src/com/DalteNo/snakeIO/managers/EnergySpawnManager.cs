@@ -160,7 +160,6 @@ namespace Assets.com.DalteNo.snakeIO.managers
         /// <param name="positions"></param>
         private IEnumerator SpawnEnergyRandomizePositionCoroutine(bool doubleEnergy, params Vector3[] positions)
         {
-            Vector3 tempRandomization = Vector3.zero;
             for (int i = 0; i < positions.Length ; i++)
             {
                 Vector3 spawnPosition = positions[i];
