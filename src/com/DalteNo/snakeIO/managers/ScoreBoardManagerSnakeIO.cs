@@ -76,9 +76,9 @@ namespace Assets.com.DalteNo.snakeIO.managers
 
             SnakeRefsCore snake;
             Color color;
-            string name;
+            string playerName;
             float points_ratio;
-            string data;
+            string percentageText;
             long points;
             string finalString;
             SnakeIO_InGameScoreBoardModule ui;
@@ -151,14 +151,14 @@ namespace Assets.com.DalteNo.snakeIO.managers
                 ui = UI_list[i];
 
                 color = snake.ioPlayerData.playerColor;
-                name = snake.ioPlayerData.playerName;
+                playerName = snake.ioPlayerData.playerName;
                 points = snake.ioPlayerData.GetPoints();
                 points_ratio = ManagersRefs.instance.progressAndScoreManager.GetProgressRatioFromPoints(points);
-                data = StringFormatterCyborg.GetPercentage_DD_FF(points_ratio);
+                percentageText = StringFormatterCyborg.GetPercentage_DD_FF(points_ratio);
                 // Reuses one builder to avoid a new string buffer per row each second. A row reads
                 // the percentage, a space, then the name.
                 stringBuilder.Length = 0;
-                finalString = stringBuilder.Append(data).Append(" ").Append(name).ToString();
+                finalString = stringBuilder.Append(percentageText).Append(" ").Append(playerName).ToString();
 
                 UI_list[i].SetColorAndText(finalString, color);
             }
@@ -171,12 +171,12 @@ namespace Assets.com.DalteNo.snakeIO.managers
                 ui = UI_list[UI_list.Count - 1];
 
                 color = snake.ioPlayerData.playerColor;
-                name = snake.ioPlayerData.playerName;
+                playerName = snake.ioPlayerData.playerName;
                 points = snake.ioPlayerData.GetPoints();
                 points_ratio = ManagersRefs.instance.progressAndScoreManager.GetProgressRatioFromPoints(points);
-                data = StringFormatterCyborg.GetPercentage_DD_FF(points_ratio);
+                percentageText = StringFormatterCyborg.GetPercentage_DD_FF(points_ratio);
                 stringBuilder.Length = 0;
-                finalString = stringBuilder.Append(data).Append(" ").Append(name).ToString();
+                finalString = stringBuilder.Append(percentageText).Append(" ").Append(playerName).ToString();
 
                 UI_list[UI_list.Count - 1].SetColorAndText(finalString, color);
             }
