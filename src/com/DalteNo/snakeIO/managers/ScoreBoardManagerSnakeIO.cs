@@ -81,7 +81,6 @@ namespace Assets.com.DalteNo.snakeIO.managers
             string percentageText;
             long points;
             string finalString;
-            SnakeIO_InGameScoreBoardModule ui;
 
             var playerIndex = -1;
 
@@ -148,7 +147,6 @@ namespace Assets.com.DalteNo.snakeIO.managers
                 }
 
                 snake = allPlayers[i];
-                ui = UI_list[i];
 
                 color = snake.ioPlayerData.playerColor;
                 playerName = snake.ioPlayerData.playerName;
@@ -168,7 +166,6 @@ namespace Assets.com.DalteNo.snakeIO.managers
             if (playerIndex > 3)
             {
                 snake = allPlayers[playerIndex];
-                ui = UI_list[UI_list.Count - 1];
 
                 color = snake.ioPlayerData.playerColor;
                 playerName = snake.ioPlayerData.playerName;
