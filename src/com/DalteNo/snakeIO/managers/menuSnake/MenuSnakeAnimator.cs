@@ -51,9 +51,9 @@ namespace Assets.com.DalteNo.snakeIO.managers.menuSnake
         public void Update()
         {
             menuSnakeManager.snakeRefsCore.snakeModule.GraduallyLookAtPointToLookAtRotation();
-            int n = bodyPartsParents.Count;
+            int partsCount = bodyPartsParents.Count;
 
-            Transform part, partParent;
+            Transform part, previousPart;
             float speed = menuSnakeManager.snakeRefsCore.snakeModule.Speed;
             // Share of the gap closed this frame. Example: speed 5, minDistanceToHead 1, a 0.016 s
             // frame gives 0.08.
@@ -65,28 +65,28 @@ namespace Assets.com.DalteNo.snakeIO.managers.menuSnake
                 t = 0.5f;
             }
 
-            Vector3 tempPos;
+            Vector3 targetPosition;
             // Starts at 1 since part 0 is the head moved by the tween; each part follows the one
             // before it.
-            for (int i = 1; i < n; i++)
+            for (int i = 1; i < partsCount; i++)
             {
                 part = bodyPartsParents[i];
-                partParent = bodyPartsParents[i - 1];
-                tempPos = partParent.position;
-                tempPos.y = 0;
+                previousPart = bodyPartsParents[i - 1];
+                targetPosition = previousPart.position;
+                targetPosition.y = 0;
                 // The flags keep the part's own x or z, so followers move only along the other
                 // axis.
                 if (zeroX)
                 {
-                    tempPos.x = part.position.x;
+                    targetPosition.x = part.position.x;
                 }
                 if(zeroZ)
                 {
-                    tempPos.z = part.position.z;
+                    targetPosition.z = part.position.z;
                 }
 
-                part.position = Vector3.Slerp(part.position, tempPos, t);
-                part.rotation = Quaternion.Slerp(part.rotation, partParent.rotation, t);
+                part.position = Vector3.Slerp(part.position, targetPosition, t);
+                part.rotation = Quaternion.Slerp(part.rotation, previousPart.rotation, t);
             }
         }
     }
