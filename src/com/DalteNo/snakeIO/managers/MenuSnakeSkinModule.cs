@@ -113,9 +113,9 @@ namespace Assets.com.DalteNo.snakeIO.managers
                     // Parts are indexed from the animator's bodyPartsParents, while the count is
                     // checked against bodyPartsList, so both lists need at least as many entries
                     // as the snake has parts.
-                    var bodyPart = menuSnakeManager.menuSnakeAnimator.bodyPartsParents[i];
+                    var bodyPartParent = menuSnakeManager.menuSnakeAnimator.bodyPartsParents[i];
 
-                    snakeRefsCore.snakeModule.bodyParts[i].SetParent(bodyPart);
+                    snakeRefsCore.snakeModule.bodyParts[i].SetParent(bodyPartParent);
                     snakeRefsCore.snakeModule.bodyParts[i].localPosition = Vector3.zero;
                     snakeRefsCore.snakeModule.bodyParts[i].localRotation = Quaternion.identity;
                 }
