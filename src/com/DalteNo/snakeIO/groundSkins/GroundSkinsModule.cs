@@ -174,7 +174,7 @@ namespace Assets.com.DalteNo.snakeIO.groundSkins
         [EditorButton]
         public void ActivateSkinRandomDifferent()
         {
-            GroundSkin lastRandomGroundSkin = lastSelectedSkin;
+            GroundSkin previousSkin = lastSelectedSkin;
 
             for (int i = 0; i < 10; i++)
             {
@@ -182,7 +182,7 @@ namespace Assets.com.DalteNo.snakeIO.groundSkins
 
                 GroundSkin randomGroundSkin = lastSelectedSkin;
 
-                if (randomGroundSkin != lastRandomGroundSkin)
+                if (randomGroundSkin != previousSkin)
                 {
                     break;
                 }
