@@ -17,10 +17,10 @@ namespace Assets.com.DalteNo.snakeIO.managers.usedTo
 
         void Start()
         {
-            float bestMultiplier = managersRefs.progressAndScoreManager.GetBestRatio();
+            float bestRatio = managersRefs.progressAndScoreManager.GetBestRatio();
 
             // The ratio becomes a percentage, truncated: 1.237 becomes 123.
-            int pointsPercentageRatio = (int)(bestMultiplier * 100);
+            int pointsPercentageRatio = (int)(bestRatio * 100);
 
             // Repeated 100 times because each call can fire unlock events and level thresholds;
             // the NoSave variant writes nothing to disk.
