@@ -22,9 +22,9 @@ namespace Assets.com.DalteNo.snakeIO.managers
         {
             UpdatePlayerScore(0);
 
-            var Highscore = OLScoreManager.instance.Highscore;
+            var highscore = OLScoreManager.instance.Highscore;
 
-            var highScoreRatio = Highscore / (float)targetScore;
+            var highScoreRatio = highscore / (float)targetScore;
 
 
             OneMethodGUILevelProgressBar.instance.UpdateProgressBar(0, highScoreRatio);
