@@ -21,13 +21,13 @@ namespace Assets.com.DalteNo.snakeIO.managers
         /// <summary>
         /// Spawn energy and reset state of eatable object to be always eatable
         /// </summary>
-        /// <param name="_prefab"></param>
+        /// <param name="prefab"></param>
         /// <param name="position"></param>
         /// <returns></returns>
-        public GameObject SpawnEnergy(GameObject _prefab, Vector3 position)
+        public GameObject SpawnEnergy(GameObject prefab, Vector3 position)
         {
             // Spawned under energyParent so EnergySkinManager finds it among the active energy.
-            GameObject result = ObjectPoolExtensions.Spawn(_prefab, this.energyParent, position, Quaternion.identity);
+            GameObject result = ObjectPoolExtensions.Spawn(prefab, this.energyParent, position, Quaternion.identity);
 
             // Relies on the pool making this object the last enabled IOEatableObject during Spawn,
             // so its eatable state is reset.
