@@ -128,15 +128,15 @@ namespace Assets.com.DalteNo.snakeIO.managers
         {
             // Wraps the index both ways. Example: with 4 groups, 4 becomes 0 and -1 becomes 3. An
             // empty list makes the index access throw.
-            int n = ManagersRefs.instance.energySkinGroupsList.list.Count;
-            if (trailer_lastSelectedSkinIndex >= n)
+            int groupsCount = ManagersRefs.instance.energySkinGroupsList.list.Count;
+            if (trailer_lastSelectedSkinIndex >= groupsCount)
             {
                 trailer_lastSelectedSkinIndex = 0;
             }
 
             if (trailer_lastSelectedSkinIndex < 0)
             {
-                trailer_lastSelectedSkinIndex = n - 1;
+                trailer_lastSelectedSkinIndex = groupsCount - 1;
             }
 
             EnergySkinGroupSO skinGroup = ManagersRefs.instance.energySkinGroupsList.list[trailer_lastSelectedSkinIndex];
