@@ -112,6 +112,9 @@ public class SROptions
         if(IsDevObjectNull()) { return; }
         
         OMGuiSnakeIOMainMenu.instance.HideGUI();
+        // The round starts at once, as a later start does, so no countdown's end unpauses the
+        // snakes after the pauses below.
+        MainMenuGUISnakeIO.startWasPressed = true;
         MainMenuGUISnakeIO.instance.StartButtonActions();
         TrailerRefs.instance.trailerManager.PauseGameToggle(true, true);
         // Pause runs once now and again after 0.15 seconds through the timer, so a pause issued

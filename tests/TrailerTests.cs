@@ -182,6 +182,9 @@ namespace Tests
         {
             Play play = Trailer("option StartGame_PauseGame", "seconds 1");
             Assert.Contains("snakeController.enabled=False", play.Do("print Player snakeController.enabled"));
+            play.Do("seconds 3");
+            Assert.Contains("snakeController.enabled=False snakeHeadModule.transform.position=(0, 0, 0)", play.Do("print Player snakeController.enabled snakeHeadModule.transform.position"));
+            Assert.Contains("snakeController.enabled=False", play.Do("print AI2 snakeController.enabled"));
             play.Do("send TrailerManager PauseGameToggle", "seconds 1");
             Assert.Contains("snakeController.enabled=True", play.Do("print Player snakeController.enabled"));
             play.Do("option PlayerIncreaseSizeSpeedLength", "send TrailerManager ToggleLocalPlayerLosingEnabled", "send TrailerManager A_PlayTest_Reset", "frames 1");
